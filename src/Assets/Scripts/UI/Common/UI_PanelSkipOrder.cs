@@ -1,0 +1,5 @@
+using UnityEngine;
+
+[RequireComponent(typeof(UIPanel))]
+public class UI_PanelSkipOrder : MonoBehaviour {
+}

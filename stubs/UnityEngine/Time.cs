@@ -1,0 +1,43 @@
+// Stand-in for Unity's Time: stepped by FrameLoop.RunFrame, never read from the wall clock.
+namespace UnityEngine
+{
+	public static class Time
+	{
+		static float scale = 1f;
+
+		public static float deltaTime { get; private set; }
+		public static float unscaledDeltaTime { get; private set; }
+		public static float time { get; private set; }
+		public static float unscaledTime { get; private set; }
+		public static float realtimeSinceStartup { get; private set; }
+		public static float timeSinceLevelLoad { get; private set; }
+		public static int frameCount { get; private set; }
+		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float fixedTime { get { return time; } }
+		public static float smoothDeltaTime { get { return deltaTime; } }
+		public static float maximumDeltaTime { get; set; } = 0.3333333f;
+		public static float timeScale
+		{
+			get { return scale; }
+			set { scale = value < 0f ? 0f : value; }
+		}
+
+		internal static void Advance(float dt)
+		{
+			frameCount++;
+			unscaledDeltaTime = dt;
+			deltaTime = dt * scale;
+			time += deltaTime;
+			unscaledTime += dt;
+			realtimeSinceStartup += dt;
+			timeSinceLevelLoad += deltaTime;
+		}
+		internal static void LevelLoaded() { timeSinceLevelLoad = 0f; }
+		internal static void ResetClock()
+		{
+			scale = 1f;
+			deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
+			frameCount = 0;
+		}
+	}
+}

@@ -188,8 +188,8 @@ namespace UnityEngine
 				foreach (object o in (IList)value) list.Add(Remap(o, map));
 				return list;
 			}
-			if (t.IsSerializable && t.Namespace != null && t.Namespace.StartsWith("System")) return value;
-			if (t.IsSerializable && !t.IsGenericType)
+			if ((t.Attributes & TypeAttributes.Serializable) != 0 && t.Namespace != null && t.Namespace.StartsWith("System")) return value;
+			if ((t.Attributes & TypeAttributes.Serializable) != 0 && !t.IsGenericType)
 			{
 				// a [Serializable] class of the game or a plug-in: copied, as Unity's serializer does
 				object copy = CloneMemberwise(value);

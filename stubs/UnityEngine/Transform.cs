@@ -51,8 +51,8 @@ namespace UnityEngine
 		public Vector3 lossyScale { get { return scale; } }
 
 		public Vector3 forward { get { return rot * Vector3.forward; } set { rot = Quaternion.LookRotation(value); } }
-		public Vector3 up { get { return rot * Vector3.up; } }
-		public Vector3 right { get { return rot * Vector3.right; } }
+		public Vector3 up { get { return rot * Vector3.up; } set { rot = Quaternion.FromToRotation(Vector3.up, value); } }
+		public Vector3 right { get { return rot * Vector3.right; } set { rot = Quaternion.FromToRotation(Vector3.right, value); } }
 
 		public Transform root
 		{

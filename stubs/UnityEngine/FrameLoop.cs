@@ -44,6 +44,9 @@ namespace UnityEngine
 			QuitRequested = false;
 			World.ResetHooks?.Invoke();
 		}
+
+		/// <summary>The live GameObjects, for the host (the Player prints them).</summary>
+		public static IEnumerable<GameObject> LiveObjects() { return World.LiveObjects(); }
 	}
 
 	static class World

@@ -1,0 +1,8 @@
+// Stand-in for NGUI 3's UIPanel: the container that orders its widgets; here it holds its depth and alpha.
+using UnityEngine;
+
+public class UIPanel : MonoBehaviour
+{
+	public int depth;
+	public float alpha = 1f;
+}

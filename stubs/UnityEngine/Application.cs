@@ -46,9 +46,10 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
 			LoadLevel(name);
-			return new LevelLoad();
+			return loading = new LevelLoad();
 		}
 		class LevelLoad : AsyncOperation { }
+		static LevelLoad loading;
 
 		internal static void DoLoadLevel()
 		{
@@ -60,6 +61,7 @@ namespace UnityEngine
 			loadedLevel = levels.IndexOf(name);
 			Time.LevelLoaded();
 			World.SendToAll("OnLevelWasLoaded", loadedLevel);
+			if (loading != null) { loading.isDone = true; loading = null; }
 		}
 
 		public static void Quit()

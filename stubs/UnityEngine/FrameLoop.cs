@@ -242,10 +242,13 @@ namespace UnityEngine
 			{
 				if (!invokes.Contains(inv)) continue;
 				if (inv.target.destroyed) { invokes.Remove(inv); continue; }
-				if (inv.due > Time.time) continue;
-				if (inv.repeat < 0f) invokes.Remove(inv);
-				else inv.due += Math.Max(inv.repeat, 0.0001f);
-				Invoke(inv.target, inv.method, null, false);
+				// a long frame catches up on the repeats it passed
+				for (int n = 0; n < 10000 && inv.due <= Time.time && invokes.Contains(inv) && !inv.target.destroyed; n++)
+				{
+					if (inv.repeat <= 0f) invokes.Remove(inv);
+					else inv.due += inv.repeat;
+					Invoke(inv.target, inv.method, null, false);
+				}
 			}
 		}
 
@@ -253,6 +256,11 @@ namespace UnityEngine
 		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
 		{
 			if (routine == null) return null;
+			if (mb.gameObject.live && !mb.gameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!");
+				return null;
+			}
 			Coroutine co = new Coroutine { owner = mb, routine = routine, methodName = methodName };
 			co.stack.Push(routine);
 			coroutines.Add(co);
@@ -293,9 +301,9 @@ namespace UnityEngine
 			if (w is WaitForEndOfFrame) return endOfFrame;
 			if (endOfFrame) return false;
 			if (w is Coroutine) return ((Coroutine)w).done;
+			if (co.yieldedFrame >= Time.frameCount) return false;
 			if (w is IPending) return ((IPending)w).IsDone;
 			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
-			if (co.yieldedFrame >= Time.frameCount) return false;
 			if (w is WaitForSeconds) return Time.time >= co.waitUntil;
 			return true;
 		}

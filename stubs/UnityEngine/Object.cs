@@ -188,8 +188,9 @@ namespace UnityEngine
 				foreach (object o in (IList)value) list.Add(Remap(o, map));
 				return list;
 			}
-			if ((t.Attributes & TypeAttributes.Serializable) != 0 && t.Namespace != null && t.Namespace.StartsWith("System")) return value;
-			if ((t.Attributes & TypeAttributes.Serializable) != 0 && !t.IsGenericType)
+			bool serializable = t.IsDefined(typeof(SerializableAttribute), false);
+			if (serializable && t.Namespace != null && t.Namespace.StartsWith("System")) return value;
+			if (serializable && !t.IsGenericType)
 			{
 				// a [Serializable] class of the game or a plug-in: copied, as Unity's serializer does
 				object copy = CloneMemberwise(value);

@@ -190,7 +190,7 @@ namespace UnityEngine
 				if (eq < 0) continue;
 				string field = pair.Substring(0, eq).Trim(), value = pair.Substring(eq + 1).Trim();
 				if (value.Length >= 2 && value[0] == '"' && value[value.Length - 1] == '"') value = value.Substring(1, value.Length - 2);
-				if (target == go && field == "active") go.activeSelfField = bool.Parse(value);
+				if (ReferenceEquals(target, go) && field == "active") go.activeSelfField = bool.Parse(value);
 				else if (!Members.Set(target, field, value)) Debug.LogError("Prefab: " + target.GetType().Name + " has no field " + field);
 			}
 		}
@@ -290,7 +290,7 @@ namespace UnityEngine
 
 		internal static bool Serialized(FieldInfo f)
 		{
-			if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized) return false;
+			if (f.IsStatic || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
 			if (f.IsDefined(typeof(HideInInspector), true)) return false;
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
 		}

@@ -199,8 +199,11 @@ namespace UnityEngine
 		// to the descendant named like the field (created blank where absent); arrays and lists to "name (0)", "name (1)" ...
 		static void BindFields(Component c, GameObject root)
 		{
-			if (c.GetType().Assembly == typeof(Object).Assembly) return; // stand-ins hold their own defaults
-			for (Type t = c.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+			for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+			{
+				// a stand-in's own field is bound only to a descendant the prefab lists (none made blank: a null
+				// there keeps the stand-in's meaning, as UIButtonMessage.target = its own GameObject)
+				bool create = t.Assembly != typeof(Object).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (!Members.Serialized(f)) continue;
@@ -208,7 +211,7 @@ namespace UnityEngine
 					if (typeof(Object).IsAssignableFrom(ft))
 					{
 						if (f.GetValue(c) as Object != null) continue;
-						Object bound = Bind(c.gameObject, root, f.Name, ft, true);
+						Object bound = Bind(c.gameObject, root, f.Name, ft, create);
 						if (bound != null) f.SetValue(c, bound);
 						continue;
 					}
@@ -237,12 +240,14 @@ namespace UnityEngine
 						f.SetValue(c, list);
 					}
 				}
+			}
 		}
 
 		static Object Bind(GameObject owner, GameObject root, string name, Type type, bool create)
 		{
 			if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
 			{
+				if (!create) return null;
 				// an asset (Texture, AudioClip, Material ...): a blank placeholder named like the field
 				if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
 				Object asset = (Object)Activator.CreateInstance(type);

@@ -17,7 +17,7 @@ namespace UnityEngine
 			get
 			{
 				foreach (Object o in FindObjectsOfType(typeof(Camera)))
-					if (((Camera)o).CompareTag("MainCamera")) return (Camera)o;
+					if (((Camera)o).enabled && ((Camera)o).CompareTag("MainCamera")) return (Camera)o;
 				return null;
 			}
 		}

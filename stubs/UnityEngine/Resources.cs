@@ -33,6 +33,18 @@ namespace UnityEngine
 			cache[key] = found;
 			return found;
 		}
+		/// <summary>Every live object of the type, inactive ones too (prefab templates are not in the world).</summary>
+		public static Object[] FindObjectsOfTypeAll(Type type)
+		{
+			List<Object> found = new List<Object>();
+			foreach (GameObject go in World.LiveObjects())
+			{
+				if (type.IsAssignableFrom(typeof(GameObject))) found.Add(go);
+				foreach (Component c in go.components)
+					if (type.IsInstanceOfType(c) && !c.destroyed) found.Add(c);
+			}
+			return found.ToArray();
+		}
 		public static AsyncOperation UnloadUnusedAssets() { return new Unload(); }
 		public static void UnloadAsset(Object assetToUnload) { }
 		class Unload : AsyncOperation { public Unload() { isDone = true; } }

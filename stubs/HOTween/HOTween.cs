@@ -1,5 +1,5 @@
-// Stand-in for HOTween's HOTween class: To() starts a Tweener on the target; Kill, Pause and Play act on all
-// tweens or on those of one target. The tweens are stepped by Time.deltaTime in the Update of a MonoBehaviour
+// Stand-in for HOTween's HOTween class: To() starts a Tweener on the target; Kill acts on all tweens or on those of
+// one target, Pause and Play on all. The tweens are stepped by Time.deltaTime in the Update of a MonoBehaviour
 // on a DontDestroyOnLoad GameObject made on first use; a tween whose target is a destroyed Object is dropped.
 using System.Collections.Generic;
 using UnityEngine;
@@ -10,11 +10,6 @@ namespace Holoville.HOTween
 	{
 		static readonly List<Tweener> mTweens = new List<Tweener>();
 		static HOTweenRunner mRunner;
-
-		public static void Init()
-		{
-			EnsureRunner();
-		}
 
 		public static Tweener To(object p_target, float p_duration, TweenParms p_parms)
 		{
@@ -51,30 +46,10 @@ namespace Holoville.HOTween
 			return mTweens.Count;
 		}
 
-		public static int Pause(object p_target)
-		{
-			int count = 0;
-			foreach (Tweener t in mTweens)
-			{
-				if (ReferenceEquals(t.target, p_target)) { t.Pause(); count++; }
-			}
-			return count;
-		}
-
 		public static int Play()
 		{
 			foreach (Tweener t in mTweens) t.Play();
 			return mTweens.Count;
-		}
-
-		public static int Play(object p_target)
-		{
-			int count = 0;
-			foreach (Tweener t in mTweens)
-			{
-				if (ReferenceEquals(t.target, p_target)) { t.Play(); count++; }
-			}
-			return count;
 		}
 
 		internal static void Remove(Tweener tweener)

@@ -21,8 +21,6 @@ namespace Holoville.HOTween
 		internal int loops = 1;
 		internal LoopType loopType = LoopType.Restart;
 		internal TweenDelegate.TweenCallback onComplete;
-		internal TweenDelegate.TweenCallbackWParms onCompleteWParms;
-		internal object[] onCompleteParms;
 		internal TweenDelegate.TweenCallback onStepComplete;
 		internal TweenDelegate.TweenCallbackWParms onStepCompleteWParms;
 		internal object[] onStepCompleteParms;
@@ -50,12 +48,6 @@ namespace Holoville.HOTween
 			return this;
 		}
 
-		public TweenParms Loops(int p_loops)
-		{
-			loops = p_loops;
-			return this;
-		}
-
 		public TweenParms Loops(int p_loops, LoopType p_loopType)
 		{
 			loops = p_loops;
@@ -66,13 +58,6 @@ namespace Holoville.HOTween
 		public TweenParms OnComplete(TweenDelegate.TweenCallback p_function)
 		{
 			onComplete = p_function;
-			return this;
-		}
-
-		public TweenParms OnComplete(TweenDelegate.TweenCallbackWParms p_function, params object[] p_funcParms)
-		{
-			onCompleteWParms = p_function;
-			onCompleteParms = p_funcParms;
 			return this;
 		}
 

@@ -140,7 +140,7 @@ namespace Holoville.HOTween
 				if (destroyed) return false;
 				if (allDone)
 				{
-					Call(mParms.onComplete, mParms.onCompleteWParms, mParms.onCompleteParms);
+					Call(mParms.onComplete, null, null);
 					return false;
 				}
 				if (mLoopTime <= 0f || mDuration <= 0f)

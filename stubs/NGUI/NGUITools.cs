@@ -1,16 +1,8 @@
-// Stand-in for NGUI 3's NGUITools: AddChild (a copy of a prefab, or an empty object, put under a parent on its
-// layer) and Destroy.
+// Stand-in for NGUI 3's NGUITools: AddChild (a copy of a prefab put under a parent, on its layer) and Destroy.
 using UnityEngine;
 
 public static class NGUITools
 {
-	public static GameObject AddChild(GameObject parent)
-	{
-		GameObject go = new GameObject();
-		Attach(parent, go);
-		return go;
-	}
-
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
 		GameObject go = (GameObject)Object.Instantiate(prefab);

@@ -1,4 +1,4 @@
-// Stand-in for NGUI 3's TweenAlpha: tweens the alpha of the widget (or else the panel) on its GameObject.
+// Stand-in for NGUI 3's TweenAlpha: tweens the alpha of the widget on its GameObject.
 using UnityEngine;
 
 public class TweenAlpha : UITweener
@@ -8,20 +8,8 @@ public class TweenAlpha : UITweener
 
 	public float value
 	{
-		get
-		{
-			UIWidget w = GetComponent<UIWidget>();
-			if (w != null) return w.alpha;
-			UIPanel p = GetComponent<UIPanel>();
-			return p != null ? p.alpha : 1f;
-		}
-		set
-		{
-			UIWidget w = GetComponent<UIWidget>();
-			if (w != null) { w.alpha = value; return; }
-			UIPanel p = GetComponent<UIPanel>();
-			if (p != null) p.alpha = value;
-		}
+		get { UIWidget w = GetComponent<UIWidget>(); return w != null ? w.alpha : 1f; }
+		set { UIWidget w = GetComponent<UIWidget>(); if (w != null) w.alpha = value; }
 	}
 
 	protected override void OnUpdate(float factor, bool isFinished)

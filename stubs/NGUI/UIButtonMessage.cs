@@ -8,11 +8,8 @@ public class UIButtonMessage : MonoBehaviour
 	public enum Trigger
 	{
 		OnClick,
-		OnMouseOver,
-		OnMouseOut,
 		OnPress,
 		OnRelease,
-		OnDoubleClick,
 	}
 
 	public GameObject target;
@@ -22,16 +19,6 @@ public class UIButtonMessage : MonoBehaviour
 	void OnClick()
 	{
 		if (enabled && trigger == Trigger.OnClick) Send();
-	}
-
-	void OnDoubleClick()
-	{
-		if (enabled && trigger == Trigger.OnDoubleClick) Send();
-	}
-
-	void OnHover(bool isOver)
-	{
-		if (enabled && ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut))) Send();
 	}
 
 	void OnPress(bool isPressed)

@@ -1,23 +1,16 @@
 // Stand-in for NGUI 3's UIEventListener: a component that turns the messages NGUI's UICamera sends to its
-// GameObject (OnClick, OnPress ...) into delegate calls; Get(go) finds or adds it.
+// GameObject (here OnClick, the one the game listens to) into delegate calls; Get(go) finds or adds it.
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
 {
 	public delegate void VoidDelegate(GameObject go);
-	public delegate void BoolDelegate(GameObject go, bool state);
 
 	public VoidDelegate onClick;
-	public BoolDelegate onPress;
 
 	void OnClick()
 	{
 		if (onClick != null) onClick(gameObject);
-	}
-
-	void OnPress(bool isPressed)
-	{
-		if (onPress != null) onPress(gameObject, isPressed);
 	}
 
 	public static UIEventListener Get(GameObject go)

@@ -1,8 +1,7 @@
-// Stand-in for NGUI 3's UIPanel: the container that orders its widgets; here it holds its depth and alpha.
+// Stand-in for NGUI 3's UIPanel: the container that orders its widgets; here it holds its depth.
 using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
 	public int depth;
-	public float alpha = 1f;
 }

@@ -22,8 +22,6 @@ public abstract class UITweener : MonoBehaviour
 		PingPong,
 	}
 
-	public static UITweener current;
-
 	public Method method = Method.Linear;
 	public Style style = Style.Once;
 	public AnimationCurve animationCurve;
@@ -35,12 +33,6 @@ public abstract class UITweener : MonoBehaviour
 	float mStartTime;
 	float mFactor;
 	float mDirection = 1f;
-
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
-	}
 
 	float amountPerDelta
 	{
@@ -86,10 +78,7 @@ public abstract class UITweener : MonoBehaviour
 			mFactor = Mathf.Clamp01(mFactor);
 			Sample(mFactor, true);
 			enabled = false;
-			UITweener before = current;
-			current = this;
 			EventDelegate.Execute(onFinished);
-			current = before;
 		}
 		else
 		{

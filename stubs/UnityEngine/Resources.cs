@@ -33,6 +33,18 @@ namespace UnityEngine
 			cache[key] = found;
 			return found;
 		}
+		/// <summary>Every live object of the type, inactive ones too (prefab templates are not in the world).</summary>
+		public static Object[] FindObjectsOfTypeAll(Type type)
+		{
+			List<Object> found = new List<Object>();
+			foreach (GameObject go in World.LiveObjects())
+			{
+				if (type.IsAssignableFrom(typeof(GameObject))) found.Add(go);
+				foreach (Component c in go.components)
+					if (type.IsInstanceOfType(c) && !c.destroyed) found.Add(c);
+			}
+			return found.ToArray();
+		}
 		public static AsyncOperation UnloadUnusedAssets() { return new Unload(); }
 		public static void UnloadAsset(Object assetToUnload) { }
 		class Unload : AsyncOperation { public Unload() { isDone = true; } }
@@ -190,7 +202,7 @@ namespace UnityEngine
 				if (eq < 0) continue;
 				string field = pair.Substring(0, eq).Trim(), value = pair.Substring(eq + 1).Trim();
 				if (value.Length >= 2 && value[0] == '"' && value[value.Length - 1] == '"') value = value.Substring(1, value.Length - 2);
-				if (target == go && field == "active") go.activeSelfField = bool.Parse(value);
+				if (ReferenceEquals(target, go) && field == "active") go.activeSelfField = bool.Parse(value);
 				else if (!Members.Set(target, field, value)) Debug.LogError("Prefab: " + target.GetType().Name + " has no field " + field);
 			}
 		}
@@ -199,8 +211,11 @@ namespace UnityEngine
 		// to the descendant named like the field (created blank where absent); arrays and lists to "name (0)", "name (1)" ...
 		static void BindFields(Component c, GameObject root)
 		{
-			if (c.GetType().Assembly == typeof(Object).Assembly) return; // stand-ins hold their own defaults
-			for (Type t = c.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+			for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+			{
+				// a stand-in's own field is bound only to a descendant the prefab lists (none made blank: a null
+				// there keeps the stand-in's meaning, as UIButtonMessage.target = its own GameObject)
+				bool create = t.Assembly != typeof(Object).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (!Members.Serialized(f)) continue;
@@ -208,7 +223,7 @@ namespace UnityEngine
 					if (typeof(Object).IsAssignableFrom(ft))
 					{
 						if (f.GetValue(c) as Object != null) continue;
-						Object bound = Bind(c.gameObject, root, f.Name, ft, true);
+						Object bound = Bind(c.gameObject, root, f.Name, ft, create);
 						if (bound != null) f.SetValue(c, bound);
 						continue;
 					}
@@ -237,12 +252,14 @@ namespace UnityEngine
 						f.SetValue(c, list);
 					}
 				}
+			}
 		}
 
 		static Object Bind(GameObject owner, GameObject root, string name, Type type, bool create)
 		{
 			if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
 			{
+				if (!create) return null;
 				// an asset (Texture, AudioClip, Material ...): a blank placeholder named like the field
 				if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
 				Object asset = (Object)Activator.CreateInstance(type);
@@ -290,7 +307,7 @@ namespace UnityEngine
 
 		internal static bool Serialized(FieldInfo f)
 		{
-			if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized) return false;
+			if (f.IsStatic || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
 			if (f.IsDefined(typeof(HideInInspector), true)) return false;
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
 		}

@@ -139,6 +139,8 @@ public class HeroEntity : Bodybase {
 
 public enum ENUM_HeroState : int
 {
+    Normal,
     Free,//闲置状态
     QuickRunning,//快速移动
+    CoinSmall,
 }

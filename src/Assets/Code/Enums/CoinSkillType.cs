@@ -1,0 +1,5 @@
+public enum CoinSkillType
+{
+	Normal,
+	Yanbao,//元宝(法师)
+}

@@ -1,0 +1,9 @@
+public enum TalkType
+{
+	Birth,
+	Angry,
+	Beat,
+	Confuse,
+	Laugh,
+	BossFail,
+}

@@ -1,0 +1,107 @@
+using System.IO;
+using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Serialization.Metadata;
+using UnityEngine;
+
+/// <summary>
+/// 存档:AGameClient的公有字段写成一个json文件,放在persistentDataPath下
+/// </summary>
+public class GameDataManager : MonoBehaviour
+{
+	public delegate void LoadedCallBack();
+
+	static JsonSerializerOptions options = new JsonSerializerOptions
+	{
+		IncludeFields = true,
+		TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { OnlyFields } },
+	};
+
+	//只存字段,属性(Gold等)由字段算出
+	static void OnlyFields(JsonTypeInfo typeInfo)
+	{
+		if (typeInfo.Kind != JsonTypeInfoKind.Object)
+		{
+			return;
+		}
+		for (int i = typeInfo.Properties.Count - 1; i >= 0; i--)
+		{
+			if (!(typeInfo.Properties[i].AttributeProvider is FieldInfo))
+			{
+				typeInfo.Properties.RemoveAt(i);
+			}
+		}
+	}
+
+	static string SavePath
+	{
+		get { return Path.Combine(Application.persistentDataPath, "gamedata.json"); }
+	}
+
+	/// <summary>
+	/// 读档,没有存档时创建新玩家,完成后回调
+	/// </summary>
+	public void StartLoadFromDisk(LoadedCallBack callBack)
+	{
+		AGameClient client = null;
+		if (File.Exists(SavePath))
+		{
+			client = JsonSerializer.Deserialize<AGameClient>(File.ReadAllText(SavePath), options);
+		}
+		if (AGameClient.Instance == null)
+		{
+			AGameClient.Instance = new AGameClient();
+		}
+		if (client == null)
+		{
+			AGameClient.Instance.Reset();
+		}
+		else
+		{
+			//读进已有的对象,AClientApis缓存了它们
+			AGameClient.Instance.key = client.key;
+			AGameClient.Instance.version = client.version;
+			AGameClient.Instance.isFirstInstall = client.isFirstInstall;
+			CopyFields(client.myAvatar, AGameClient.Instance.myAvatar);
+			CopyFields(client.mapComponent, AGameClient.Instance.mapComponent);
+		}
+		if (callBack != null)
+		{
+			callBack();
+		}
+	}
+
+	static void CopyFields(object from, object to)
+	{
+		foreach (FieldInfo f in to.GetType().GetFields())
+		{
+			f.SetValue(to, f.GetValue(from));
+		}
+	}
+
+	/// <summary>
+	/// 存档
+	/// </summary>
+	public static void Save()
+	{
+		if (AGameClient.Instance == null)
+		{
+			return;
+		}
+		Directory.CreateDirectory(Application.persistentDataPath);
+		File.WriteAllText(SavePath, JsonSerializer.Serialize(AGameClient.Instance, options));
+	}
+
+	/// <summary>
+	/// 清除存档,重新开始
+	/// </summary>
+	public static void ResetGameData()
+	{
+		if (AGameClient.Instance == null)
+		{
+			AGameClient.Instance = new AGameClient();
+		}
+		AGameClient.Instance.Reset();
+		Save();
+	}
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public delegate void WWWCallBack(WWW www);
+
+/// <summary>
+/// 一次网络请求:完成后回调WWW,超时回调null,然后销毁自己
+/// </summary>
+public class WWWPrefab : MonoBehaviour
+{
+	public void StartWWW(string url, WWWCallBack callBack, float timeOut = -1, bool addTimeStamp = true)
+	{
+		if (addTimeStamp)
+		{
+			url += (url.Contains("?") ? "&" : "?") + "t=" + DateTime.Now.Ticks;
+		}
+		StartCoroutine(DoWWW(new WWW(url), callBack, timeOut));
+	}
+
+	public void StartWWWCache(string url, int version, WWWCallBack callBack, float timeOut = -1)
+	{
+		StartCoroutine(DoWWW(WWW.LoadFromCacheOrDownload(url, version), callBack, timeOut));
+	}
+
+	public void StartWWWForm(string url, Dictionary<string, string> content, WWWCallBack callBack)
+	{
+		WWWForm form = new WWWForm();
+		foreach (KeyValuePair<string, string> kv in content)
+		{
+			form.AddField(kv.Key, kv.Value);
+		}
+		StartCoroutine(DoWWW(new WWW(url, form), callBack, -1));
+	}
+
+	IEnumerator DoWWW(WWW www, WWWCallBack callBack, float timeOut)
+	{
+		float startTime = Time.realtimeSinceStartup;
+		while (!www.isDone)
+		{
+			if (timeOut > 0 && Time.realtimeSinceStartup - startTime >= timeOut)
+			{
+				www.Dispose();
+				callBack(null);
+				Destroy(gameObject);
+				yield break;
+			}
+			yield return null;
+		}
+		callBack(www);
+		Destroy(gameObject);
+	}
+}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using KT_SDK;
 using System;
 
 public class UI_Item : MonoBehaviour

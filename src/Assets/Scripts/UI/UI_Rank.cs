@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using KT_SDK;
 using System.Collections.Generic;
 using System;
 

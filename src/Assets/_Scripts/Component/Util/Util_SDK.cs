@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections;
-using ICSharpCode.SharpZipLib.Zip;
 using com.ktplay.open;
 using System;
 using cn.sharesdk.unity3d;
-using Ionic.Zlib;
 
 public class Util_SDK : MonoBehaviour
 {

@@ -1142,7 +1142,7 @@ public class StaticFuns {
             goLaster.transform.localPosition = new Vector3(0f, 0.75f, 0f) * self.transform.localScale.x;
             goLaster.SetActive(true);
             ProtegeLasterLogic hplaster = goLaster.AddComponent<ProtegeLasterLogic>();
-            hplaster.LasterInit(self.ME, tempToList[i]);
+            hplaster.LasterInit(self.ME, tempToList[i], 0);
             plList.Add(hplaster);
             beDoSkill(tempToList[i], (int)ENUM_MonsteSkill.Protege);
         }

@@ -41,7 +41,7 @@ public class UI_Tongguan : UI_Base
 			UI_Gold.Instance.isExpGuideing = false;
 			StaticFuns.ResumGame();			
 			UI_Gold.Instance.CallBackLevelChange(null);
-			AClientApis.AddExp ();
+			AClientApis.AddExp (0);
 		}
 		if(AClientApis.GetCurChapter() == 1 && AClientApis.isBossLevel())
 		{

@@ -152,7 +152,7 @@ public class UI_Gold : UI_Base
 
   
         //事件注册
-        UI_Event.Reg_Btn(btnOpenItems, this, "ClickBtnOpenItems");
+        UI_Event.Reg_Btn(btnOpenItems, this, "ClickShop");
         UI_Event.Reg_Btn(btnZhendong, this, "ClickBtnZhendong");
         UI_Event.Reg_Btn(btnAddGold, this, "ClickShop");
         UI_Event.Reg_Btn(btnAddDiamond, this, "ClickAddDiamond");

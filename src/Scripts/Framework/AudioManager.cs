@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using IxsaLixFramework;
 
 public class AudioManager : MonoBehaviour {
 

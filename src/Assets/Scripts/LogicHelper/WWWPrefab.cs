@@ -19,9 +19,10 @@ public class WWWPrefab : MonoBehaviour
 		StartCoroutine(DoWWW(new WWW(url), callBack, timeOut));
 	}
 
+	//没有本地缓存,按版本号请求
 	public void StartWWWCache(string url, int version, WWWCallBack callBack, float timeOut = -1)
 	{
-		StartCoroutine(DoWWW(WWW.LoadFromCacheOrDownload(url, version), callBack, timeOut));
+		StartWWW(url + (url.Contains("?") ? "&" : "?") + "v=" + version, callBack, timeOut, false);
 	}
 
 	public void StartWWWForm(string url, Dictionary<string, string> content, WWWCallBack callBack)

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Facebook.Unity;
-using IxsaLixFramework;
 
 public class UI_logo : UI_Base
 {

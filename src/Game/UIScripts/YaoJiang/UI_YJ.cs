@@ -1,8 +1,6 @@
 using UnityEngine;
-using Facebook.Unity;
 using System.Collections.Generic;
 using System.Collections;
-using IxsaLixFramework;
 using Holoville.HOTween;
 using System;
 public class UI_YJ:UI_Base {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using ZCashTool;
 using Holoville.HOTween;
-using TDTK;
 
 
 //和场景有关的静态方法存储处

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 统计(TalkingData):统计服务不可用,每个事件只打日志
+/// 统计(TalkingData,Util_SDK添加):统计服务不可用,每个事件只打日志
 /// </summary>
-public class TalkingDataMgr
+public class TalkingDataMgr : MonoBehaviour
 {
 	static void Log(string str)
 	{

@@ -1,0 +1,143 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The game's data and framework classes: config tables, the save, events, WWW.
+public class DataTests : IDisposable
+{
+	readonly string dataPath = Path.Combine(Path.GetTempPath(), "data-tests-" + Guid.NewGuid().ToString("N"));
+
+	public DataTests()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
+		FrameLoop.Reset();
+	}
+
+	public void Dispose()
+	{
+		FrameLoop.Reset();
+		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+	}
+
+	// A new process starts with no table loaded: drop the singletons the last test filled.
+	static void FreshTable<T>(string name) where T : Excel_Base<T>, new()
+	{
+		typeof(Excel_Base<T>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		Excel_Base<T>.Instance.LoadData(name);
+	}
+
+	static void LoadTables()
+	{
+		FreshTable<Excel_Monster>("monster");
+		FreshTable<Excel_Level>("level");
+		FreshTable<Excel_Hero>("hero");
+		FreshTable<Excel_SevenReward>("SevenReward");
+		FreshTable<Excel_Shop>("Shop");
+	}
+
+	[Fact]
+	public void ShippedTablesLoadAndAnswerLookUps()
+	{
+		LoadTables();
+
+		Assert.Equal("Monster_Slime", Excel_Monster.Instance.GetMonsterById(1).prefabName);
+		Assert.NotNull(Excel_Monster.Instance.GetMonsterById(1000));
+		NormalLevel first = (NormalLevel)Excel_Level.Instance.GetLevelModelByID(1);
+		Assert.False(first.isBossLevel);
+		Assert.Equal(first.monsterList.Count, first.monsterSkillList.Count);
+		BossLevel boss = (BossLevel)Excel_Level.Instance.GetLevelModelByID(2);
+		Assert.Equal(0, boss.initPosL[0]);
+		Assert.NotNull(Excel_Monster.Instance.GetMonsterById(boss.initMonsterL[0]));
+		Assert.True(boss.bossLevelReward.ContainsKey(8));
+		Assert.True(Excel_Hero.Instance.GetHeroDataByLevel(2).heroExp > 0);
+		for (int day = 1; day <= 7; day++) Assert.NotNull(Excel_SevenReward.Instance.GetSevenDataByDay(day));
+		foreach (ShopType type in Enum.GetValues(typeof(ShopType)))
+			Assert.NotEmpty(Excel_Shop.Instance.GetShopListByType(type));
+		Assert.Equal(ShopType.Diamond, Excel_Shop.Instance.GetShopDataByID(1).type);
+	}
+
+	[Fact]
+	public void FirstStartMakesANewPlayerAndASaveLoadsBack()
+	{
+		LoadTables();
+		AGameClient.Instance = null;
+		bool loaded = false;
+		new GameObject("GameUIRoot").AddComponent<GameDataManager>().StartLoadFromDisk(() => loaded = true);
+
+		Assert.True(loaded);
+		Avatar avatar = AGameClient.Instance.myAvatar;
+		Assert.True(AGameClient.Instance.isFirstInstall);
+		Assert.Equal(1, avatar.Level);
+		Assert.True(avatar.Gold > 0);
+		Assert.Equal(new List<int> { 1 }, avatar.myHeroList);
+
+		avatar.Gold = 345;
+		avatar.Diamond = 67;
+		avatar.Level = 8;
+		avatar.myHeroList.Add(2);
+		AGameClient.Instance.mapComponent.thingList.Add(new ThingInfo { Id = 100, position = new Vector3(1f, 2f, 3f) });
+		GameDataManager.Save();
+
+		// The next run: a new process, the same folder.
+		AGameClient.Instance = null;
+		FrameLoop.Reset();
+		LoadTables();
+		new GameObject("GameUIRoot").AddComponent<GameDataManager>().StartLoadFromDisk(null);
+
+		avatar = AGameClient.Instance.myAvatar;
+		Assert.Equal(345, avatar.Gold);
+		Assert.Equal(67, avatar.Diamond);
+		Assert.Equal(8, avatar.Level);
+		Assert.Equal(new List<int> { 1, 2 }, avatar.myHeroList);
+		Assert.Equal(2f, AGameClient.Instance.mapComponent.thingList[0].position.y);
+	}
+
+	[Fact]
+	public void EventsReachHandlersUntilUnregistered()
+	{
+		List<object> got = new List<object>();
+		EventCallBack handler = eb => got.Add(eb.eventValue);
+		EventListener.Instance.RegistEventListener("EventGoldChange", handler);
+		EventListener.Instance.DispatchEvent("EventGoldChange", 5);
+		EventListener.Instance.UnregistEventListener("EventGoldChange", handler);
+		EventListener.Instance.DispatchEvent("EventGoldChange", 6);
+
+		Assert.Equal(new List<object> { 5 }, got);
+	}
+
+	[Fact]
+	public void WWWCallsBackWithFileTextAndNullOnTimeout()
+	{
+		Directory.CreateDirectory(dataPath);
+		string file = Path.Combine(dataPath, "config.txt");
+		File.WriteAllText(file, "verify|1.0\n######");
+		string fileText = null;
+		WWWHelper.Instance.CreateWWW(new Uri(file).AbsoluteUri, www => fileText = www.text, 5, false);
+
+		// The config server answers nothing: a listener that never replies stands for it.
+		TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+		silent.Start();
+		string proxy = Environment.GetEnvironmentVariable("HTTP_PROXY");
+		Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port);
+		try
+		{
+			bool timedOut = false;
+			WWWHelper.Instance.CreateWWW(ParamDefs.ConfigUrl, www => timedOut = www == null, 8, true);
+			for (int i = 0; i < 10; i++) FrameLoop.RunFrame(1f);
+
+			Assert.Equal("verify|1.0\n######", fileText);
+			Assert.True(timedOut);
+			Assert.Equal(0, WWWHelper.Instance.transform.childCount);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("HTTP_PROXY", proxy);
+			silent.Stop();
+		}
+	}
+}

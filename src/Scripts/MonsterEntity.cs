@@ -1,11 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using LitJson;
-using Hayate.Resource;
 using Holoville.HOTween;
-using Hayate;
-using Excel;
 using UnityEngine;
 
 public class MonsterEntity : Bodybase

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Text.RegularExpressions;
-using Hayate;
 
 public class NetWarkTimeMrg:MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Hayate;
 
 public abstract class Skill_Base : MonoBehaviour
 {

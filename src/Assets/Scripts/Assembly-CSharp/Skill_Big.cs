@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Hayate;
 
 public class Skill_Big:Skill_Base {
 	

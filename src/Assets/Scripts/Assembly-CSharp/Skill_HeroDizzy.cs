@@ -1,5 +1,4 @@
 using UnityEngine;
-using Hayate;
 
 public class Skill_HeroDizzy:Skill_Base {
 

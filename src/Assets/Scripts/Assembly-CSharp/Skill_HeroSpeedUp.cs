@@ -1,5 +1,4 @@
 using UnityEngine;
-using Hayate;
 
 public class Skill_HeroSpeedUp:Skill_Base {
 	public override void InitParams ()

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Hayate;
 
 public class Skill_MonsterJump:Skill_Base {
 	

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Hayate;
 
 public class Skill_MonsterSmall:Skill_Base {
 	

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Hayate;
 
 public class Skill_Rain:Skill_Base {
 	

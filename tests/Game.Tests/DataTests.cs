@@ -75,6 +75,7 @@ public class DataTests : IDisposable
 		Assert.Equal(1, avatar.Level);
 		Assert.True(avatar.Gold > 0);
 		Assert.Equal(new List<int> { 1 }, avatar.myHeroList);
+		Assert.Equal(7, AGameClient.Instance.mapComponent.monsterList.Count);
 
 		avatar.Gold = 345;
 		avatar.Diamond = 67;
@@ -94,7 +95,8 @@ public class DataTests : IDisposable
 		Assert.Equal(67, avatar.Diamond);
 		Assert.Equal(8, avatar.Level);
 		Assert.Equal(new List<int> { 1, 2 }, avatar.myHeroList);
-		Assert.Equal(2f, AGameClient.Instance.mapComponent.thingList[0].position.y);
+		List<ThingInfo> things = AGameClient.Instance.mapComponent.thingList;
+		Assert.Equal(2f, things[things.Count - 1].position.y);
 	}
 
 	[Fact]

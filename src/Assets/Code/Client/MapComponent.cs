@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// 地图(关卡)数据,随AGameClient存档
@@ -28,7 +29,7 @@ public class MapComponent
 	}
 
 	/// <summary>
-	/// 新玩家从第一关开始
+	/// 新玩家从第一关开始(玩家数据先Init,怪物从解锁的里随机)
 	/// </summary>
 	public void Init()
 	{
@@ -37,8 +38,8 @@ public class MapComponent
 		BossCanAttack = -1;
 		hadBornedLevelTagCount = 0;
 		hadKilledMonsterCount = 0;
-		monsterList = new List<MonsterInfo>();
-		thingList = new List<ThingInfo>();
+		monsterList = StaticFuns.CreateRealLevelDataFromModel(Excel_Level.Instance.GetLevelModelByID(Level));
+		thingList = StaticFuns.CreateThingInfoFromPoint(new Vector3(0, 9, -5), 30);//台面上的金币
 		buffList = new List<MapBuffInfo>();
 		lastTime = 0;
 	}

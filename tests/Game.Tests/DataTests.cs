@@ -38,6 +38,7 @@ public class DataTests : IDisposable
 		FreshTable<Excel_Hero>("hero");
 		FreshTable<Excel_SevenReward>("SevenReward");
 		FreshTable<Excel_Shop>("Shop");
+		FreshTable<Excel_TimeLimit>("TimeLimit");
 	}
 
 	[Fact]
@@ -59,6 +60,10 @@ public class DataTests : IDisposable
 		foreach (ShopType type in Enum.GetValues(typeof(ShopType)))
 			Assert.NotEmpty(Excel_Shop.Instance.GetShopListByType(type));
 		Assert.Equal(ShopType.Diamond, Excel_Shop.Instance.GetShopDataByID(1).type);
+		TimeLimitData pack = Excel_TimeLimit.Instance.GetTimeLimitDataByID(2000);
+		Assert.NotEmpty(pack.itemDic);
+		Assert.Equal(3, Excel_TimeLimit.Instance.GetNextBigTypeData(pack.id).bigType);
+		Assert.Equal(2, Excel_TimeLimit.Instance.GetNextSmallTypeData(pack.id).smallType);
 	}
 
 	[Fact]

@@ -5,6 +5,7 @@ using UnityEngine;
 /// </summary>
 public class FollowSomeThing : MonoBehaviour {
 
+    [HideInInspector]
     public GameObject FollowerTar;
     public Vector3 Offset;
     public Vector3 mOffset;

@@ -7,5 +7,6 @@ public class RewardBox : MonoBehaviour
 {
     public ENUM_BoxType BoxType;
     public SourceType stype = SourceType.Default;    //来源
+    [HideInInspector]
     public GameObject GuideGo;                         //跟着它的引导提示
 }

@@ -13,6 +13,5 @@ public class LocalDataMgr
 	public static void SetPlayerPrefsInt(string key, int value)
 	{
 		PlayerPrefs.SetInt(key, value);
-		PlayerPrefs.Save();
 	}
 }

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+// What a test needs to run the game as the player would: a fresh process (the game's static state back to its
+// start, an empty world, its own save folder), the start as examples/Player makes it, frames, and taps.
+public static class TestWorld
+{
+	static readonly Assembly game = typeof(Launcher).Assembly;
+
+	// the game's statics as the process loaded them, taken before any test runs
+	static readonly List<KeyValuePair<FieldInfo, object>> atLoad = new List<KeyValuePair<FieldInfo, object>>();
+
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void TakeStaticsAtLoad()
+	{
+		foreach (Type t in StaticTypes())
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsLiteral && !f.IsInitOnly)
+					atLoad.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+		}
+	}
+
+	/// <summary>A new process: the game's statics as at load (collections new and as they were), an empty
+	/// world, and a save folder of its own unless one is given (a second run over the same save).</summary>
+	public static string FreshProcess(string dataPath = null)
+	{
+		if (dataPath == null)
+			dataPath = Path.Combine(Path.GetTempPath(), "shootmonster-tests-" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
+		FrameLoop.Reset();
+		foreach (KeyValuePair<FieldInfo, object> kv in atLoad)
+		{
+			object value = kv.Value;
+			if (value is Array)
+				value = ((Array)value).Clone();
+			else if (value is System.Collections.ICollection)
+				value = Activator.CreateInstance(value.GetType(), value);
+			kv.Key.SetValue(null, value);
+		}
+		FrameLoop.Reset();
+		return dataPath;
+	}
+
+	// the game's types and the closed generic bases (Excel_Base<Excel_Monster> ...) that hold statics
+	static IEnumerable<Type> StaticTypes()
+	{
+		HashSet<Type> types = new HashSet<Type>();
+		foreach (Type t in game.GetTypes())
+		{
+			if (!t.ContainsGenericParameters) types.Add(t);
+			for (Type b = t.BaseType; b != null && b.Assembly == game; b = b.BaseType)
+				if (b.IsGenericType && !b.ContainsGenericParameters) types.Add(b);
+		}
+		return types;
+	}
+
+	/// <summary>The start, as examples/Player makes it: GameUIRoot with Launcher and Util_AndroidSDK.</summary>
+	public static GameObject Launch()
+	{
+		GameObject root = new GameObject("GameUIRoot");
+		root.AddComponent<Launcher>();
+		root.AddComponent<Util_AndroidSDK>();
+		return root;
+	}
+
+	/// <summary>Runs frames of 1/20 s for the given game time.</summary>
+	public static void Frames(float seconds)
+	{
+		for (float t = 0; t < seconds; t += 0.05f)
+			FrameLoop.RunFrame(0.05f);
+	}
+
+	/// <summary>Runs frames until the condition holds; false if it never did within the game time given. A WWW
+	/// answers on the network's time, so waiting for one also waits a little on the wall clock.</summary>
+	public static bool RunUntil(Func<bool> condition, float seconds = 30f)
+	{
+		for (float t = 0; t < seconds; t += 0.05f)
+		{
+			if (condition()) return true;
+			FrameLoop.RunFrame(0.05f);
+			System.Threading.Thread.Sleep(1);
+		}
+		return condition();
+	}
+
+	/// <summary>Launches the game and runs it until the main screen is open.</summary>
+	public static UI_Main StartToMainScreen()
+	{
+		Launch();
+		if (!RunUntil(() => UnityEngine.Object.FindObjectOfType<UI_Main>() != null, 60f))
+			throw new Exception("the main screen never opened");
+		Frames(0.5f);
+		return UnityEngine.Object.FindObjectOfType<UI_Main>();
+	}
+
+	/// <summary>Taps a live, active GameObject by name or by the end of its path, as the Player does.</summary>
+	public static GameObject Tap(string path)
+	{
+		GameObject go = Find(path);
+		if (go == null) throw new Exception("nothing to tap named " + path);
+		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		FrameLoop.RunFrame(0.05f);
+		return go;
+	}
+
+	public static GameObject Find(string path)
+	{
+		return FrameLoop.LiveObjects().FirstOrDefault(g => g.activeInHierarchy
+			&& (PathOf(g) == path || PathOf(g).EndsWith("/" + path)));
+	}
+
+	static string PathOf(GameObject go)
+	{
+		string path = go.name.Replace("(Clone)", "");
+		for (Transform t = go.transform.parent; t != null; t = t.parent)
+			path = t.name.Replace("(Clone)", "") + "/" + path;
+		return path;
+	}
+}

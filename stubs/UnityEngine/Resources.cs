@@ -2,6 +2,8 @@
 // (src/Assets/Resources in the source). `<path>.prefab` (text format of DESIGN.md) gives a GameObject template,
 // `<path>.txt` (or another text extension) a TextAsset; any other asset with no file is a blank placeholder
 // named after the path. Templates stay out of the live world: only their Instantiate clones wake and run.
+// A value the inspector wired to an object is written as the object's path from the root (`target=BasePanel/Btn`,
+// the root by its name); a callback in a list such as a tween's onFinished as `onFinished=path:Method`.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -119,6 +121,7 @@ namespace UnityEngine
 			{
 				GameObject root = null;
 				List<Component> listed = new List<Component>();
+				List<object[]> refs = new List<object[]>();
 				foreach (string raw in lines)
 				{
 					string line = raw.Trim();
@@ -130,9 +133,33 @@ namespace UnityEngine
 					if (root == null) go = root = new GameObject(path);
 					else go = Child(root, path);
 					foreach (string entry in SplitTop(rest, ','))
-						AddEntry(go, entry.Trim(), listed);
+						AddEntry(go, entry.Trim(), listed, refs);
 				}
 				if (root == null) root = new GameObject(rootName);
+				// a reference the inspector set (`field=path`): the object at that path from the root (the root by its name)
+				// or a callback (`list=path:Method`): an entry made of the component at that path that has the method
+				foreach (object[] r in refs)
+				{
+					string text = (string)r[2];
+					int at = text.LastIndexOf(':');
+					Type mt = Members.TypeOf(r[0], (string)r[1]);
+					if (!typeof(Object).IsAssignableFrom(mt))
+					{
+						Transform ct = text.Substring(0, at) == root.name ? root.transform : root.transform.Find(text.Substring(0, at));
+						string method = text.Substring(at + 1);
+						MonoBehaviour owner = null;
+						if (ct != null)
+							foreach (Component c in ct.gameObject.components)
+								if (c is MonoBehaviour && c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null) { owner = (MonoBehaviour)c; break; }
+						if (owner == null) { Debug.LogError("Prefab: no " + method + " at " + text); continue; }
+						((IList)Members.Get(r[0], (string)r[1])).Add(Activator.CreateInstance(mt.GetGenericArguments()[0], owner, method));
+						continue;
+					}
+					Transform t = text == root.name ? root.transform : root.transform.Find(text);
+					Object value = t == null ? null : mt.IsAssignableFrom(typeof(GameObject)) ? (Object)t.gameObject : t.GetComponent(mt);
+					if (value == null) Debug.LogError("Prefab: no " + mt.Name + " at " + r[2]);
+					else Members.Assign(r[0], (string)r[1], value);
+				}
 				foreach (Component c in listed) BindFields(c, root);
 				return root;
 			}
@@ -173,7 +200,7 @@ namespace UnityEngine
 			if (s.Substring(start).Trim().Length > 0) yield return s.Substring(start);
 		}
 
-		static void AddEntry(GameObject go, string entry, List<Component> listed)
+		static void AddEntry(GameObject go, string entry, List<Component> listed, List<object[]> refs)
 		{
 			string typeName = entry, values = null;
 			int open = entry.IndexOf('(');
@@ -203,6 +230,8 @@ namespace UnityEngine
 				string field = pair.Substring(0, eq).Trim(), value = pair.Substring(eq + 1).Trim();
 				if (value.Length >= 2 && value[0] == '"' && value[value.Length - 1] == '"') value = value.Substring(1, value.Length - 2);
 				if (ReferenceEquals(target, go) && field == "active") go.activeSelfField = bool.Parse(value);
+				else if (typeof(Object).IsAssignableFrom(Members.TypeOf(target, field) ?? typeof(string))
+					|| (typeof(IList).IsAssignableFrom(Members.TypeOf(target, field) ?? typeof(string)) && value.Contains(":"))) refs.Add(new object[] { target, field, value });
 				else if (!Members.Set(target, field, value)) Debug.LogError("Prefab: " + target.GetType().Name + " has no field " + field);
 			}
 		}
@@ -322,6 +351,39 @@ namespace UnityEngine
 				if (p != null && p.CanWrite) { p.SetValue(target, Parse(text, p.PropertyType)); return true; }
 			}
 			return false;
+		}
+
+		internal static Type TypeOf(object target, string member)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(member, Any | BindingFlags.DeclaredOnly);
+				if (f != null) return f.FieldType;
+				PropertyInfo p = t.GetProperty(member, Any | BindingFlags.DeclaredOnly);
+				if (p != null && p.CanWrite) return p.PropertyType;
+			}
+			return null;
+		}
+
+		internal static object Get(object target, string member)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(member, Any | BindingFlags.DeclaredOnly);
+				if (f != null) return f.GetValue(target);
+			}
+			return null;
+		}
+
+		internal static void Assign(object target, string member, object value)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(member, Any | BindingFlags.DeclaredOnly);
+				if (f != null) { f.SetValue(target, value); return; }
+				PropertyInfo p = t.GetProperty(member, Any | BindingFlags.DeclaredOnly);
+				if (p != null && p.CanWrite) { p.SetValue(target, value); return; }
+			}
 		}
 
 		internal static object Parse(string text, Type type)

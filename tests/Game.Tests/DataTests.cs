@@ -59,7 +59,7 @@ public class DataTests : IDisposable
 		for (int day = 1; day <= 7; day++) Assert.NotNull(Excel_SevenReward.Instance.GetSevenDataByDay(day));
 		foreach (ShopType type in Enum.GetValues(typeof(ShopType)))
 			Assert.NotEmpty(Excel_Shop.Instance.GetShopListByType(type));
-		Assert.Equal(ShopType.Diamond, Excel_Shop.Instance.GetShopDataByID(1).type);
+		Assert.Equal(ShopType.Diamond, Excel_Shop.Instance.GetShopDataByID(101).type);
 		TimeLimitData pack = Excel_TimeLimit.Instance.GetTimeLimitDataByID(2000);
 		Assert.NotEmpty(pack.itemDic);
 		Assert.Equal(3, Excel_TimeLimit.Instance.GetNextBigTypeData(pack.id).bigType);

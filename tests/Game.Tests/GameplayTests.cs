@@ -30,7 +30,7 @@ public class GameplayTests : IDisposable
 	}
 
 	// What the "MainScene" scene holds: the objects the game finds by tag.
-	class MainSceneObjects : MonoBehaviour
+	internal class MainSceneObjects : MonoBehaviour
 	{
 		void OnLevelWasLoaded()
 		{

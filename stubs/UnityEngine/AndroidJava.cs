@@ -11,6 +11,7 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		static bool payNextSuccessfully;
+		static AndroidJavaObject() { World.ResetHooks += () => payNextSuccessfully = false; }
 
 		/// <summary>Stand-in only, for tests: the next "Pay" answers Pay|Successful|&lt;sdk product id&gt;|&lt;bill no&gt;.</summary>
 		public static void PayNextSuccessfully()

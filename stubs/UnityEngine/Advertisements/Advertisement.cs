@@ -19,6 +19,7 @@ namespace UnityEngine.Advertisements
 	public static class Advertisement
 	{
 		static bool initialized;
+		static Advertisement() { World.ResetHooks += () => initialized = false; }
 
 		public static bool isSupported
 		{

@@ -3,7 +3,8 @@
 // `<path>.txt` (or another text extension) a TextAsset; any other asset with no file is a blank placeholder
 // named after the path. Templates stay out of the live world: only their Instantiate clones wake and run.
 // A value the inspector wired to an object is written as the object's path from the root (`target=BasePanel/Btn`,
-// the root by its name); a callback in a list such as a tween's onFinished as `onFinished=path:Method`.
+// the root by its name; `null` where the inspector left it empty); a callback in a list such as a tween's
+// onFinished as `onFinished=path:Method`.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -155,12 +156,13 @@ namespace UnityEngine
 						((IList)Members.Get(r[0], (string)r[1])).Add(Activator.CreateInstance(mt.GetGenericArguments()[0], owner, method));
 						continue;
 					}
+					if (text == "null") continue; // the inspector left it empty: no binding below
 					Transform t = text == root.name ? root.transform : root.transform.Find(text);
 					Object value = t == null ? null : mt.IsAssignableFrom(typeof(GameObject)) ? (Object)t.gameObject : t.GetComponent(mt);
 					if (value == null) Debug.LogError("Prefab: no " + mt.Name + " at " + r[2]);
 					else Members.Assign(r[0], (string)r[1], value);
 				}
-				foreach (Component c in listed) BindFields(c, root);
+				foreach (Component c in listed) BindFields(c, root, refs);
 				return root;
 			}
 			finally { World.templateDepth--; }
@@ -238,7 +240,7 @@ namespace UnityEngine
 
 		// the inspector's wiring: public or [SerializeField] fields of a UnityEngine.Object type still null are bound
 		// to the descendant named like the field (created blank where absent); arrays and lists to "name (0)", "name (1)" ...
-		static void BindFields(Component c, GameObject root)
+		static void BindFields(Component c, GameObject root, List<object[]> refs)
 		{
 			for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 			{
@@ -247,7 +249,7 @@ namespace UnityEngine
 				bool create = t.Assembly != typeof(Object).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!Members.Serialized(f)) continue;
+					if (!Members.Serialized(f) || refs.Exists(r => ReferenceEquals(r[0], c) && (string)r[1] == f.Name && (string)r[2] == "null")) continue;
 					Type ft = f.FieldType;
 					if (typeof(Object).IsAssignableFrom(ft))
 					{

@@ -1,0 +1,149 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+using EnumDefines;
+
+// The screens through the game's own classes: Factory_UI opens each from its prefab over the game screen, as the
+// game does once "MainScene" is loaded; taps are the OnClick message NGUI sends.
+public class ScreenTests : IDisposable
+{
+	readonly string dataPath = Path.Combine(Path.GetTempPath(), "screen-tests-" + Guid.NewGuid().ToString("N"));
+	readonly TextWriter console = Console.Out;
+	readonly StringWriter log = new StringWriter();
+
+	public ScreenTests()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
+		FrameLoop.Reset();
+		Console.SetOut(log);
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		FrameLoop.Reset();
+		// a new start is not paused (the shop and the slot machine pause the game) and finds its scene's points anew
+		StaticFuns.isPause = false;
+		foreach (string points in new[] { "points", "laughBoxPoints" })
+			typeof(StaticFuns).GetField(points, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+	}
+
+	static void FreshTable<T>(string name) where T : Excel_Base<T>, new()
+	{
+		typeof(Excel_Base<T>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		Excel_Base<T>.Instance.LoadData(name);
+	}
+
+	// What the "MainScene" scene holds: the objects the game finds by tag.
+	class MainSceneObjects : MonoBehaviour
+	{
+		void OnLevelWasLoaded()
+		{
+			new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+			GameObject table = Tagged("ZhuanTai");
+			table.AddComponent<TableRotate>();
+			for (int i = 0; i < 7; i++) Tagged("MonsterPoint").transform.parent = table.transform;
+			Tagged("LaughBoxPoint");
+			Tagged("Bridge").AddComponent<BottomColliderLogic>();
+			Tagged("Wall").AddComponent<WallLogic>();
+			Tagged("ShootGoldModel").AddComponent<ShootGoldAnimation>();
+			Tagged("PushBox").AddComponent<PushingBenchLogic>();
+			Tagged("ModuleHitPoint");
+			Tagged("Moon").AddComponent<DayAndNightLogic>();
+			Tagged("Weather");
+		}
+
+		static GameObject Tagged(string tag)
+		{
+			return new GameObject(tag) { tag = tag };
+		}
+	}
+
+	// Start-up as Launcher joins it (tables, save, its components), then "MainScene" as LevelMgr loads it.
+	static void EnterMainScene()
+	{
+		FreshTable<Excel_Monster>("monster");
+		FreshTable<Excel_Level>("level");
+		FreshTable<Excel_Hero>("hero");
+		FreshTable<Excel_SevenReward>("SevenReward");
+		FreshTable<Excel_Shop>("Shop");
+		FreshTable<Excel_TimeLimit>("TimeLimit");
+		AGameClient.Instance = null;
+		GameObject root = new GameObject("GameUIRoot");
+		UnityEngine.Object.DontDestroyOnLoad(root);
+		root.AddComponent<MainSceneObjects>();
+		root.AddComponent<GameDataManager>().StartLoadFromDisk(() => { });
+		root.AddComponent<LevelMgr>();
+		root.AddComponent<Util_SDK>();
+		LevelMgr.GotoLevel("MainScene", LevelData.LevelType.Normal);
+		Frames(0.5f);
+	}
+
+	static void Frames(float seconds)
+	{
+		for (float t = 0; t < seconds; t += 0.05f) FrameLoop.RunFrame(0.05f);
+	}
+
+	static void Tap(GameObject go)
+	{
+		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		FrameLoop.RunFrame(0.05f);
+	}
+
+	static GameObject Find(UI_Base ui, string name)
+	{
+		return TransHelper.FindInChild(ui.transform, name).gameObject;
+	}
+
+	void NoErrorLogged()
+	{
+		string text = log.ToString();
+		Assert.DoesNotContain("Exception: ", text);
+		Assert.DoesNotContain("Error: Prefab", text);
+	}
+
+	[Theory]
+	[InlineData(ENUM_UI.Logo, typeof(UI_logo))]
+	[InlineData(ENUM_UI.Main, typeof(UI_Main))]
+	[InlineData(ENUM_UI.TongGuanReward, typeof(UI_Tongguan))]
+	[InlineData(ENUM_UI.LevelUpReward, typeof(UI_LevelUp))]
+	[InlineData(ENUM_UI.SystemSet, typeof(UI_System))]
+	[InlineData(ENUM_UI.Gonggao, typeof(UI_Gonggao))]
+	[InlineData(ENUM_UI.Shop, typeof(UI_Shop))]
+	[InlineData(ENUM_UI.Qiantian, typeof(UI_Qitian))]
+	[InlineData(ENUM_UI.Tishi, typeof(UI_Tishi))]
+	[InlineData(ENUM_UI.DEBUG, typeof(UI_Debug))]
+	[InlineData(ENUM_UI.Cover, typeof(UI_Cover))]
+	[InlineData(ENUM_UI.Rank, typeof(UI_Rank))]
+	[InlineData(ENUM_UI.SelectRank, typeof(UI_SelectRank))]
+	[InlineData(ENUM_UI.Libao, typeof(UI_liBao))]
+	[InlineData(ENUM_UI.HeroSelect, typeof(UI_HeroSelect))]
+	[InlineData(ENUM_UI.Task, typeof(UI_Task))]
+	[InlineData(ENUM_UI.Fail, typeof(UI_Fail))]
+	[InlineData(ENUM_UI.ResetGame, typeof(UI_OldTips))]
+	[InlineData(ENUM_UI.BossShow, typeof(UI_BossShow))]
+	[InlineData(ENUM_UI.YaoJiang, typeof(UI_YJ))]
+	[InlineData(ENUM_UI.VIP, typeof(UI_VIP))]
+	public void EachScreenOpensOverTheGameScreenAndClosesAgain(ENUM_UI tag, Type component)
+	{
+		EnterMainScene();
+		Assert.NotNull(UI_Gold.Instance);
+		UI_ParentObj.Instance.GetUIByTag(tag)?.OnCloseUI();
+		UI_Gold.Instance.vedioTip.SetActive(true); // the task list stays open only while a task is there
+		FrameLoop.RunFrame(0.05f);
+
+		UI_Base ui = Factory_UI.CreateUI(tag);
+		Frames(1f);
+
+		Assert.IsType(component, ui);
+		Assert.Same(ui, UI_ParentObj.Instance.GetUIByTag(tag));
+		NoErrorLogged();
+		ui.OnCloseUI();
+		FrameLoop.RunFrame(0.05f);
+		Assert.Null(UI_ParentObj.Instance.GetUIByTag(tag));
+		Assert.True(ui == null);
+	}
+}

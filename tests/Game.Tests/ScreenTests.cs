@@ -26,6 +26,7 @@ public class ScreenTests : IDisposable
 		FrameLoop.Reset();
 		// a new start is not paused (the shop and the slot machine pause the game) and finds its scene's points anew
 		StaticFuns.isPause = false;
+		Localization.language = "Chinese";
 		foreach (string points in new[] { "points", "laughBoxPoints" })
 			typeof(StaticFuns).GetField(points, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
@@ -71,12 +72,19 @@ public class ScreenTests : IDisposable
 		FreshTable<Excel_SevenReward>("SevenReward");
 		FreshTable<Excel_Shop>("Shop");
 		FreshTable<Excel_TimeLimit>("TimeLimit");
+		// a new process: no save loaded, none cached
 		AGameClient.Instance = null;
+		foreach (string cached in new[] { "myAvatar", "mapcom" })
+			typeof(AClientApis).GetField(cached, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		GameObject root = new GameObject("GameUIRoot");
 		UnityEngine.Object.DontDestroyOnLoad(root);
 		root.AddComponent<MainSceneObjects>();
 		root.AddComponent<GameDataManager>().StartLoadFromDisk(() => { });
 		root.AddComponent<LevelMgr>();
+		root.AddComponent<UEventUpdater>();
+		root.AddComponent<CApplicationQuit>();
+		root.AddComponent<GameWeight>();
+		root.AddComponent<TimeScaleMgr>();
 		root.AddComponent<Util_SDK>();
 		LevelMgr.GotoLevel("MainScene", LevelData.LevelType.Normal);
 		Frames(0.5f);
@@ -145,5 +153,91 @@ public class ScreenTests : IDisposable
 		FrameLoop.RunFrame(0.05f);
 		Assert.Null(UI_ParentObj.Instance.GetUIByTag(tag));
 		Assert.True(ui == null);
+	}
+
+	[Fact]
+	public void TapsOnRegisteredButtonsRunTheScreensMethods()
+	{
+		EnterMainScene();
+		Assert.True(UILoading.Instance == null); // the loading screen closed once the game screen opened
+		UI_Gold gold = UI_Gold.Instance;
+
+		Tap(gold.btnSystem); // UI_Event.Reg_Btn(btnSystem, this, "ClickBtnSystem")
+		UI_System set = (UI_System)UI_ParentObj.Instance.GetUIByTag(ENUM_UI.SystemSet);
+		bool muted = AudioManager.isMuteSound;
+		Tap(set.soundToggle.gameObject);
+		Assert.Equal(!muted, AudioManager.isMuteSound);
+		Assert.Equal(muted, set.soundToggle.value);
+		Tap(set.btnClose);
+		Assert.Null(UI_ParentObj.Instance.GetUIByTag(ENUM_UI.SystemSet));
+
+		// the debug button, wired in the inspector to UI_Gold.ClickBtnAddCoin100, opens the debug panel
+		Tap(Find(gold, "btnDebug"));
+		UI_Debug debug = (UI_Debug)UI_ParentObj.Instance.GetUIByTag(ENUM_UI.DEBUG);
+		int before = AGameClient.Instance.myAvatar.Gold;
+		Tap(debug.btnAdd);
+		Assert.Equal(before + 50, AGameClient.Instance.myAvatar.Gold);
+		Assert.Equal((before + 50).ToString(), gold.lBGold.text);
+
+		// the sign-in's close button, wired in the inspector to ClickCloseBtn
+		Factory_UI.CreateUI(ENUM_UI.Qiantian);
+		FrameLoop.RunFrame(0.05f);
+		Tap(Find(UI_ParentObj.Instance.GetUIByTag(ENUM_UI.Qiantian), "closeBtn"));
+		Assert.Null(UI_ParentObj.Instance.GetUIByTag(ENUM_UI.Qiantian));
+
+		// the VIP button: its texts come from Localization, formatted by the screen, in the language set
+		Assert.Equal("转盘次数：0", gold.lbRewardZhuanpan.text);
+		Localization.language = "English";
+		Tap(gold.spVip.gameObject);
+		UI_VIP vip = (UI_VIP)UI_ParentObj.Instance.GetUIByTag(ENUM_UI.VIP);
+		Assert.Equal("Now VIP 0, paid 0 in total", vip.lbCurVIp.text);
+		Assert.Equal("Pay 12 more to level up", Find(vip, "12").GetComponent<VipItem>().lbshouldPay.text);
+		NoErrorLogged();
+	}
+
+	[Fact]
+	public void TweensReachTheirEndsAndFireTheirCallbacks()
+	{
+		EnterMainScene();
+		UI_Gold gold = UI_Gold.Instance;
+
+		// UI_Gonggao's offline-days reward: the tip's OK runs UI_Gold.ShowOffDayRewardTip, whose reward flies to
+		// the gold counter (TweenPosition) and is paid when that tween ends (onFinished: MoveOver)
+		string tip = string.Format(Localization.Get("OffDayRewardTip"), 200);
+		StaticFuns.CreateTip(tip, gold, "ShowOffDayRewardTip");
+		FrameLoop.RunFrame(0.05f);
+		UI_Tishi tishi = UI_Tishi.Instance;
+		Assert.Equal("离线奖励：获得200金币", tishi.lbContent.text);
+		int before = AGameClient.Instance.myAvatar.Gold;
+		Tap(tishi.btnOk);
+		Assert.Null(UI_ParentObj.Instance.GetUIByTag(ENUM_UI.Tishi));
+		GameObject flying = BossRewardAniLogic.Instance.BossRewardParent;
+		TweenPosition fly = flying.GetComponent<TweenPosition>();
+		Assert.True(flying.activeSelf);
+		Assert.Equal(before, AGameClient.Instance.myAvatar.Gold);
+		Frames(2f);
+		Assert.Equal(fly.to, flying.transform.localPosition);
+		Assert.False(flying.activeSelf);
+		Assert.Equal(before + 200, AGameClient.Instance.myAvatar.Gold);
+
+		// the vibrate item: the bridge shakes (HOTween, two yoyo loops back to where it was) and its OnComplete
+		// counts the shake done; the tip banner (SignShowControl) slides in and fades out
+		GameObject bridge = GameObject.FindGameObjectWithTag("Bridge");
+		Vector3 rest = bridge.transform.position;
+		AClientApis.AddItem((int)ENUM_Item.Vibration, 1);
+		int items = AClientApis.GetItem((int)ENUM_Item.Vibration).count;
+		Tap(gold.btnZhendong);
+		Assert.Equal((items - 1).ToString(), gold.lbZhendong.text);
+		Frames(0.2f);
+		Assert.True(bridge.transform.position.y > rest.y);
+		Frames(1f);
+		Assert.Equal(rest, bridge.transform.position);
+		Assert.Equal(0, (int)typeof(BottomColliderLogic).GetField("VibNum", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bridge.GetComponent<BottomColliderLogic>()));
+		Transform banner = gold.signShowControl.transform;
+		UILabel sign = banner.GetChild(banner.childCount - 1).GetComponentInChildren<UILabel>();
+		Assert.Equal(Localization.Get("AddVibrate"), sign.text);
+		Frames(4f);
+		Assert.True(sign == null);
+		NoErrorLogged();
 	}
 }

@@ -15,8 +15,7 @@ public class ScreenTests : IDisposable
 
 	public ScreenTests()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
-		FrameLoop.Reset();
+		TestWorld.FreshProcess(dataPath);
 		Console.SetOut(log);
 	}
 

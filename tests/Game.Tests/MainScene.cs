@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+// The game screen as a test reaches it: the "MainScene" scene's objects (the ones the game finds by tag, made when
+// the scene loads, as the engine would load them), start-up as Launcher joins it, then "MainScene" as LevelMgr
+// loads it; and the physics callbacks the engine would send.
+public static class MainScene
+{
+	public static Avatar Player { get { return AGameClient.Instance.myAvatar; } }
+	public static MapComponent Map { get { return AGameClient.Instance.mapComponent; } }
+
+	// What the "MainScene" scene holds.
+	class SceneObjects : MonoBehaviour
+	{
+		void OnLevelWasLoaded()
+		{
+			if (Application.loadedLevelName != "MainScene") return;
+			new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+			GameObject uiCamera = new GameObject("UICamera");
+			uiCamera.AddComponent<Camera>();
+			uiCamera.AddComponent<UICamera>();
+			new GameObject("ExpBox").AddComponent<ExpBoxCollider>();
+			new GameObject("RewardBoxHole").AddComponent<RewordBoxCollider>();
+			GameObject circle = Tagged("RewardCircle");
+			circle.AddComponent<MeshRenderer>();
+			RewardCircle rc = circle.AddComponent<RewardCircle>();
+			rc.autoChangeColor = circle.AddComponent<AutoChangeColor>();
+			rc.tweenP = circle.AddComponent<TweenPosition>();
+			rc.cover = new GameObject("cover").AddComponent<TweenScale>();
+			rc.tss = new TweenScale[8];
+			for (int i = 0; i < 8; i++) rc.tss[i] = new GameObject("ts" + i).AddComponent<TweenScale>();
+			// seven points round the turntable, the boss's (0) at the front; 3 and 4 at the back, out of play
+			GameObject table = Tagged("ZhuanTai");
+			table.AddComponent<TableRotate>();
+			for (int i = 0; i < 7; i++)
+			{
+				GameObject p = Tagged("MonsterPoint");
+				p.name = "MonsterPoint" + i;
+				p.transform.parent = table.transform;
+				p.transform.localPosition = new Vector3(3 * Mathf.Sin(i * Mathf.PI * 2 / 7), 0, -3 * Mathf.Cos(i * Mathf.PI * 2 / 7));
+			}
+			Tagged("LaughBoxPoint");
+			Tagged("Bridge").AddComponent<BottomColliderLogic>();
+			Tagged("Wall").AddComponent<WallLogic>();
+			Tagged("ShootGoldModel").AddComponent<ShootGoldAnimation>();
+			Tagged("PushBox").AddComponent<PushingBenchLogic>();
+			Tagged("ModuleHitPoint");
+			GameObject moon = Tagged("Moon");
+			DayAndNightLogic dn = moon.AddComponent<DayAndNightLogic>();
+			dn.day = Color.white;
+			dn.night = Color.blue;
+			dn.fcc = moon.AddComponent<FogColorChange>();
+			dn.fcc.enabled = false;
+			new GameObject("NightWitch") { transform = { localEulerAngles = new Vector3(0, 180, 0) } }.AddComponent<NightWitch>();
+			GameObject weather = Tagged("Weather");
+			PhysicMaterial coins = new PhysicMaterial();
+			Inactive("FX_Rain", weather).AddComponent<RainWeather>().pm = coins;
+			Inactive("snow", weather).AddComponent<SnowWeather>().pm = coins;
+		}
+
+		static GameObject Inactive(string name, GameObject parent)
+		{
+			GameObject go = new GameObject(name);
+			go.SetActive(false);
+			go.transform.parent = parent.transform;
+			return go;
+		}
+
+		static GameObject Tagged(string tag)
+		{
+			return new GameObject(tag) { tag = tag };
+		}
+	}
+
+	/// <summary>Start-up as Launcher joins it (tables, save, its components), then "MainScene" as LevelMgr loads
+	/// it. <paramref name="save"/> stands for what an earlier run left in the save (applied once it is loaded).</summary>
+	public static void Enter(Action save = null)
+	{
+		Excel_Base<Excel_Monster>.Instance.LoadData("monster");
+		Excel_Base<Excel_Level>.Instance.LoadData("level");
+		Excel_Base<Excel_Hero>.Instance.LoadData("hero");
+		Excel_Base<Excel_SevenReward>.Instance.LoadData("SevenReward");
+		Excel_Base<Excel_Shop>.Instance.LoadData("Shop");
+		Excel_Base<Excel_TimeLimit>.Instance.LoadData("TimeLimit");
+		GameObject root = new GameObject("GameUIRoot");
+		UnityEngine.Object.DontDestroyOnLoad(root);
+		root.AddComponent<SceneObjects>();
+		root.AddComponent<GameDataManager>().StartLoadFromDisk(() => { });
+		if (save != null) save();
+		root.AddComponent<LevelMgr>();
+		root.AddComponent<UEventUpdater>();
+		root.AddComponent<CApplicationQuit>();
+		root.AddComponent<GameWeight>();
+		root.AddComponent<TimeScaleMgr>();
+		LevelMgr.LData.levelName = "MainScene";
+		LevelMgr.LData.type = LevelData.LevelType.Normal;
+		Application.LoadLevel("MainScene");
+		FrameLoop.RunFrame(0.05f);
+	}
+
+	/// <summary>Marks tutorials as already seen (their flags in PlayerPrefs, as GuideMgr keeps them).</summary>
+	public static void GuidesSeen(params string[] guides)
+	{
+		foreach (string g in guides) PlayerPrefs.SetInt(g, 1);
+	}
+
+	public static List<MonsterEntity> LiveMonsters()
+	{
+		return StaticFuns.GetAllLifeMonster();
+	}
+
+	/// <summary>The engine's OnTriggerEnter: <paramref name="other"/>'s collider enters the scene object's trigger.</summary>
+	public static void Trigger(string sceneObject, GameObject other)
+	{
+		GameObject.Find(sceneObject).SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
+	}
+
+	/// <summary>The engine's OnCollisionEnter on <paramref name="target"/>, hit by <paramref name="other"/>.</summary>
+	public static void Collide(Component target, GameObject other)
+	{
+		target.SendMessage("OnCollisionEnter", new Collision(other));
+	}
+}

@@ -51,7 +51,7 @@ public class SdkTests : IDisposable
 	static void StartToGameScreen()
 	{
 		TestWorld.StartToMainScreen();
-		GameObject.Find("GameUIRoot").AddComponent<GameplayTests.MainSceneObjects>();
+		GameObject.Find("GameUIRoot").AddComponent<MainScene.SceneObjects>();
 		TestWorld.Tap("mBtnBeginGame");
 		Assert.True(TestWorld.RunUntil(() => UI_Gold.Instance != null));
 		TestWorld.Frames(1f);

@@ -16,6 +16,7 @@ public static class MainScene
 		void OnLevelWasLoaded()
 		{
 			if (Application.loadedLevelName != "MainScene") return;
+			RenderSettings.fogColor = Color.white;
 			new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
 			GameObject uiCamera = new GameObject("UICamera");
 			uiCamera.AddComponent<Camera>();

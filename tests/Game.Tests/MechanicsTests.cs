@@ -45,6 +45,13 @@ public class MechanicsTests : IDisposable
 
 	static int Table() { return Data_SceneObjs.Instance.GoldTransform.childCount + Data_SceneObjs.Instance.GiftTransform.childCount; }
 
+	// what NGUI sends the shoot button for a tap, and for a swipe across it
+	static void Press(GameObject button)
+	{
+		button.SendMessage("OnPress", true);
+		button.SendMessage("OnPress", false);
+	}
+
 	static void Swipe(GameObject button, Vector2 delta)
 	{
 		button.SendMessage("OnPress", true);
@@ -62,7 +69,7 @@ public class MechanicsTests : IDisposable
 		// the coin-small bullet reached the hero: its shots are half size, for ten seconds
 		HeroEntity.Instance.gameObject.AddComponent<CoinSmallLogic>();
 		Frames(0.1f);
-		Swipe(shoot, Vector2.zero);
+		Press(shoot);
 		Assert.Equal(new Vector3(0.5f, 0.5f, 0.5f), Flying().Single().transform.localScale);
 		Frames(10f);
 		Assert.Equal(ENUM_HeroState.Normal, HeroEntity.Instance.mHeroState);
@@ -74,7 +81,7 @@ public class MechanicsTests : IDisposable
 		Assert.Equal(3, Flying().Count(c => c.transform.localScale == StaticFuns.CoinScole));
 
 		Frames(0.5f);
-		Swipe(shoot, Vector2.zero);
+		Press(shoot);
 		Assert.True(StaticFuns.isPause);
 		Assert.Equal(Localization.Get("NotEnoughGold"), UI_Tishi.Instance.lbContent.text);
 		Tap("btnRight");
@@ -297,7 +304,7 @@ public class MechanicsTests : IDisposable
 		Assert.Equal(gold + 4, Player.Gold);
 
 		// a shot wakes it again
-		Swipe(UI_Gold.Instance.btnShoot, Vector2.zero);
+		Press(UI_Gold.Instance.btnShoot);
 		Frames(61f);
 		Assert.Equal(gold + 4, Player.Gold);
 	}
@@ -315,7 +322,7 @@ public class MechanicsTests : IDisposable
 		int gold = Player.Gold;
 		Collide(chest, Coin());
 		Assert.Equal(gold + 2, Player.Gold);
-		Swipe(UI_Gold.Instance.btnShoot, Vector2.zero);
+		Press(UI_Gold.Instance.btnShoot);
 		Frames(62f);
 		Assert.Null(BoxTime.Instance);
 
@@ -373,7 +380,7 @@ public class MechanicsTests : IDisposable
 		Enter(() => { Player.Level = 2; Player.CurHeroId = 2; Player.myHeroList.Add(2); });
 		Frames(6f);
 		GameObject shoot = UI_Gold.Instance.btnShoot;
-		for (int i = 0; i < 10; i++) { Swipe(shoot, Vector2.zero); Frames(0.35f); }
+		for (int i = 0; i < 10; i++) { Press(shoot); Frames(0.35f); }
 		Assert.Equal("AttackSelect", HeroEntity.Instance.GetComponent<Animator>().currentState);
 		Assert.True(HeroEntity.Instance.CanFreeHeroSkill());
 

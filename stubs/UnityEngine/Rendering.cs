@@ -84,13 +84,27 @@ namespace UnityEngine
 	public static class RenderSettings
 	{
 		public static bool fog { get; set; }
-		public static Color fogColor { get; set; } = Color.gray;
-		public static float fogDensity { get; set; } = 0.01f;
-		public static FogMode fogMode { get; set; } = FogMode.ExponentialSquared;
+		public static Color fogColor { get; set; }
+		public static float fogDensity { get; set; }
+		public static FogMode fogMode { get; set; }
 		public static float fogStartDistance { get; set; }
-		public static float fogEndDistance { get; set; } = 300f;
+		public static float fogEndDistance { get; set; }
 		public static Color ambientLight { get; set; }
 		public static Material skybox { get; set; }
+
+		// a new world starts from the defaults, as a new process would
+		static RenderSettings() { Defaults(); World.ResetHooks += Defaults; }
+		static void Defaults()
+		{
+			fog = false;
+			fogColor = Color.gray;
+			fogDensity = 0.01f;
+			fogMode = FogMode.ExponentialSquared;
+			fogStartDistance = 0f;
+			fogEndDistance = 300f;
+			ambientLight = default(Color);
+			skybox = null;
+		}
 	}
 
 	public class Shader : Object

@@ -298,14 +298,14 @@ public class MechanicsTests : IDisposable
 		Assert.Equal(20, Data_SceneObjs.Instance.GoldTransform.childCount);
 		Assert.Equal(1, Player.GoldRainCurLevelNum);
 
-		Frames(51f);
+		Frames(51f, 0.5f);
 		Assert.Equal(gold + 1, Player.Gold);
-		Frames(540f);
+		Frames(540f, 0.5f);
 		Assert.Equal(gold + 4, Player.Gold);
 
 		// a shot wakes it again
 		Press(UI_Gold.Instance.btnShoot);
-		Frames(61f);
+		Frames(61f, 0.5f);
 		Assert.Equal(gold + 4, Player.Gold);
 	}
 

@@ -69,11 +69,11 @@ public static class TestWorld
 		return root;
 	}
 
-	/// <summary>Runs frames of 1/20 s for the given game time.</summary>
-	public static void Frames(float seconds)
+	/// <summary>Runs frames of 1/20 s (or the step given) for the given game time.</summary>
+	public static void Frames(float seconds, float step = 0.05f)
 	{
-		for (float t = 0; t < seconds; t += 0.05f)
-			FrameLoop.RunFrame(0.05f);
+		for (float t = 0; t < seconds; t += step)
+			FrameLoop.RunFrame(step);
 	}
 
 	/// <summary>Runs frames until the condition holds; false if it never did within the game time given. A WWW

@@ -93,9 +93,8 @@ public static class MainScene
 		root.AddComponent<CApplicationQuit>();
 		root.AddComponent<GameWeight>();
 		root.AddComponent<TimeScaleMgr>();
-		LevelMgr.LData.levelName = "MainScene";
-		LevelMgr.LData.type = LevelData.LevelType.Normal;
-		Application.LoadLevel("MainScene");
+		root.AddComponent<Util_SDK>();
+		LevelMgr.GotoLevel("MainScene", LevelData.LevelType.Normal);
 		FrameLoop.RunFrame(0.05f);
 	}
 

@@ -4,6 +4,8 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 using EnumDefines;
+using static TestWorld;
+using static MainScene;
 
 // The screens through the game's own classes: Factory_UI opens each from its prefab over the game screen, as the
 // game does once "MainScene" is loaded; taps are the OnClick message NGUI sends.
@@ -15,7 +17,8 @@ public class ScreenTests : IDisposable
 
 	public ScreenTests()
 	{
-		TestWorld.FreshProcess(dataPath);
+		Environment.SetEnvironmentVariable("HTTP_PROXY", null);
+		FreshProcess(dataPath);
 		Console.SetOut(log);
 	}
 
@@ -23,81 +26,8 @@ public class ScreenTests : IDisposable
 	{
 		Console.SetOut(console);
 		FrameLoop.Reset();
-		// a new start is not paused (the shop and the slot machine pause the game) and finds its scene's points anew
-		StaticFuns.isPause = false;
-		Localization.language = "Chinese";
-		foreach (string points in new[] { "points", "laughBoxPoints" })
-			typeof(StaticFuns).GetField(points, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		Localization.language = "Chinese"; // the stand-in's language is no game static: a new start sets it
 		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
-	}
-
-	static void FreshTable<T>(string name) where T : Excel_Base<T>, new()
-	{
-		typeof(Excel_Base<T>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		Excel_Base<T>.Instance.LoadData(name);
-	}
-
-	// What the "MainScene" scene holds: the objects the game finds by tag.
-	class MainSceneObjects : MonoBehaviour
-	{
-		void OnLevelWasLoaded()
-		{
-			new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-			GameObject table = Tagged("ZhuanTai");
-			table.AddComponent<TableRotate>();
-			for (int i = 0; i < 7; i++) Tagged("MonsterPoint").transform.parent = table.transform;
-			Tagged("LaughBoxPoint");
-			Tagged("Bridge").AddComponent<BottomColliderLogic>();
-			Tagged("Wall").AddComponent<WallLogic>();
-			Tagged("ShootGoldModel").AddComponent<ShootGoldAnimation>();
-			Tagged("PushBox").AddComponent<PushingBenchLogic>();
-			Tagged("ModuleHitPoint");
-			Tagged("Moon").AddComponent<DayAndNightLogic>();
-			Tagged("Weather");
-		}
-
-		static GameObject Tagged(string tag)
-		{
-			return new GameObject(tag) { tag = tag };
-		}
-	}
-
-	// Start-up as Launcher joins it (tables, save, its components), then "MainScene" as LevelMgr loads it.
-	static void EnterMainScene()
-	{
-		FreshTable<Excel_Monster>("monster");
-		FreshTable<Excel_Level>("level");
-		FreshTable<Excel_Hero>("hero");
-		FreshTable<Excel_SevenReward>("SevenReward");
-		FreshTable<Excel_Shop>("Shop");
-		FreshTable<Excel_TimeLimit>("TimeLimit");
-		// a new process: no save loaded, none cached
-		AGameClient.Instance = null;
-		foreach (string cached in new[] { "myAvatar", "mapcom" })
-			typeof(AClientApis).GetField(cached, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		GameObject root = new GameObject("GameUIRoot");
-		UnityEngine.Object.DontDestroyOnLoad(root);
-		root.AddComponent<MainSceneObjects>();
-		root.AddComponent<GameDataManager>().StartLoadFromDisk(() => { });
-		root.AddComponent<LevelMgr>();
-		root.AddComponent<UEventUpdater>();
-		root.AddComponent<CApplicationQuit>();
-		root.AddComponent<GameWeight>();
-		root.AddComponent<TimeScaleMgr>();
-		root.AddComponent<Util_SDK>();
-		LevelMgr.GotoLevel("MainScene", LevelData.LevelType.Normal);
-		Frames(0.5f);
-	}
-
-	static void Frames(float seconds)
-	{
-		for (float t = 0; t < seconds; t += 0.05f) FrameLoop.RunFrame(0.05f);
-	}
-
-	static void Tap(GameObject go)
-	{
-		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-		FrameLoop.RunFrame(0.05f);
 	}
 
 	static GameObject Find(UI_Base ui, string name)
@@ -136,7 +66,8 @@ public class ScreenTests : IDisposable
 	[InlineData(ENUM_UI.VIP, typeof(UI_VIP))]
 	public void EachScreenOpensOverTheGameScreenAndClosesAgain(ENUM_UI tag, Type component)
 	{
-		EnterMainScene();
+		Enter();
+		Frames(0.5f);
 		Assert.NotNull(UI_Gold.Instance);
 		UI_ParentObj.Instance.GetUIByTag(tag)?.OnCloseUI();
 		UI_Gold.Instance.vedioTip.SetActive(true); // the task list stays open only while a task is there
@@ -157,7 +88,8 @@ public class ScreenTests : IDisposable
 	[Fact]
 	public void TapsOnRegisteredButtonsRunTheScreensMethods()
 	{
-		EnterMainScene();
+		Enter();
+		Frames(0.5f);
 		Assert.True(UILoading.Instance == null); // the loading screen closed once the game screen opened
 		UI_Gold gold = UI_Gold.Instance;
 
@@ -197,7 +129,8 @@ public class ScreenTests : IDisposable
 	[Fact]
 	public void TweensReachTheirEndsAndFireTheirCallbacks()
 	{
-		EnterMainScene();
+		Enter();
+		Frames(0.5f);
 		UI_Gold gold = UI_Gold.Instance;
 
 		// UI_Gonggao's offline-days reward: the tip's OK runs UI_Gold.ShowOffDayRewardTip, whose reward flies to

@@ -104,6 +104,12 @@ public static class TestWorld
 	{
 		GameObject go = Find(path);
 		if (go == null) throw new Exception("nothing to tap named " + path);
+		return Tap(go);
+	}
+
+	/// <summary>Taps the GameObject (the OnClick message NGUI sends), then runs a frame.</summary>
+	public static GameObject Tap(GameObject go)
+	{
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		FrameLoop.RunFrame(0.05f);
 		return go;

@@ -10,6 +10,13 @@ public static class MainScene
 	public static Avatar Player { get { return AGameClient.Instance.myAvatar; } }
 	public static MapComponent Map { get { return AGameClient.Instance.mapComponent; } }
 
+	/// <summary>The time page's answer as NetWarkTimeMrg keeps it: seconds since 1970 that read, 8 hours on, as
+	/// this clock.</summary>
+	public static void NetworkTimeIsNow(int daysOn = 0)
+	{
+		Player.TimeStamp = ApiDateTime.SecondsFromBegin(DateTime.Now.AddHours(-8).AddDays(daysOn));
+	}
+
 	// What the "MainScene" scene holds.
 	internal class SceneObjects : MonoBehaviour
 	{

@@ -4,6 +4,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 using EnumDefines;
+using static TestWorld;
+using static MainScene;
 
 // Pay, ads, share and the leaderboard through the game's own classes (Util_SDK, Util_AndroidSDK, ADMgr, Admob,
 // MyUnityAds, GDT, UI_Rank), with the SDK stand-ins answering as their services would. Offline: the network time,
@@ -26,25 +28,6 @@ public class SdkTests : IDisposable
 		Console.SetOut(console);
 		FrameLoop.Reset();
 		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
-	}
-
-	static Avatar Player
-	{
-		get { return AGameClient.Instance.myAvatar; }
-	}
-
-	// The time page's answer as NetWarkTimeMrg keeps it: seconds since 1970 that read, 8 hours on, as this clock.
-	static void NetworkTimeIsNow(int daysOn = 0)
-	{
-		Player.TimeStamp = ApiDateTime.SecondsFromBegin(DateTime.Now.AddHours(-8).AddDays(daysOn));
-	}
-
-	// The tip a reward waits on: its OK button pays. False when no tip came.
-	static bool TapTipOk()
-	{
-		if (UI_Tishi.Instance == null) return false;
-		TestWorld.Tap("UI_Tishi/btnOk");
-		return true;
 	}
 
 	// The game screen as the player reaches it: gold mode from the main screen, with what the scene "MainScene" holds.

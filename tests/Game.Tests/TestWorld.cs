@@ -115,6 +115,14 @@ public static class TestWorld
 		return go;
 	}
 
+	/// <summary>The tip a reward waits on: taps its OK button. False when no tip came.</summary>
+	public static bool TapTipOk()
+	{
+		if (UI_Tishi.Instance == null) return false;
+		Tap("UI_Tishi/btnOk");
+		return true;
+	}
+
 	public static GameObject Find(string path)
 	{
 		return FrameLoop.LiveObjects().FirstOrDefault(g => g.activeInHierarchy

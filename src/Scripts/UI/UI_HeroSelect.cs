@@ -179,6 +179,7 @@ public class UI_HeroSelect : UI_Base
 	{
 		int costValue = 80;
 		AClientApis.AddDiamond(-costValue);
+		GetedFashi();
 		TalkingDataMgr.BuyProduct("HeroFashi",1,costValue);
 	}
 

@@ -2443,7 +2443,7 @@ public class StaticFuns {
 	//这里决定boss能否出现
 	public static void JudgeBossAttack()
 	{
-		if(Level_Normal.Instance==null)
+		if(Level_Normal.Instance==null||Level_Normal.Instance.levelModel==null)
 		{
 			return;
 		}

@@ -280,4 +280,67 @@ public class MenuScreensTests : IDisposable
 		Assert.Equal(1, Player.CurHeroId);
 		Assert.Equal(Localization.Get("qiyong"), heroes.lbHero2Use.text);
 	}
+
+	// ---- Tips and small screens (UI_Tongguan, UI_Cover, SignShowControl, UI_logo) ----
+
+	[Fact]
+	public void SmallScreens_RewardsListed_CoverLiftsByItself_ALastingBannerGoesWithItsState_LogoSkipsToTheMenu()
+	{
+		UI_Gold gold = GameScreen();
+		Tap(gold.btnLevelUp); // the chapter-clear and level-up rewards
+		UI_Tongguan rewards = (UI_Tongguan)UI_ParentObj.Instance.GetUIByTag(ENUM_UI.TongGuanReward);
+		Assert.Contains("离线金币上限 + 2", rewards.lbReward.text);
+		Assert.Equal(Localization.Get("VibrateCoin"), rewards.lbLevelReward.text); // level 1's
+		Tap(rewards.btnClose);
+		Assert.Null(UI_ParentObj.Instance.GetUIByTag(ENUM_UI.TongGuanReward));
+
+		// the cover over a leaderboard request lifts by itself after five seconds
+		Factory_UI.CreateUI(ENUM_UI.Cover);
+		Frames(4.8f);
+		Assert.NotNull(UI_Cover.Instance);
+		Frames(0.4f);
+		Assert.Null(UI_Cover.Instance);
+
+		// a state's banner (coin-small) stays while the state lasts, then slides away
+		HeroEntity.Instance.gameObject.AddComponent<CoinSmallLogic>();
+		Frames(6f);
+		UILabel banner = gold.signShowControl.GetComponentsInChildren<UILabel>()[^1];
+		Assert.Equal(Localization.Get("Skill7"), banner.text);
+		Frames(5f);
+		Assert.True(banner == null);
+
+		// the logo's skip button shows after half a second and leads to the main menu
+		Factory_UI.CreateUI(ENUM_UI.Logo);
+		Frames(0.6f);
+		Tap("UI_logo/btnSkip");
+		Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<UI_Main>() != null));
+	}
+
+	// ---- Save: boss clear, pause (purchase: SdkTests; quit: StartTests) ----
+
+	[Fact]
+	public void Save_ABossClearAndAPauseSave_TheNextStartLoadsThem()
+	{
+		GameScreen(() => AClientApis.GotoMap(2, true)); // the save left the player at chapter 1's boss
+		Frames(6f);
+		MonsterEntity boss = LiveMonsters().Find(m => m.monsterInfo.posIndex == 0);
+		boss.curHP = Player.RealATK;
+		Collide(boss, Factory_Objs.CreateShootGold().gameObject);
+		Frames(1f);
+		Assert.Equal(3, Map.Level);
+
+		// the next start, with no quit between, finds chapter 2
+		FreshProcess(dataPath);
+		GameScreen();
+		Assert.Equal(3, Map.Level);
+
+		// the app sent to the background saves too
+		Player.Gold = 4321;
+		foreach (GameObject go in FrameLoop.LiveObjects())
+			go.SendMessage("OnApplicationPause", true, SendMessageOptions.DontRequireReceiver);
+		FreshProcess(dataPath);
+		StartToMainScreen();
+		Assert.Equal(4321, Player.Gold);
+		Assert.Equal(3, Map.Level);
+	}
 }

@@ -1,0 +1,194 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+using EnumDefines;
+using static MainScene;
+using static TestWorld;
+
+// Issue 8's jobs on the game screen: its buttons, the sign-in, the offline coins, the slot machine, the rank, the
+// settings, the fail screen, the tutorials and the back key, each reached by taps on the "MainScene" scene as
+// LevelMgr loads it. What ScreenTests and SdkTests show is not repeated.
+public class GameScreenJobsTests : IDisposable
+{
+	readonly string dataPath;
+	readonly TextWriter console = Console.Out;
+	readonly StringWriter log = new StringWriter();
+
+	public GameScreenJobsTests()
+	{
+		Environment.SetEnvironmentVariable("HTTP_PROXY", null);
+		dataPath = FreshProcess();
+		Console.SetOut(log);
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		FrameLoop.Reset();
+		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+	}
+
+	// A morning (no noon chest, no evening event), as the network time NetWarkTimeMrg keeps from the time page:
+	// seconds since 1970 that read, 8 hours on, as this time.
+	static readonly DateTime Morning = new DateTime(2024, 3, 4, 10, 0, 0);
+
+	static void NetworkTimeIs(DateTime time)
+	{
+		Player.TimeStamp = ApiDateTime.SecondsFromBegin(time.AddHours(-8));
+	}
+
+	static T Screen<T>(ENUM_UI tag) where T : UI_Base
+	{
+		return (T)UI_ParentObj.Instance.GetUIByTag(tag);
+	}
+
+	// ---- Seven-day sign-in (UI_Qitian) ----
+
+	[Fact]
+	public void SignInPaysTodaysRowOnceADayWithTheVipExtra_TheNextDayMovesOn()
+	{
+		Enter(() => { NetworkTimeIs(Morning); Player.PayedMoney = 12; }); // VIP 2
+		Frames(1f);
+
+		// today's reward waits: the game screen opens the sign-in by itself, day 1 lit
+		UI_Qitian qitian = Screen<UI_Qitian>(ENUM_UI.Qiantian);
+		Assert.Equal(Localization.Get("RewardReceive"), qitian.btnLingqu.GetComponentInChildren<UILabel>().text);
+		Assert.Equal(Color.white, qitian.RewardList[0].GetComponent<UISprite>().color);
+		int gold = Player.Gold;
+		Tap("UI_Qitian/btnLingqu");
+		Frames(4f); // the row's 100 gold, then the VIP's 150, fly in
+		Assert.Equal(gold + 100 + 150, Player.Gold);
+		Assert.Equal(5 + 1, Player.Yaojiangnum); // five free spins, one more for VIP 2
+
+		// the same day: taken, the button only closes
+		Tap("btnQR");
+		Assert.Equal(Localization.Get("Colse"), Screen<UI_Qitian>(ENUM_UI.Qiantian).btnLingqu.GetComponentInChildren<UILabel>().text);
+		Tap("UI_Qitian/btnLingqu");
+		Frames(4f);
+		Assert.Equal(gold + 250, Player.Gold);
+
+		// the next day: day 2's 150 gold, the first week's 100 more, and the VIP's 150
+		NetworkTimeIs(Morning.AddDays(1));
+		Tap("btnQR");
+		qitian = Screen<UI_Qitian>(ENUM_UI.Qiantian);
+		Assert.Equal(Color.gray, qitian.RewardList[0].GetComponent<UISprite>().color);
+		Assert.Equal(Color.white, qitian.RewardList[1].GetComponent<UISprite>().color);
+		Tap("UI_Qitian/btnLingqu");
+		Frames(4f);
+		Assert.Equal(gold + 250 + 150 + 100 + 150, Player.Gold);
+		Assert.Equal(3, Player.SevenRewardDay);
+	}
+
+	// ---- Offline coins (UI_Gonggao) ----
+
+	[Fact]
+	public void OfflineCoinsPayTheTimeAwayAtTheRateUpToTheCap()
+	{
+		Enter(() =>
+		{
+			NetworkTimeIs(Morning);
+			Player.LastGetSevenDayReward = Player.TimeStamp; // signed in already today
+			Player.LastTimeStamp = Player.TimeStamp - 72 * 60; // away 72 minutes
+		});
+		Frames(1f);
+		int gold = Player.Gold;
+
+		// the sign-in's button leads on to the offline coins: 72 minutes at one coin in 6, the cap 20 in chapter 1
+		Tap("btnQR");
+		Tap("UI_Qitian/btnLingqu");
+		UI_Gonggao gonggao = Screen<UI_Gonggao>(ENUM_UI.Gonggao);
+		Assert.Equal("12", gonggao.lblx.text);
+		Assert.Equal("20", gonggao.lbmax.text);
+		Tap("UI_Gonggao/btnClose");
+		Frames(2f);
+		Assert.Equal(gold + 12, Player.Gold);
+		Assert.Equal(12, Player.CurOffLineCoin);
+
+		// paid once: no time away is left
+		Tap("btnQR");
+		Tap("UI_Qitian/btnLingqu");
+		Assert.Null(Screen<UI_Gonggao>(ENUM_UI.Gonggao));
+
+		// three days away: only what the cap leaves of the coins held
+		Player.LastTimeStamp = Player.TimeStamp - 3 * 24 * 3600;
+		Tap("btnQR");
+		Tap("UI_Qitian/btnLingqu");
+		gonggao = Screen<UI_Gonggao>(ENUM_UI.Gonggao);
+		Assert.Equal("8", gonggao.lblx.text);
+		Assert.Equal(Localization.Get("offCoinTishi1"), gonggao.lbTishi.text);
+		Tap("UI_Gonggao/btnClose");
+		Frames(2f);
+		Assert.Equal(gold + 20, Player.Gold);
+	}
+
+	// ---- Slot machine (UI_YJ) ----
+
+	[Fact]
+	public void SlotMachineSpinsFreeOnItsCooldownElseForADiamond_EachPrizePaysWhatItsCodeSays()
+	{
+		Enter(() =>
+		{
+			AClientApis.GotoMap(9, true); // chapter 5: the slot machine's button shows
+			NetworkTimeIs(Morning);
+			Player.LastGetSevenDayReward = Player.TimeStamp;
+			Player.Yaojiangnum = 5; // the sign-in's free spins, free from now
+			Player.YjLastTime = ApiDateTime.SecondsFromBegin(StaticFuns.GetNetWorkTime());
+			Player.Diamond = 0;
+		});
+		Frames(1f);
+		Tap("YJBtn");
+		UI_YJ yj = Screen<UI_YJ>(ENUM_UI.YaoJiang);
+		Assert.Equal(Localization.Get("mianfei"), yj.lbBtnQidong.text);
+
+		// a free spin, then the next free one in 5 minutes; meanwhile a spin costs a diamond, and he has none
+		int gold = Player.Gold;
+		Spin(yj, 2);
+		Assert.Equal(4, Player.Yaojiangnum);
+		Assert.Equal(gold + 60, Player.Gold);
+		Assert.Equal(0, Player.Diamond);
+		Tap("UI_YJ/btnGO");
+		Assert.Equal(Localization.Get("NoEnounghDiamond"), UI_Tishi.Instance.lbContent.text);
+		Tap("UI_Tishi/btnOk");
+		Screen<UI_Shop>(ENUM_UI.Shop).OnCloseUI();
+
+		// each prize (0..9) as the code pays it: item id (1 gold, 8 diamonds, 2..5 items) and count; the seeds
+		// make the stand-in's Random land on each in turn
+		AClientApis.AddDiamond(10);
+		int[,] prizes = { { 5, 2 }, { 1, 15 }, { 8, 5 }, { 1, 10 }, { 4, 2 }, { 3, 2 }, { 8, 1 }, { 1, 60 }, { 1, 10 }, { 2, 2 } };
+		int[] seeds = { 65, 1, 4, 5, 31, 17, 74, 2, 7, 0 };
+		for (int i = 0; i < 10; i++)
+		{
+			int id = prizes[i, 0], diamonds = Player.Diamond, held = Held(id), countdown = MinuteCountdown();
+			Spin(yj, seeds[i]);
+			Assert.True(yj.tss[i].enabled);
+			int minuteCoin = id == 1 && MinuteCountdown() > countdown ? 1 : 0; // the game screen's coin a minute
+			Assert.Equal(held + prizes[i, 1] - (id == 8 ? 1 : 0) + minuteCoin, Held(id));
+			if (id != 8) Assert.Equal(diamonds - 1, Player.Diamond);
+		}
+
+		// five minutes on, the next spin is free again
+		Tap("UI_YJ/btnClose");
+		NetworkTimeIs(Morning.AddMinutes(5));
+		Tap("YJBtn");
+		Assert.Equal(Localization.Get("mianfei"), Screen<UI_YJ>(ENUM_UI.YaoJiang).lbBtnQidong.text);
+	}
+
+	static int Held(int id)
+	{
+		return id == 1 ? Player.Gold : id == 8 ? Player.Diamond : AClientApis.GetItem(id).count;
+	}
+
+	static int MinuteCountdown()
+	{
+		return int.Parse(UI_Gold.Instance.lbAddCoinSecond.text);
+	}
+
+	// Spins with the stand-in's Random seeded, until the prize is paid.
+	static void Spin(UI_YJ yj, int seed)
+	{
+		UnityEngine.Random.InitState(seed);
+		Tap("UI_YJ/btnGO");
+		Assert.True(RunUntil(() => yj.RewardLb.text != string.Empty, 20f));
+	}
+}

@@ -43,6 +43,75 @@ public class GameScreenJobsTests : IDisposable
 		return (T)UI_ParentObj.Instance.GetUIByTag(tag);
 	}
 
+	// The morning's network time, signed in already today: no screen or tip opens by itself.
+	static void Online()
+	{
+		NetworkTimeIs(Morning);
+		Player.LastGetSevenDayReward = Player.TimeStamp;
+	}
+
+	// Taps each button: the screen given opens; then it is closed.
+	static void EachOpens(params (string button, ENUM_UI screen)[] buttons)
+	{
+		foreach (var (button, screen) in buttons)
+		{
+			Tap(button);
+			UI_Base ui = UI_ParentObj.Instance.GetUIByTag(screen);
+			Assert.True(ui != null, button);
+			ui.OnCloseUI();
+			FrameLoop.RunFrame(0.05f);
+		}
+	}
+
+	// ---- Game screen buttons (UI_Gold) ----
+
+	[Fact]
+	public void GameScreenButtonsOpenTheirScreens_CommunityShowsKTPlay_VideoPlays()
+	{
+		// from the main screen (the ads join there): chapter 4, its bar full
+		StartToGameScreen(() => { AClientApis.GotoMap(7, true); Map.Percentage = 1; Online(); });
+
+		EachOpens(("btnShop", ENUM_UI.Shop), ("btnAddGold", ENUM_UI.Shop), ("btnAddDiamond", ENUM_UI.Shop),
+			("btnOpenItems", ENUM_UI.Shop), ("btnQR", ENUM_UI.Qiantian), ("btnLevelUp", ENUM_UI.TongGuanReward),
+			("btnTongguan", ENUM_UI.Libao), ("btnRechallage", ENUM_UI.BossShow), ("btnHeroSelect", ENUM_UI.HeroSelect),
+			("btnRank", ENUM_UI.SelectRank));
+		Assert.True(UI_Gold.Instance.btnHeroSelect.GetComponent<BoxCollider>().enabled); // from level 6
+
+		Tap("btnShequ");
+		Assert.Contains("KTPlay: show community", log.ToString());
+		Tap("btnVedio");
+		Frames(0.5f);
+		Assert.Equal(1, Player.curGotoVedioCount);
+		Assert.Equal(string.Format(Localization.Get("GetFreeGold"), 10), UI_Tishi.Instance.lbContent.text);
+	}
+
+	[Fact]
+	public void SkippingTheBossGivesItUp_ResetStartsOverFromTheFirstLevel()
+	{
+		Enter(() => { AClientApis.GotoMap(6, true); Online(); }); // chapter 3's boss
+		Frames(1f);
+
+		Tap("btnSkip");
+		Assert.Equal(Localization.Get("escape"), UI_Tishi.Instance.lbContent.text);
+		Assert.True(StaticFuns.isPause);
+		Tap("UI_Tishi/btnRight"); // stay
+		Frames(1f);
+		Assert.False(StaticFuns.isPause);
+		Assert.Equal(6, Map.Level);
+		Tap("btnSkip");
+		Tap("UI_Tishi/btnLeft"); // escape: the boss's time is up
+		Frames(1.5f);
+		Assert.Equal(5, Map.Level);
+		Assert.NotNull(UI_Fail.Instance);
+		Assert.False(UI_Gold.Instance.btnSkip.activeSelf);
+		Tap("retryBtn");
+
+		Player.Gold = 999;
+		Tap("btnReset"); // wired in the inspector to ClickBtnReset
+		Assert.Equal(1, Map.Level);
+		Assert.Equal(100, Player.Gold);
+	}
+
 	// ---- Seven-day sign-in (UI_Qitian) ----
 
 	[Fact]
@@ -190,5 +259,168 @@ public class GameScreenJobsTests : IDisposable
 		UnityEngine.Random.InitState(seed);
 		Tap("UI_YJ/btnGO");
 		Assert.True(RunUntil(() => yj.RewardLb.text != string.Empty, 20f));
+	}
+
+	// ---- Rank (UI_SelectRank, UI_Rank) ----
+
+	[Fact]
+	public void RankButtonFromChapterThree_OwnRankAsksForALogin_WorldRankComesBack()
+	{
+		Enter(Online);
+		Frames(1f);
+		Assert.False(UI_Gold.Instance.btnRank.activeSelf);
+		AClientApis.GotoMap(5); // chapter 3
+		Assert.True(UI_Gold.Instance.btnRank.activeSelf);
+
+		Tap("btnRank");
+		Frames(0.5f); // it reports the player's scores
+		Tap("levelBtn");
+		Frames(0.5f);
+		UI_Rank rank = UI_Rank.Instance;
+		Assert.Equal(Localization.Get("LevelRank"), rank.titleLb.text);
+		Assert.True(rank.LoginBtn.activeSelf);
+		Assert.False(rank.MySelfPanel.activeSelf);
+
+		// nobody logs in here: the login view answers an error, and his own list stays empty
+		Tap("UI_Rank/LoginBtn");
+		Frames(0.5f);
+		Assert.Contains("not logged in", log.ToString());
+		Assert.True(rank.LoginBtn.activeSelf);
+		Tap("UI_Rank/myRank");
+		Frames(0.5f);
+		Assert.Equal(RankType.MyLvRank, UI_Rank.rankType);
+		Assert.Null(rank.MyselfContentList);
+
+		Tap("UI_Rank/worldRank");
+		Frames(0.5f);
+		Assert.Equal(RankType.WorldLvRan, UI_Rank.rankType);
+		Assert.Equal(Player.Level.ToString(), rank.m_worldScrollView.GetItemList()[0].GetComponent<UI_Item>().scroreLb.text);
+	}
+
+	// ---- Settings (UI_Set: UI_System) ----
+
+	[Fact]
+	public void SoundAndMusicStayMutedInTheNextRun_ResetWipesTheSaveAndQuits()
+	{
+		// past the first level, whose start replays the tutorials (GuideMgr wipes PlayerPrefs)
+		Enter(() => Player.Level = 2);
+		Frames(1f);
+		Tap("btnSystem");
+		Tap("UI_Set/soundToggle");
+		Tap("UI_Set/musicToggle");
+		Application.Quit();
+
+		FreshProcess(dataPath);
+		Enter();
+		Frames(1f);
+		Tap("btnSystem");
+		UI_System set = Screen<UI_System>(ENUM_UI.SystemSet);
+		Assert.False(set.soundToggle.value);
+		Assert.False(set.musicToggle.value);
+		Assert.True(AudioManager.isMuteMusic);
+
+		Tap("UI_Set/resetBtn");
+		Assert.Equal(Localization.Get("SureReset"), UI_Tishi.Instance.lbContent.text);
+		Tap("UI_Tishi/btnRight");
+		Assert.True(FrameLoop.QuitRequested);
+
+		FreshProcess(dataPath);
+		Enter();
+		Assert.Equal(1, Player.Level);
+		Assert.False(AudioManager.isMuteMusic);
+		Assert.False(AudioManager.isMuteSound);
+	}
+
+	// ---- Fail screen (UI_Fail) ----
+
+	[Fact]
+	public void FailScreenAfterTheBossTimesOut_EachButtonLeadsOn_ShareAndVideoPay_RetryGoesBack()
+	{
+		// from the main screen (the ads join there): chapter 5's boss, 2 s left
+		StartToGameScreen(() => { AClientApis.GotoMap(10, true); Map.lastTime = 2; Online(); });
+		Frames(2f);
+		UI_Fail fail = UI_Fail.Instance;
+		Assert.Equal(9, Map.Level);
+		Assert.False(UI_Gold.Instance.leftPanel.activeSelf);
+		Assert.True(fail.heroPanel.activeSelf); // one hero, past chapter 3
+		Assert.Equal(Localization.Get("FailHadGold"), fail.failTipLb.text);
+
+		EachOpens(("btnVIP", ENUM_UI.VIP), ("rankBtn", ENUM_UI.SelectRank), ("goToGiftBtn", ENUM_UI.Libao),
+			("goToHeroBtn", ENUM_UI.HeroSelect), ("goToShopBtn", ENUM_UI.Shop));
+
+		int gold = Player.Gold;
+		Assert.Equal("x20", fail.shareTipLb.text);
+		Tap("shareBtn");
+		Frames(0.5f);
+		Tap("UI_Tishi/btnOk");
+		Frames(2f);
+		Assert.Equal(gold + 20, Player.Gold);
+		NetworkTimeIsNow(); // the game stamps a video with the device's clock and compares it with the network time
+		Tap("gotToVedioBtn");
+		Frames(0.5f);
+		Assert.True(fail.getRevardTipLb.gameObject.activeSelf);
+		Tap("UI_Tishi/btnOk");
+		Frames(2f);
+		Assert.Equal(gold + 30, Player.Gold);
+
+		Tap("retryBtn");
+		Assert.Null(UI_Fail.Instance);
+		Assert.True(UI_Gold.Instance.leftPanel.activeSelf);
+	}
+
+	// ---- Tutorials (GuideMgr) ----
+
+	[Fact]
+	public void TheFirstTutorialShowsOnce_ItsFlagKeptInPlayerPrefs()
+	{
+		Enter(Online);
+		Frames(2.5f);
+		GameObject text = Find("Guide/lb_txt");
+		Assert.Equal(Localization.Get("GuideFistTap"), text.GetComponent<UILabel>().text);
+		Frames(2f); // the tap to go on comes after 2 s
+		Tap("Guide/Bg_Click");
+		Assert.False(text.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("Guide_FistTap"));
+
+		// the next run, past the first level (which replays them): not again
+		FreshProcess(dataPath);
+		Enter(() => { Player.Level = 2; Online(); });
+		Frames(4.5f);
+		Assert.Null(Find("Guide/lb_txt"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Guide_FistTap"));
+	}
+
+	// ---- Back key (Util_AndroidSDK) ----
+
+	[Fact]
+	public void BackKeyOnAndroidAsksBeforeQuitting_QuittingSaves()
+	{
+		Enter(Online);
+		Frames(1f);
+
+		PressBack(); // on the desktop: nothing
+		Assert.Null(UI_Tishi.Instance);
+
+		Application.platform = RuntimePlatform.Android;
+		PressBack();
+		Assert.Equal(Localization.Get("ExitTipTxt"), UI_Tishi.Instance.lbContent.text);
+		Tap("UI_Tishi/btnLeft"); // cancel
+		Assert.False(FrameLoop.QuitRequested);
+
+		Player.Gold = 321;
+		PressBack();
+		Tap("UI_Tishi/btnRight");
+		Assert.True(FrameLoop.QuitRequested);
+		FreshProcess(dataPath);
+		new GameObject("GameUIRoot").AddComponent<GameDataManager>().StartLoadFromDisk(null);
+		Assert.Equal(321, Player.Gold);
+	}
+
+	static void PressBack()
+	{
+		Input.SetKey(KeyCode.Escape, true);
+		FrameLoop.RunFrame(0.05f);
+		Input.SetKey(KeyCode.Escape, false);
+		FrameLoop.RunFrame(0.05f);
 	}
 }

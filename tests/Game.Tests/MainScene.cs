@@ -105,6 +105,21 @@ public static class MainScene
 		FrameLoop.RunFrame(0.05f);
 	}
 
+	/// <summary>The game screen as the player reaches it: gold mode from the main screen, with what the scene
+	/// "MainScene" holds. <paramref name="save"/> stands for what the save holds by then.</summary>
+	public static void StartToGameScreen(Action save = null)
+	{
+		// the scene's objects are there before LevelMgr hears of the scene, as the engine loads them first
+		TestWorld.Launch().AddComponent<SceneObjects>();
+		if (!TestWorld.RunUntil(() => UnityEngine.Object.FindObjectOfType<UI_Main>() != null, 60f))
+			throw new Exception("the main screen never opened");
+		TestWorld.Frames(0.5f);
+		if (save != null) save();
+		TestWorld.Tap("mBtnBeginGame");
+		if (!TestWorld.RunUntil(() => UI_Gold.Instance != null)) throw new Exception("the game screen never opened");
+		TestWorld.Frames(1f);
+	}
+
 	/// <summary>Marks tutorials as already seen (their flags in PlayerPrefs, as GuideMgr keeps them).</summary>
 	public static void GuidesSeen(params string[] guides)
 	{

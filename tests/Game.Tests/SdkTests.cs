@@ -30,16 +30,6 @@ public class SdkTests : IDisposable
 		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
 	}
 
-	// The game screen as the player reaches it: gold mode from the main screen, with what the scene "MainScene" holds.
-	static void StartToGameScreen()
-	{
-		TestWorld.StartToMainScreen();
-		GameObject.Find("GameUIRoot").AddComponent<MainScene.SceneObjects>();
-		TestWorld.Tap("mBtnBeginGame");
-		Assert.True(TestWorld.RunUntil(() => UI_Gold.Instance != null));
-		TestWorld.Frames(1f);
-	}
-
 	[Fact]
 	public void ShopPurchaseStaysUnpaidUntilTheBillingServicePays()
 	{

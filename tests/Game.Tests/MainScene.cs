@@ -10,6 +10,13 @@ public static class MainScene
 	public static Avatar Player { get { return AGameClient.Instance.myAvatar; } }
 	public static MapComponent Map { get { return AGameClient.Instance.mapComponent; } }
 
+	/// <summary>The time page's answer as NetWarkTimeMrg keeps it: seconds since 1970 that read, 8 hours on, as
+	/// this clock.</summary>
+	public static void NetworkTimeIsNow(int daysOn = 0)
+	{
+		Player.TimeStamp = ApiDateTime.SecondsFromBegin(DateTime.Now.AddHours(-8).AddDays(daysOn));
+	}
+
 	// What the "MainScene" scene holds.
 	internal class SceneObjects : MonoBehaviour
 	{
@@ -94,10 +101,24 @@ public static class MainScene
 		root.AddComponent<CApplicationQuit>();
 		root.AddComponent<GameWeight>();
 		root.AddComponent<TimeScaleMgr>();
-		LevelMgr.LData.levelName = "MainScene";
-		LevelMgr.LData.type = LevelData.LevelType.Normal;
-		Application.LoadLevel("MainScene");
+		root.AddComponent<Util_SDK>();
+		LevelMgr.GotoLevel("MainScene", LevelData.LevelType.Normal);
 		FrameLoop.RunFrame(0.05f);
+	}
+
+	/// <summary>The game screen as the player reaches it: gold mode from the main screen, with what the scene
+	/// "MainScene" holds. <paramref name="save"/> stands for what the save holds by then.</summary>
+	public static void StartToGameScreen(Action save = null)
+	{
+		// the scene's objects are there before LevelMgr hears of the scene, as the engine loads them first
+		TestWorld.Launch().AddComponent<SceneObjects>();
+		if (!TestWorld.RunUntil(() => UnityEngine.Object.FindObjectOfType<UI_Main>() != null, 60f))
+			throw new Exception("the main screen never opened");
+		TestWorld.Frames(0.5f);
+		if (save != null) save();
+		TestWorld.Tap("mBtnBeginGame");
+		if (!TestWorld.RunUntil(() => UI_Gold.Instance != null)) throw new Exception("the game screen never opened");
+		TestWorld.Frames(1f);
 	}
 
 	/// <summary>Marks tutorials as already seen (their flags in PlayerPrefs, as GuideMgr keeps them).</summary>

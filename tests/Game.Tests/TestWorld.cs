@@ -104,9 +104,23 @@ public static class TestWorld
 	{
 		GameObject go = Find(path);
 		if (go == null) throw new Exception("nothing to tap named " + path);
+		return Tap(go);
+	}
+
+	/// <summary>Taps the GameObject (the OnClick message NGUI sends), then runs a frame.</summary>
+	public static GameObject Tap(GameObject go)
+	{
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		FrameLoop.RunFrame(0.05f);
 		return go;
+	}
+
+	/// <summary>The tip a reward waits on: taps its OK button. False when no tip came.</summary>
+	public static bool TapTipOk()
+	{
+		if (UI_Tishi.Instance == null) return false;
+		Tap("UI_Tishi/btnOk");
+		return true;
 	}
 
 	public static GameObject Find(string path)

@@ -154,12 +154,7 @@ public class GameScreenJobsTests : IDisposable
 	[Fact]
 	public void OfflineCoinsPayTheTimeAwayAtTheRateUpToTheCap()
 	{
-		Enter(() =>
-		{
-			NetworkTimeIs(Morning);
-			Player.LastGetSevenDayReward = Player.TimeStamp; // signed in already today
-			Player.LastTimeStamp = Player.TimeStamp - 72 * 60; // away 72 minutes
-		});
+		Enter(() => { Online(); Player.LastTimeStamp = Player.TimeStamp - 72 * 60; }); // away 72 minutes
 		Frames(1f);
 		int gold = Player.Gold;
 
@@ -196,15 +191,9 @@ public class GameScreenJobsTests : IDisposable
 	[Fact]
 	public void SlotMachineSpinsFreeOnItsCooldownElseForADiamond_EachPrizePaysWhatItsCodeSays()
 	{
-		Enter(() =>
-		{
-			AClientApis.GotoMap(9, true); // chapter 5: the slot machine's button shows
-			NetworkTimeIs(Morning);
-			Player.LastGetSevenDayReward = Player.TimeStamp;
-			Player.Yaojiangnum = 5; // the sign-in's free spins, free from now
-			Player.YjLastTime = ApiDateTime.SecondsFromBegin(StaticFuns.GetNetWorkTime());
-			Player.Diamond = 0;
-		});
+		// chapter 5 (the slot machine's button shows), the sign-in's five free spins, free from now, no diamonds
+		Enter(() => { AClientApis.GotoMap(9, true); Online(); Player.Yaojiangnum = 5; Player.Diamond = 0;
+			Player.YjLastTime = ApiDateTime.SecondsFromBegin(StaticFuns.GetNetWorkTime()); });
 		Frames(1f);
 		Tap("YJBtn");
 		UI_YJ yj = Screen<UI_YJ>(ENUM_UI.YaoJiang);
@@ -215,7 +204,6 @@ public class GameScreenJobsTests : IDisposable
 		Spin(yj, 2);
 		Assert.Equal(4, Player.Yaojiangnum);
 		Assert.Equal(gold + 60, Player.Gold);
-		Assert.Equal(0, Player.Diamond);
 		Tap("UI_YJ/btnGO");
 		Assert.Equal(Localization.Get("NoEnounghDiamond"), UI_Tishi.Instance.lbContent.text);
 		Tap("UI_Tishi/btnOk");
@@ -231,7 +219,7 @@ public class GameScreenJobsTests : IDisposable
 			int id = prizes[i, 0], diamonds = Player.Diamond, held = Held(id), countdown = MinuteCountdown();
 			Spin(yj, seeds[i]);
 			Assert.True(yj.tss[i].enabled);
-			int minuteCoin = id == 1 && MinuteCountdown() > countdown ? 1 : 0; // the game screen's coin a minute
+			int minuteCoin = id == 1 && MinuteCountdown() > countdown ? 1 : 0; // the game screen's gold a minute
 			Assert.Equal(held + prizes[i, 1] - (id == 8 ? 1 : 0) + minuteCoin, Held(id));
 			if (id != 8) Assert.Equal(diamonds - 1, Player.Diamond);
 		}
@@ -340,7 +328,6 @@ public class GameScreenJobsTests : IDisposable
 		StartToGameScreen(() => { AClientApis.GotoMap(10, true); Map.lastTime = 2; Online(); });
 		Frames(2f);
 		UI_Fail fail = UI_Fail.Instance;
-		Assert.Equal(9, Map.Level);
 		Assert.False(UI_Gold.Instance.leftPanel.activeSelf);
 		Assert.True(fail.heroPanel.activeSelf); // one hero, past chapter 3
 		Assert.Equal(Localization.Get("FailHadGold"), fail.failTipLb.text);

@@ -8,37 +8,16 @@ using UnityEngine;
 using Xunit;
 
 // The game's data and framework classes: config tables, the save, events, WWW.
-public class DataTests : IDisposable
+public class DataTests : GameTest
 {
-	readonly string dataPath = Path.Combine(Path.GetTempPath(), "data-tests-" + Guid.NewGuid().ToString("N"));
-
-	public DataTests()
-	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
-		FrameLoop.Reset();
-	}
-
-	public void Dispose()
-	{
-		FrameLoop.Reset();
-		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
-	}
-
-	// A new process starts with no table loaded: drop the singletons the last test filled.
-	static void FreshTable<T>(string name) where T : Excel_Base<T>, new()
-	{
-		typeof(Excel_Base<T>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		Excel_Base<T>.Instance.LoadData(name);
-	}
-
 	static void LoadTables()
 	{
-		FreshTable<Excel_Monster>("monster");
-		FreshTable<Excel_Level>("level");
-		FreshTable<Excel_Hero>("hero");
-		FreshTable<Excel_SevenReward>("SevenReward");
-		FreshTable<Excel_Shop>("Shop");
-		FreshTable<Excel_TimeLimit>("TimeLimit");
+		Excel_Base<Excel_Monster>.Instance.LoadData("monster");
+		Excel_Base<Excel_Level>.Instance.LoadData("level");
+		Excel_Base<Excel_Hero>.Instance.LoadData("hero");
+		Excel_Base<Excel_SevenReward>.Instance.LoadData("SevenReward");
+		Excel_Base<Excel_Shop>.Instance.LoadData("Shop");
+		Excel_Base<Excel_TimeLimit>.Instance.LoadData("TimeLimit");
 	}
 
 	[Fact]
@@ -70,7 +49,6 @@ public class DataTests : IDisposable
 	public void FirstStartMakesANewPlayerAndASaveLoadsBack()
 	{
 		LoadTables();
-		AGameClient.Instance = null;
 		bool loaded = false;
 		new GameObject("GameUIRoot").AddComponent<GameDataManager>().StartLoadFromDisk(() => loaded = true);
 
@@ -90,8 +68,7 @@ public class DataTests : IDisposable
 		GameDataManager.Save();
 
 		// The next run: a new process, the same folder.
-		AGameClient.Instance = null;
-		FrameLoop.Reset();
+		TestWorld.FreshProcess(dataPath);
 		LoadTables();
 		new GameObject("GameUIRoot").AddComponent<GameDataManager>().StartLoadFromDisk(null);
 

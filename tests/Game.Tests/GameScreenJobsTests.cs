@@ -9,26 +9,8 @@ using static TestWorld;
 // Issue 8's jobs on the game screen: its buttons, the sign-in, the offline coins, the slot machine, the rank, the
 // settings, the fail screen, the tutorials and the back key, each reached by taps on the "MainScene" scene as
 // LevelMgr loads it. What ScreenTests and SdkTests show is not repeated.
-public class GameScreenJobsTests : IDisposable
+public class GameScreenJobsTests : GameTest
 {
-	readonly string dataPath;
-	readonly TextWriter console = Console.Out;
-	readonly StringWriter log = new StringWriter();
-
-	public GameScreenJobsTests()
-	{
-		Environment.SetEnvironmentVariable("HTTP_PROXY", null);
-		dataPath = FreshProcess();
-		Console.SetOut(log);
-	}
-
-	public void Dispose()
-	{
-		Console.SetOut(console);
-		FrameLoop.Reset();
-		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
-	}
-
 	// A morning (no noon chest, no evening event), as the network time NetWarkTimeMrg keeps from the time page:
 	// seconds since 1970 that read, 8 hours on, as this time.
 	static readonly DateTime Morning = new DateTime(2024, 3, 4, 10, 0, 0);

@@ -8,16 +8,8 @@ using static TestWorld;
 
 // The game screen through the game's own classes: Level_Normal started for "MainScene" as LevelMgr starts it,
 // with the tagged objects the scene holds and the physics callbacks the engine would send.
-public class GameplayTests : IDisposable
+public class GameplayTests : GameTest
 {
-	readonly string dataPath = FreshProcess();
-
-	public void Dispose()
-	{
-		FrameLoop.Reset();
-		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
-	}
-
 	[Fact]
 	public void EnteringMainSceneBuildsTheGameScreenAndTheMonstersComeOnTheTurntable()
 	{

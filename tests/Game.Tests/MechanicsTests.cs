@@ -8,21 +8,8 @@ using static TestWorld;
 
 // The game screen's mechanics (issue 9), each through the game's own classes on the "MainScene" scene, with the
 // physics callbacks, presses and swipes the engine and NGUI would send. What GameplayTests shows is not repeated.
-public class MechanicsTests : IDisposable
+public class MechanicsTests : GameTest
 {
-	readonly string dataPath = FreshProcess();
-
-	public MechanicsTests()
-	{
-		Environment.SetEnvironmentVariable("HTTP_PROXY", null);
-	}
-
-	public void Dispose()
-	{
-		FrameLoop.Reset();
-		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
-	}
-
 	static GameObject[] Flying() { return GameObject.FindGameObjectsWithTag("ShootGold"); }
 
 	static GameObject Coin() { return Factory_Objs.CreateShootGold().gameObject; }

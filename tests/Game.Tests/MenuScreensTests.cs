@@ -9,28 +9,8 @@ using static MainScene;
 // The main menu, the shop, the gift packs, VIP, the heroes, the small screens and the save (issue 8), each reached
 // as the player reaches it: the main menu from the start, the others from the game screen's buttons; taps are the
 // OnClick message NGUI sends, results read from Avatar, the save and the labels.
-public class MenuScreensTests : IDisposable
+public class MenuScreensTests : GameTest
 {
-	readonly string dataPath;
-	readonly TextWriter console = Console.Out;
-	readonly StringWriter log = new StringWriter();
-
-	public MenuScreensTests()
-	{
-		Environment.SetEnvironmentVariable("HTTP_PROXY", null);
-		dataPath = FreshProcess();
-		Console.SetOut(log);
-	}
-
-	public void Dispose()
-	{
-		Console.SetOut(console);
-		FrameLoop.Reset();
-		Environment.SetEnvironmentVariable("APP_VERSION_NAME", null);
-		SystemInfo.deviceUniqueIdentifier = null; // the machine's own again
-		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
-	}
-
 	// The game screen, with the save an earlier run left.
 	static UI_Gold GameScreen(Action save = null)
 	{

@@ -9,27 +9,8 @@ using static MainScene;
 
 // The screens through the game's own classes: Factory_UI opens each from its prefab over the game screen, as the
 // game does once "MainScene" is loaded; taps are the OnClick message NGUI sends.
-public class ScreenTests : IDisposable
+public class ScreenTests : GameTest
 {
-	readonly string dataPath = Path.Combine(Path.GetTempPath(), "screen-tests-" + Guid.NewGuid().ToString("N"));
-	readonly TextWriter console = Console.Out;
-	readonly StringWriter log = new StringWriter();
-
-	public ScreenTests()
-	{
-		Environment.SetEnvironmentVariable("HTTP_PROXY", null);
-		FreshProcess(dataPath);
-		Console.SetOut(log);
-	}
-
-	public void Dispose()
-	{
-		Console.SetOut(console);
-		FrameLoop.Reset();
-		Localization.language = "Chinese"; // the stand-in's language is no game static: a new start sets it
-		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
-	}
-
 	static GameObject Find(UI_Base ui, string name)
 	{
 		return TransHelper.FindInChild(ui.transform, name).gameObject;

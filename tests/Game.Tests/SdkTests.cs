@@ -10,26 +10,8 @@ using static MainScene;
 // Pay, ads, share and the leaderboard through the game's own classes (Util_SDK, Util_AndroidSDK, ADMgr, Admob,
 // MyUnityAds, GDT, UI_Rank), with the SDK stand-ins answering as their services would. Offline: the network time,
 // which the rewards need, is set as NetWarkTimeMrg sets it from the time page.
-public class SdkTests : IDisposable
+public class SdkTests : GameTest
 {
-	readonly string dataPath;
-	readonly TextWriter console = Console.Out;
-	readonly StringWriter log = new StringWriter();
-
-	public SdkTests()
-	{
-		Environment.SetEnvironmentVariable("HTTP_PROXY", null);
-		dataPath = TestWorld.FreshProcess();
-		Console.SetOut(log);
-	}
-
-	public void Dispose()
-	{
-		Console.SetOut(console);
-		FrameLoop.Reset();
-		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
-	}
-
 	[Fact]
 	public void ShopPurchaseStaysUnpaidUntilTheBillingServicePays()
 	{

@@ -137,3 +137,30 @@ public static class TestWorld
 		return path;
 	}
 }
+
+/// <summary>A test of the game: it starts in a fresh process, offline, with a save folder of its own, and keeps what
+/// the game logs in <see cref="log"/>; afterwards the world is emptied and the folder removed.</summary>
+public abstract class GameTest : IDisposable
+{
+	protected readonly string dataPath;
+	protected readonly StringWriter log = new StringWriter();
+	readonly TextWriter console = Console.Out;
+
+	protected GameTest()
+	{
+		Environment.SetEnvironmentVariable("HTTP_PROXY", null);
+		dataPath = TestWorld.FreshProcess();
+		Console.SetOut(log);
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		Environment.SetEnvironmentVariable("HTTP_PROXY", null);
+		Environment.SetEnvironmentVariable("APP_VERSION_NAME", null);
+		SystemInfo.deviceUniqueIdentifier = null; // the machine's own again
+		Localization.language = "Chinese"; // the stand-in's language is no game static: a new start sets it
+		FrameLoop.Reset();
+		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+	}
+}

@@ -10,20 +10,10 @@ using Xunit;
 // The game's data and framework classes: config tables, the save, events, WWW.
 public class DataTests : GameTest
 {
-	static void LoadTables()
-	{
-		Excel_Base<Excel_Monster>.Instance.LoadData("monster");
-		Excel_Base<Excel_Level>.Instance.LoadData("level");
-		Excel_Base<Excel_Hero>.Instance.LoadData("hero");
-		Excel_Base<Excel_SevenReward>.Instance.LoadData("SevenReward");
-		Excel_Base<Excel_Shop>.Instance.LoadData("Shop");
-		Excel_Base<Excel_TimeLimit>.Instance.LoadData("TimeLimit");
-	}
-
 	[Fact]
 	public void ShippedTablesLoadAndAnswerLookUps()
 	{
-		LoadTables();
+		TestWorld.LoadTables();
 
 		Assert.Equal("Monster_Slime", Excel_Monster.Instance.GetMonsterById(1).prefabName);
 		Assert.NotNull(Excel_Monster.Instance.GetMonsterById(1000));
@@ -48,7 +38,7 @@ public class DataTests : GameTest
 	[Fact]
 	public void FirstStartMakesANewPlayerAndASaveLoadsBack()
 	{
-		LoadTables();
+		TestWorld.LoadTables();
 		bool loaded = false;
 		new GameObject("GameUIRoot").AddComponent<GameDataManager>().StartLoadFromDisk(() => loaded = true);
 
@@ -69,7 +59,7 @@ public class DataTests : GameTest
 
 		// The next run: a new process, the same folder.
 		TestWorld.FreshProcess(dataPath);
-		LoadTables();
+		TestWorld.LoadTables();
 		new GameObject("GameUIRoot").AddComponent<GameDataManager>().StartLoadFromDisk(null);
 
 		avatar = AGameClient.Instance.myAvatar;

@@ -85,12 +85,7 @@ public static class MainScene
 	/// it. <paramref name="save"/> stands for what an earlier run left in the save (applied once it is loaded).</summary>
 	public static void Enter(Action save = null)
 	{
-		Excel_Base<Excel_Monster>.Instance.LoadData("monster");
-		Excel_Base<Excel_Level>.Instance.LoadData("level");
-		Excel_Base<Excel_Hero>.Instance.LoadData("hero");
-		Excel_Base<Excel_SevenReward>.Instance.LoadData("SevenReward");
-		Excel_Base<Excel_Shop>.Instance.LoadData("Shop");
-		Excel_Base<Excel_TimeLimit>.Instance.LoadData("TimeLimit");
+		TestWorld.LoadTables();
 		GameObject root = new GameObject("GameUIRoot");
 		UnityEngine.Object.DontDestroyOnLoad(root);
 		root.AddComponent<SceneObjects>();
@@ -111,10 +106,7 @@ public static class MainScene
 	public static void StartToGameScreen(Action save = null)
 	{
 		// the scene's objects are there before LevelMgr hears of the scene, as the engine loads them first
-		TestWorld.Launch().AddComponent<SceneObjects>();
-		if (!TestWorld.RunUntil(() => UnityEngine.Object.FindObjectOfType<UI_Main>() != null, 60f))
-			throw new Exception("the main screen never opened");
-		TestWorld.Frames(0.5f);
+		TestWorld.StartToMainScreen(root => root.AddComponent<SceneObjects>());
 		if (save != null) save();
 		TestWorld.Tap("mBtnBeginGame");
 		if (!TestWorld.RunUntil(() => UI_Gold.Instance != null)) throw new Exception("the game screen never opened");

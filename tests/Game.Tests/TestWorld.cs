@@ -69,6 +69,17 @@ public static class TestWorld
 		return root;
 	}
 
+	/// <summary>The config tables, as Launcher.LoadExcel loads them.</summary>
+	public static void LoadTables()
+	{
+		Excel_Base<Excel_Monster>.Instance.LoadData("monster");
+		Excel_Base<Excel_Level>.Instance.LoadData("level");
+		Excel_Base<Excel_Hero>.Instance.LoadData("hero");
+		Excel_Base<Excel_SevenReward>.Instance.LoadData("SevenReward");
+		Excel_Base<Excel_Shop>.Instance.LoadData("Shop");
+		Excel_Base<Excel_TimeLimit>.Instance.LoadData("TimeLimit");
+	}
+
 	/// <summary>Runs frames of 1/20 s (or the step given) for the given game time.</summary>
 	public static void Frames(float seconds, float step = 0.05f)
 	{
@@ -89,10 +100,12 @@ public static class TestWorld
 		return condition();
 	}
 
-	/// <summary>Launches the game and runs it until the main screen is open.</summary>
-	public static UI_Main StartToMainScreen()
+	/// <summary>Launches the game (with what the loaded scene adds to its root) and runs it until the main screen
+	/// is open.</summary>
+	public static UI_Main StartToMainScreen(Action<GameObject> scene = null)
 	{
-		Launch();
+		GameObject root = Launch();
+		if (scene != null) scene(root);
 		if (!RunUntil(() => UnityEngine.Object.FindObjectOfType<UI_Main>() != null, 60f))
 			throw new Exception("the main screen never opened");
 		Frames(0.5f);

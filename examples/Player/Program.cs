@@ -70,9 +70,13 @@ public static class Program
             Console.WriteLine((r.activeInHierarchy ? "" : "(inactive) ") + r.name);
             if (!r.activeInHierarchy)
                 continue;
-            foreach (var label in r.GetComponentsInChildren<UILabel>())
-                if (!string.IsNullOrEmpty(label.text))
-                    Console.WriteLine("  " + PathOf(label.gameObject) + ": " + label.text);
+            foreach (var t in r.GetComponentsInChildren<Transform>())
+            {
+                if (t == r.transform)
+                    continue;
+                var label = t.GetComponent<UILabel>();
+                Console.WriteLine("  " + PathOf(t.gameObject) + (label != null && !string.IsNullOrEmpty(label.text) ? ": " + label.text : ""));
+            }
         }
     }
 

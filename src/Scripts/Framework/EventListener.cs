@@ -1,16 +1,14 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// 事件:事件名和事件值
+/// 事件:事件值
 /// </summary>
 public class EventBase
 {
-	public string eventName;
 	public object eventValue;
 
-	public EventBase(string eventName, object eventValue)
+	public EventBase(object eventValue)
 	{
-		this.eventName = eventName;
 		this.eventValue = eventValue;
 	}
 }
@@ -70,7 +68,7 @@ public class EventListener
 		}
 		//已销毁的脚本不再收到事件
 		handlerDic[eventName].RemoveAll(h => h.Target is UnityEngine.Object && (UnityEngine.Object)h.Target == null);
-		EventBase eb = new EventBase(eventName, eventValue);
+		EventBase eb = new EventBase(eventValue);
 		List<EventCallBack> handlers = new List<EventCallBack>(handlerDic[eventName]);
 		for (int i = 0; i < handlers.Count; i++)
 		{

@@ -25,8 +25,7 @@ namespace GoogleMobileAds.Api
 
 	public enum AdPosition
 	{
-		Top,
-		Bottom
+		Bottom = 1
 	}
 
 	// What banners and interstitials share: the events Admob subscribes to, and loading.

@@ -1,5 +1,5 @@
-// Stand-in for HOTween's HOTween class: To() starts a Tweener on the target; Kill acts on all tweens or on those of
-// one target, Pause and Play on all. The tweens are stepped by Time.deltaTime in the Update of a MonoBehaviour
+// Stand-in for HOTween's HOTween class: To() starts a Tweener on the target; Kill acts on the tweens of one
+// target, Pause and Play on all. The tweens are stepped by Time.deltaTime in the Update of a MonoBehaviour
 // on a DontDestroyOnLoad GameObject made on first use; a tween whose target is a destroyed Object is dropped.
 using System.Collections.Generic;
 using UnityEngine;
@@ -17,13 +17,6 @@ namespace Holoville.HOTween
 			Tweener tweener = new Tweener(p_target, p_duration, p_parms);
 			mTweens.Add(tweener);
 			return tweener;
-		}
-
-		public static int Kill()
-		{
-			int count = mTweens.Count;
-			foreach (Tweener t in mTweens.ToArray()) t.Kill();
-			return count;
 		}
 
 		public static int Kill(object p_target)

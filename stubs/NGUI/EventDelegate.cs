@@ -1,5 +1,5 @@
-// Stand-in for NGUI 3's EventDelegate: a callback kept in lists such as a tween's onFinished, either a plain
-// delegate or a target component and the name of its method (any access level, no arguments).
+// Stand-in for NGUI 3's EventDelegate: a callback kept in lists such as a tween's onFinished, a target component
+// and the name of its method (any access level, no arguments); Callback is NGUI's plain delegate type.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -11,14 +11,8 @@ public class EventDelegate
 
 	public MonoBehaviour target;
 	public string methodName;
-	Callback mCallback;
 
 	public EventDelegate() { }
-
-	public EventDelegate(Callback call)
-	{
-		mCallback = call;
-	}
 
 	public EventDelegate(MonoBehaviour target, string methodName)
 	{
@@ -28,11 +22,6 @@ public class EventDelegate
 
 	public bool Execute()
 	{
-		if (mCallback != null)
-		{
-			mCallback();
-			return true;
-		}
 		if (target == null || string.IsNullOrEmpty(methodName)) return false;
 		MethodInfo method = null;
 		for (System.Type t = target.GetType(); t != null && method == null; t = t.BaseType)

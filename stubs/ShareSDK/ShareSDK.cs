@@ -25,9 +25,7 @@ namespace cn.sharesdk.unity3d
 	public enum MenuArrowDirection
 	{
 		Up,
-		Down,
-		Left,
-		Right
+		Left = 2
 	}
 
 	public delegate void ShareResultEvent(ResponseState state, PlatformType type, Hashtable shareInfo, Hashtable error, bool end);

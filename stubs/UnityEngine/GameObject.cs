@@ -49,7 +49,6 @@ namespace UnityEngine
 			}
 		}
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-		public bool isStatic { get; set; }
 
 		public void SetActive(bool value)
 		{
@@ -61,13 +60,6 @@ namespace UnityEngine
 			if (!before && after) World.WakeTree(this);
 			else if (before && !after) World.SleepTree(this);
 		}
-		public void SetActiveRecursively(bool state)
-		{
-			foreach (Transform child in transformField.children.ToArray()) child.gameObject.SetActiveRecursively(state);
-			SetActive(state);
-		}
-
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		// ---- components ----
 		public Component AddComponent(Type componentType)
@@ -89,7 +81,6 @@ namespace UnityEngine
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(string className) { return AddComponent(World.FindType(className)); }
 
 		public Component GetComponent(Type type)
 		{
@@ -98,15 +89,7 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-				if (!c.destroyed && World.TypeNamed(c.GetType(), type)) return c;
-			return null;
-		}
-		public Component[] GetComponents(Type type) { return Collect(type, false, false).ToArray(); }
 		public T[] GetComponents<T>() { return Cast<T>(Collect(typeof(T), false, false)); }
-		public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
 
 		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
 		public Component GetComponentInChildren(Type type, bool includeInactive)
@@ -115,12 +98,8 @@ namespace UnityEngine
 			return all.Count > 0 ? all[0] : null;
 		}
 		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-		public Component[] GetComponentsInChildren(Type type) { return Collect(type, true, false).ToArray(); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return Collect(type, true, includeInactive).ToArray(); }
 		public T[] GetComponentsInChildren<T>() { return Cast<T>(Collect(typeof(T), true, false)); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Cast<T>(Collect(typeof(T), true, includeInactive)); }
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(GetComponentsInChildren<T>(includeInactive)); }
 
 		public Component GetComponentInParent(Type type)
 		{
@@ -133,16 +112,6 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-		public Component[] GetComponentsInParent(Type type) { return GetComponentsInParent(type, false); }
-		public Component[] GetComponentsInParent(Type type, bool includeInactive)
-		{
-			List<Component> found = new List<Component>();
-			for (Transform t = transformField; t != null; t = t.parent)
-				if (includeInactive || t.gameObject.activeInHierarchy) found.AddRange(t.gameObject.GetComponents(type));
-			return found.ToArray();
-		}
-		public T[] GetComponentsInParent<T>() { return Cast<T>(new List<Component>(GetComponentsInParent(typeof(T), false))); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) { return Cast<T>(new List<Component>(GetComponentsInParent(typeof(T), includeInactive))); }
 
 		List<Component> Collect(Type type, bool children, bool includeInactive)
 		{
@@ -175,27 +144,6 @@ namespace UnityEngine
 			bool received = World.Send(this, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			bool received = false;
-			foreach (GameObject go in World.Tree(this))
-				if (go.activeInHierarchy) received |= World.Send(go, methodName, parameter);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = false;
-			for (Transform t = transformField; t != null; t = t.parent) received |= World.Send(t.gameObject, methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
 		}
 
 		// ---- finding live objects ----
@@ -232,7 +180,6 @@ namespace UnityEngine
 				if (go.tag == tag && go.activeInHierarchy) return go;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			List<GameObject> found = new List<GameObject>();

@@ -15,9 +15,7 @@ namespace UnityEngine
 		internal bool destroyed;
 
 		public virtual string name { get { return objName; } set { objName = value; } }
-		public HideFlags hideFlags { get; set; }
 
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override int GetHashCode() { return id; }
 		public override bool Equals(object other) { return other is Object ? this == (Object)other : other == null && destroyed; }
@@ -34,12 +32,7 @@ namespace UnityEngine
 
 		// ---- Instantiate ----
 		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, null, null, parent); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Clone(original, position, rotation, parent); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null, null); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, position, rotation, null); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, null, null, parent); }
 
 		// ---- Destroy ----
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
@@ -48,8 +41,6 @@ namespace UnityEngine
 			if (IsNull(obj)) return;
 			World.ScheduleDestroy(obj, Time.time + t);
 		}
-		public static void DestroyImmediate(Object obj) { World.DestroyNow(obj); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { World.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject;
@@ -76,16 +67,7 @@ namespace UnityEngine
 			}
 			return found.ToArray();
 		}
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			Object[] all = FindObjectsOfType(typeof(T));
-			T[] result = new T[all.Length];
-			for (int i = 0; i < all.Length; i++) result[i] = (T)all[i];
-			return result;
-		}
 	}
-
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 
 	// Deep copy of a GameObject hierarchy, as Unity's Instantiate does it.
 	static class Cloner

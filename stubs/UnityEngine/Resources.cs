@@ -25,7 +25,6 @@ namespace UnityEngine
 		public static string Folder { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			Type type = systemTypeInstance ?? typeof(Object);
@@ -35,18 +34,6 @@ namespace UnityEngine
 			found = LoadUncached(path.Replace('\\', '/').Trim('/'), type);
 			cache[key] = found;
 			return found;
-		}
-		/// <summary>Every live object of the type, inactive ones too (prefab templates are not in the world).</summary>
-		public static Object[] FindObjectsOfTypeAll(Type type)
-		{
-			List<Object> found = new List<Object>();
-			foreach (GameObject go in World.LiveObjects())
-			{
-				if (type.IsAssignableFrom(typeof(GameObject))) found.Add(go);
-				foreach (Component c in go.components)
-					if (type.IsInstanceOfType(c) && !c.destroyed) found.Add(c);
-			}
-			return found.ToArray();
 		}
 		public static AsyncOperation UnloadUnusedAssets() { return new Unload(); }
 		public static void UnloadAsset(Object assetToUnload) { }
@@ -415,7 +402,6 @@ namespace UnityEngine
 		public TextAsset() : this(new byte[0]) { }
 		internal TextAsset(byte[] data) { this.data = data; }
 		public string text { get { return WWW.Decode(data); } }
-		public byte[] bytes { get { return data; } }
 		public override string ToString() { return text; }
 	}
 }

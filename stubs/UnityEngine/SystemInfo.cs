@@ -24,22 +24,11 @@ namespace UnityEngine
 			}
 			set { id = value; }
 		}
-		public static string deviceModel { get { return "PC"; } }
-		public static string deviceName { get { return Environment.MachineName; } }
-		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-		public static int systemMemorySize { get { return 4096; } }
-		public static int processorCount { get { return Environment.ProcessorCount; } }
 	}
 
 	public struct LayerMask
 	{
 		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
-
-		int mask;
-		public int value { get { return mask; } set { mask = value; } }
-
-		public static implicit operator int(LayerMask m) { return m.mask; }
-		public static implicit operator LayerMask(int i) { return new LayerMask { mask = i }; }
 
 		public static int NameToLayer(string layerName)
 		{
@@ -48,17 +37,6 @@ namespace UnityEngine
 			if (names.Count >= 32) return -1;
 			names.Add(layerName);
 			return names.Count - 1;
-		}
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
-		public static int GetMask(params string[] layerNames)
-		{
-			int m = 0;
-			foreach (string n in layerNames)
-			{
-				int l = NameToLayer(n);
-				if (l >= 0) m |= 1 << l;
-			}
-			return m;
 		}
 	}
 }

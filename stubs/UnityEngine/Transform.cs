@@ -1,7 +1,6 @@
 // Stand-in for Unity's Transform: parent and children, Find/FindChild by path, GetChild, childCount.
 // position = parent's position + localPosition; rotation and scale are kept as set, not composed
-// (nothing is drawn, so rotation == localRotation and lossyScale == localScale).
-using System;
+// (nothing is drawn, so rotation == localRotation).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -20,7 +19,6 @@ namespace UnityEngine
 			get { return parentField; }
 			set { SetParent(value, true); }
 		}
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (ReferenceEquals(p, parentField)) return;
@@ -48,7 +46,6 @@ namespace UnityEngine
 		public Vector3 localEulerAngles { get { return rot.eulerAngles; } set { rot = Quaternion.Euler(value); } }
 		public Vector3 eulerAngles { get { return rot.eulerAngles; } set { rot = Quaternion.Euler(value); } }
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
-		public Vector3 lossyScale { get { return scale; } }
 
 		public Vector3 forward { get { return rot * Vector3.forward; } set { rot = Quaternion.LookRotation(value); } }
 		public Vector3 up { get { return rot * Vector3.up; } set { rot = Quaternion.FromToRotation(Vector3.up, value); } }
@@ -65,24 +62,6 @@ namespace UnityEngine
 		}
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public int GetSiblingIndex() { return parentField == null ? 0 : parentField.children.IndexOf(this); }
-		public void SetSiblingIndex(int index)
-		{
-			if (parentField == null) return;
-			parentField.children.Remove(this);
-			parentField.children.Insert(Math.Max(0, Math.Min(index, parentField.children.Count)), this);
-		}
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { if (parentField != null) SetSiblingIndex(parentField.children.Count); }
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t.parentField) if (t == p) return true;
-			return false;
-		}
-		public void DetachChildren()
-		{
-			foreach (Transform c in children.ToArray()) c.parent = null;
-		}
 
 		public Transform Find(string path)
 		{
@@ -106,32 +85,17 @@ namespace UnityEngine
 		{
 			position += relativeTo == Space.Self ? rot * translation : translation;
 		}
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
 		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 		public void Rotate(Vector3 eulers, Space relativeTo)
 		{
 			rot = relativeTo == Space.Self ? rot * Quaternion.Euler(eulers) : Quaternion.Euler(eulers) * rot;
 		}
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 axis, float angle) { rot = rot * Quaternion.AngleAxis(angle, axis); }
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rot = q * rot;
-		}
 		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 worldPosition)
 		{
 			Vector3 d = worldPosition - position;
 			if (d != Vector3.zero) rot = Quaternion.LookRotation(d);
-		}
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-		{
-			Vector3 d = worldPosition - position;
-			if (d != Vector3.zero) rot = Quaternion.LookRotation(d, worldUp);
 		}
 		public Vector3 TransformPoint(Vector3 p) { return position + rot * Vector3.Scale(scale, p); }
 		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
@@ -140,9 +104,7 @@ namespace UnityEngine
 			Vector3 v = Quaternion.Inverse(rot) * (p - position);
 			return new Vector3(scale.x == 0 ? 0 : v.x / scale.x, scale.y == 0 ? 0 : v.y / scale.y, scale.z == 0 ? 0 : v.z / scale.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rot * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rot) * d; }
 	}
 
-	public enum Space { World, Self }
+	public enum Space { Self = 1 }
 }

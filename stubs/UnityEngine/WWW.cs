@@ -27,7 +27,6 @@ namespace UnityEngine
 
 		public WWW(string url) : this(url, (byte[])null, null) { }
 		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-		public WWW(string url, byte[] postData) : this(url, postData, null) { }
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			this.url = url;
@@ -42,21 +41,14 @@ namespace UnityEngine
 		public string url { get; private set; }
 		public bool isDone { get { return Finished() != null; } }
 		bool IPending.IsDone { get { return isDone; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public float uploadProgress { get { return isDone ? 1f : 0f; } }
 		public string error { get { Result r = Finished(); return r == null ? null : r.error; } }
 		public byte[] bytes { get { Result r = Finished(); return r == null ? new byte[0] : r.bytes; } }
 		public string text { get { return Decode(bytes); } }
-		public int bytesDownloaded { get { return bytes.Length; } }
-		public Dictionary<string, string> responseHeaders { get { Result r = Finished(); return r == null ? new Dictionary<string, string>() : r.headers; } }
 		public Texture2D texture { get { return new Texture2D(2, 2) { name = url }; } }
-		public AudioClip audioClip { get { return new AudioClip { name = url }; } }
 		public AssetBundle assetBundle { get { return new AssetBundle { name = url }; } }
-		public void LoadImageIntoTexture(Texture2D tex) { }
 		public void Dispose() { }
 
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? "").Replace("%20", "+"); }
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString((s ?? "").Replace("+", " ")); }
 
 		internal static string Decode(byte[] data)
 		{
@@ -136,9 +128,6 @@ namespace UnityEngine
 		readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public void AddBinaryData(string fieldName, byte[] contents) { AddField(fieldName, Convert.ToBase64String(contents)); }
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { AddBinaryData(fieldName, contents); }
 		public Dictionary<string, string> headers
 		{
 			get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; }

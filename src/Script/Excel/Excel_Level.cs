@@ -61,17 +61,17 @@ public class Excel_Level : Excel_Base<Excel_Level>
             data.isBossLevel = isBoss;
             data.baseBlood = typeParser.intParse(colArr[iRow++], 1);
             data.limitTime = typeParser.intParse(colArr[iRow++], 0);
-            List<int> monsters = typeParser.intListParse(colArr[iRow++]);
-            List<int> skills = typeParser.intListParse(colArr[iRow++]);
+            List<int> monsters = new List<int>(StaticFuns.GetIntArrFromStr(colArr[iRow++]));
+            List<int> skills = new List<int>(StaticFuns.GetIntArrFromStr(colArr[iRow++]));
             if (isBoss)
             {
                 BossLevel bossLevel = (BossLevel)data;
                 bossLevel.initMonsterL = monsters;
                 bossLevel.levelMonsterSkill = skills;
-                bossLevel.initPosL = typeParser.intListParse(colArr[iRow++]);
-                List<int> rewardIds = typeParser.intListParse(colArr[iRow++]);
-                List<int> rewardNums = typeParser.intListParse(colArr[iRow++]);
-                for (int iIndex = 0; iIndex < rewardIds.Count && iIndex < rewardNums.Count; iIndex++)
+                bossLevel.initPosL = new List<int>(StaticFuns.GetIntArrFromStr(colArr[iRow++]));
+                int[] rewardIds = StaticFuns.GetIntArrFromStr(colArr[iRow++]);
+                int[] rewardNums = StaticFuns.GetIntArrFromStr(colArr[iRow++]);
+                for (int iIndex = 0; iIndex < rewardIds.Length && iIndex < rewardNums.Length; iIndex++)
                 {
                     bossLevel.bossLevelReward.Add(rewardIds[iIndex], rewardNums[iIndex]);
                 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Globalization;
 
 //字符串转换,转换失败时返回默认值;
@@ -42,21 +41,5 @@ public class typeParser
             return result;
         }
         return defaultValue;
-    }
-
-    //"1|2|3"格式的整数列表,空串为空列表
-    public static List<int> intListParse(string str)
-    {
-        List<int> list = new List<int>();
-        if (string.IsNullOrEmpty(str))
-        {
-            return list;
-        }
-        string[] strArr = str.Split('|');
-        for (int i = 0; i < strArr.Length; i++)
-        {
-            list.Add(intParse(strArr[i], -1));
-        }
-        return list;
     }
 }

@@ -48,34 +48,18 @@ public class GameDataManager : MonoBehaviour
 		{
 			client = JsonSerializer.Deserialize<AGameClient>(File.ReadAllText(SavePath), options);
 		}
-		if (AGameClient.Instance == null)
-		{
-			AGameClient.Instance = new AGameClient();
-		}
 		if (client == null)
 		{
+			AGameClient.Instance = new AGameClient();
 			AGameClient.Instance.Reset();
 		}
 		else
 		{
-			//读进已有的对象,AClientApis缓存了它们
-			AGameClient.Instance.key = client.key;
-			AGameClient.Instance.version = client.version;
-			AGameClient.Instance.isFirstInstall = client.isFirstInstall;
-			CopyFields(client.myAvatar, AGameClient.Instance.myAvatar);
-			CopyFields(client.mapComponent, AGameClient.Instance.mapComponent);
+			AGameClient.Instance = client;
 		}
 		if (callBack != null)
 		{
 			callBack();
-		}
-	}
-
-	static void CopyFields(object from, object to)
-	{
-		foreach (FieldInfo f in to.GetType().GetFields())
-		{
-			f.SetValue(to, f.GetValue(from));
 		}
 	}
 

@@ -58,9 +58,7 @@ public class DataTests : GameTest
 		GameDataManager.Save();
 
 		// The next run: a new process, the same folder.
-		TestWorld.FreshProcess(dataPath);
-		TestWorld.LoadTables();
-		new GameObject("GameUIRoot").AddComponent<GameDataManager>().StartLoadFromDisk(null);
+		TestWorld.NextRunLoadsTheSave(dataPath);
 
 		avatar = AGameClient.Instance.myAvatar;
 		Assert.Equal(345, avatar.Gold);

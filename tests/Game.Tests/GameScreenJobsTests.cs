@@ -380,8 +380,7 @@ public class GameScreenJobsTests : GameTest
 		PressBack();
 		Tap("UI_Tishi/btnRight");
 		Assert.True(FrameLoop.QuitRequested);
-		FreshProcess(dataPath);
-		new GameObject("GameUIRoot").AddComponent<GameDataManager>().StartLoadFromDisk(null);
+		TestWorld.NextRunLoadsTheSave(dataPath);
 		Assert.Equal(321, Player.Gold);
 	}
 

@@ -239,8 +239,7 @@ public class MechanicsTests : GameTest
 		Frames(3f);
 		Assert.True(Player.Gold >= gold + 200);
 
-		FreshProcess(dataPath);
-		new GameObject("GameUIRoot").AddComponent<GameDataManager>().StartLoadFromDisk(null);
+		TestWorld.NextRunLoadsTheSave(dataPath);
 		Assert.Equal(5, Map.Level);
 	}
 

@@ -36,8 +36,7 @@ public class SdkTests : GameTest
 		Assert.Equal(1, StaticFuns.CurVIPLv);
 
 		// the next run loads the save
-		TestWorld.FreshProcess(dataPath);
-		new GameObject("GameUIRoot").AddComponent<GameDataManager>().StartLoadFromDisk(null);
+		TestWorld.NextRunLoadsTheSave(dataPath);
 		Assert.Equal(pack.price, Player.PayedMoney);
 		Assert.Equal(diamonds + pack.count + pack.donateCount, Player.Diamond);
 		Assert.Contains(pack.id, Player.hadPayedPdList);

@@ -60,6 +60,13 @@ public static class TestWorld
 		return types;
 	}
 
+	/// <summary>The next run over the same save: a fresh process whose GameDataManager loads it.</summary>
+	public static void NextRunLoadsTheSave(string dataPath)
+	{
+		FreshProcess(dataPath);
+		new GameObject("GameUIRoot").AddComponent<GameDataManager>().StartLoadFromDisk(null);
+	}
+
 	/// <summary>The start, as examples/Player makes it: GameUIRoot with Launcher and Util_AndroidSDK.</summary>
 	public static GameObject Launch()
 	{

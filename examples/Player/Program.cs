@@ -1,7 +1,9 @@
-// The host's part of the Unity player: it makes the first scene's root object, GameUIRoot, with the
-// components that scene held (Launcher; Util_AndroidSDK), then runs frames at a fixed delta until
-// Application.Quit or the end of standard input. A line typed on standard input names a GameObject (its
-// name or path) to tap with the OnClick message; an empty line prints the live objects and their labels.
+// The host's part of the Unity player: it makes the first scene's root object, GameUIRoot (NGUI's UI root),
+// with what that scene held (Launcher; its child Camera with Camera and UICamera), then runs frames at a fixed
+// delta until Application.Quit or the end of standard input, where it calls Application.Quit as the player
+// closing. A line typed on standard input names a GameObject (its name or path) to tap with the OnClick
+// message, as NGUI would: only where no disabled collider stops it; an empty line prints the live objects
+// and their labels.
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
@@ -26,7 +28,10 @@ public static class Program
         FrameLoop.Reset();
         var root = new GameObject("GameUIRoot");
         root.AddComponent(typeof(Launcher));
-        root.AddComponent(typeof(Util_AndroidSDK));
+        var camera = new GameObject("Camera");
+        camera.transform.parent = root.transform;
+        camera.AddComponent(typeof(Camera));
+        camera.AddComponent(typeof(UICamera));
         reader.Start();
 
         while (!FrameLoop.QuitRequested)
@@ -41,7 +46,10 @@ public static class Program
                     Tap(line.Trim());
             }
             else if (lines.IsCompleted)
+            {
+                Application.Quit();
                 break;
+            }
             Thread.Sleep((int)(FrameDelta * 1000));
         }
     }
@@ -50,6 +58,7 @@ public static class Program
     {
         // screens are instantiated from prefabs, so their names carry Unity's "(Clone)": a path may leave it out
         GameObject go = FrameLoop.LiveObjects().FirstOrDefault(g => g.activeInHierarchy
+            && (g.GetComponent<Collider>() == null || g.GetComponent<Collider>().enabled)
             && (PathOf(g) == path || PathOf(g).EndsWith("/" + path) || PathOf(g).Replace("(Clone)", "") == path
                 || PathOf(g).Replace("(Clone)", "").EndsWith("/" + path)));
         if (go == null)

@@ -364,14 +364,14 @@ public class GameScreenJobsTests : GameTest
 	[Fact]
 	public void BackKeyOnAndroidAsksBeforeQuitting_QuittingSaves()
 	{
-		Enter(Online);
-		Frames(1f);
+		StartToGameScreen(Online);
 
 		PressBack(); // on the desktop: nothing
 		Assert.Null(UI_Tishi.Instance);
 
 		Application.platform = RuntimePlatform.Android;
 		PressBack();
+		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(UI_Tishi))); // one exit tip
 		Assert.Equal(Localization.Get("ExitTipTxt"), UI_Tishi.Instance.lbContent.text);
 		Tap("UI_Tishi/btnLeft"); // cancel
 		Assert.False(FrameLoop.QuitRequested);

@@ -25,9 +25,6 @@ public static class MainScene
 			if (Application.loadedLevelName != "MainScene") return;
 			RenderSettings.fogColor = Color.white;
 			new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-			GameObject uiCamera = new GameObject("UICamera");
-			uiCamera.AddComponent<Camera>();
-			uiCamera.AddComponent<UICamera>();
 			new GameObject("ExpBox").AddComponent<ExpBoxCollider>();
 			new GameObject("RewardBoxHole").AddComponent<RewordBoxCollider>();
 			GameObject circle = Tagged("RewardCircle");
@@ -86,7 +83,7 @@ public static class MainScene
 	public static void Enter(Action save = null)
 	{
 		TestWorld.LoadTables();
-		GameObject root = new GameObject("GameUIRoot");
+		GameObject root = TestWorld.UIRoot();
 		UnityEngine.Object.DontDestroyOnLoad(root);
 		root.AddComponent<SceneObjects>();
 		root.AddComponent<GameDataManager>().StartLoadFromDisk(() => { });

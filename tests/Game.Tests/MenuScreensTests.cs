@@ -50,6 +50,7 @@ public class MenuScreensTests : GameTest
 		TapTipOk();
 		Tap("UI_Shop/btnClose");
 		Assert.Null(UI_Shop.Instance);
+		Assert.DoesNotContain("Exception", log.ToString()); // the sounds played find the UI camera
 
 		Tap("appWallBtn");
 		Assert.Contains("GDTApis.GetInstance.ShowWall()", log.ToString());

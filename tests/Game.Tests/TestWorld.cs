@@ -67,12 +67,22 @@ public static class TestWorld
 		new GameObject("GameUIRoot").AddComponent<GameDataManager>().StartLoadFromDisk(null);
 	}
 
-	/// <summary>The start, as examples/Player makes it: GameUIRoot with Launcher and Util_AndroidSDK.</summary>
+	/// <summary>The start, as examples/Player makes it: GameUIRoot with Launcher.</summary>
 	public static GameObject Launch()
 	{
-		GameObject root = new GameObject("GameUIRoot");
+		GameObject root = UIRoot();
 		root.AddComponent<Launcher>();
-		root.AddComponent<Util_AndroidSDK>();
+		return root;
+	}
+
+	/// <summary>The first scene's GameUIRoot, NGUI's UI root, with its child Camera (Camera, UICamera).</summary>
+	public static GameObject UIRoot()
+	{
+		GameObject root = new GameObject("GameUIRoot");
+		GameObject camera = new GameObject("Camera");
+		camera.transform.parent = root.transform;
+		camera.AddComponent<Camera>();
+		camera.AddComponent<UICamera>();
 		return root;
 	}
 

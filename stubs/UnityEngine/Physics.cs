@@ -1,5 +1,6 @@
-// Stand-in for Unity's physics types. There is no physics engine: Physics.Raycast hits nothing, bodies don't
-// move; Rigidbody, colliders and PhysicMaterial keep the values the game sets. Collision and trigger callbacks
+// Stand-in for Unity's physics types. There is no physics engine: Physics.Raycast hits the nearest enabled
+// collider on an active object that the ray crosses, each collider a box of its object's scale around its
+// position; bodies don't move; Rigidbody, colliders and PhysicMaterial keep the values the game sets. Collision and trigger callbacks
 // reach scripts only when a test or the Player sends them (SendMessage("OnCollisionEnter", new Collision(other))).
 using System;
 
@@ -65,7 +66,43 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		// no physics world: a ray hits nothing
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
+		{
+			hitInfo = new RaycastHit();
+			float nearest = float.MaxValue;
+			foreach (Object o in Object.FindObjectsOfType(typeof(Collider)))
+			{
+				Collider c = (Collider)o;
+				float distance;
+				if (c.enabled && Crosses(ray, c.transform.position, c.transform.localScale, out distance) && distance < nearest)
+				{
+					nearest = distance;
+					hitInfo = new RaycastHit { collider = c, point = ray.origin + ray.direction * distance };
+				}
+			}
+			return hitInfo.collider != null;
+		}
+
+		// where the ray enters the box of the given size around center, if it crosses it (the slab test)
+		static bool Crosses(Ray ray, Vector3 center, Vector3 size, out float distance)
+		{
+			float[] from = { ray.origin.x - center.x, ray.origin.y - center.y, ray.origin.z - center.z };
+			float[] dir = { ray.direction.x, ray.direction.y, ray.direction.z };
+			float[] half = { Math.Abs(size.x) / 2, Math.Abs(size.y) / 2, Math.Abs(size.z) / 2 };
+			float near = 0f, far = float.MaxValue;
+			for (int i = 0; i < 3; i++)
+			{
+				if (dir[i] == 0f)
+				{
+					if (Math.Abs(from[i]) > half[i]) far = -1f;
+					continue;
+				}
+				float t1 = (-half[i] - from[i]) / dir[i], t2 = (half[i] - from[i]) / dir[i];
+				near = Math.Max(near, Math.Min(t1, t2));
+				far = Math.Min(far, Math.Max(t1, t2));
+			}
+			distance = near;
+			return near <= far;
+		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static MainScene;
@@ -130,5 +131,30 @@ public class GameplayTests : GameTest
 		int push = AClientApis.GetItem((int)ENUM_Item.PushLong).count;
 		UI_Gold.Instance.btnPushLong.SendMessage("OnClick");
 		Assert.Equal(push - 1, AClientApis.GetItem((int)ENUM_Item.PushLong).count);
+
+		// the claw waits for a tap: over a monster it is the wrong target; over a coin it picks it and carries it off
+		Frames(8.5f); // its first words at level 1 are over
+		Assert.True(UI_Gold.Instance.IsNeedPick);
+		Input.mousePosition = LiveMonsters()[0].transform.position;
+		Shoot();
+		Assert.Equal(Localization.Get("PickUpMonster1"), PickUpMonster.Instance.talkObj.GetComponent<UILabel>().text);
+		Assert.True(UI_Gold.Instance.IsNeedPick);
+		Transform coin = Data_SceneObjs.Instance.GoldTransform.Cast<Transform>().OrderBy(c => c.position.z).First(); // the nearest to the camera
+		Input.mousePosition = coin.position;
+		Shoot();
+		Assert.False(UI_Gold.Instance.IsNeedPick);
+		Frames(2.5f);
+		Assert.Same(PickUpMonster.Instance.transform, coin.parent);
+		int gold = Player.Gold;
+		Shoot();
+		Assert.Equal(gold - 1, Player.Gold);
+	}
+
+	// a tap on the shoot button, the last one 0.35 s ago: NGUI's press and release
+	static void Shoot()
+	{
+		Frames(0.35f);
+		UI_Gold.Instance.btnShoot.SendMessage("OnPress", true);
+		UI_Gold.Instance.btnShoot.SendMessage("OnPress", false);
 	}
 }

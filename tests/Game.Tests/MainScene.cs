@@ -24,7 +24,7 @@ public static class MainScene
 		{
 			if (Application.loadedLevelName != "MainScene") return;
 			RenderSettings.fogColor = Color.white;
-			new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+			new GameObject("Main Camera") { tag = "MainCamera", transform = { position = new Vector3(0, 0, -10) } }.AddComponent<Camera>();
 			new GameObject("ExpBox").AddComponent<ExpBoxCollider>();
 			new GameObject("RewardBoxHole").AddComponent<RewordBoxCollider>();
 			GameObject circle = Tagged("RewardCircle");

@@ -103,10 +103,12 @@ public class SdkTests : GameTest
 
 		string[] buttons = { "chapterBtn", "levelBtn", "goldBtn" };
 		string[] scores = { "3", "9", Localization.Get("Killed") + "42" };
+		string[] titles = { "章节排行榜", "等级排行榜", "金币排行榜" };
 		for (int i = 0; i < buttons.Length; i++)
 		{
 			TestWorld.Tap(buttons[i]);
 			TestWorld.Frames(0.5f);
+			Assert.Equal(titles[i], UI_Rank.Instance.titleLb.text);
 
 			UI_Item row = UI_Rank.Instance.m_worldScrollView.GetItemList()[0].GetComponent<UI_Item>();
 			Assert.Single(UI_Rank.Instance.WorldContentList);

@@ -35,7 +35,7 @@ public static class MainScene
 			rc.cover = new GameObject("cover").AddComponent<TweenScale>();
 			rc.tss = new TweenScale[8];
 			for (int i = 0; i < 8; i++) rc.tss[i] = new GameObject("ts" + i).AddComponent<TweenScale>();
-			// seven points round the turntable, the boss's (0) at the front; 3 and 4 at the back, out of play
+			// seven points round the turntable, which carries them round: the boss's (0) starts at the front, 3 and 4 at the back
 			GameObject table = Tagged("ZhuanTai");
 			table.AddComponent<TableRotate>();
 			for (int i = 0; i < 7; i++)

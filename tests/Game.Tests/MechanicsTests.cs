@@ -106,12 +106,14 @@ public class MechanicsTests : GameTest
 		AClientApis.AddGold(200);   // a rich player: the weight falls to its floor
 		int boxes = Data_SceneObjs.Instance.GiftTransform.childCount;
 
-		foreach (int point in new[] { 3, 4 }) Kill(At(point));
+		foreach (int point in new[] { 3, 0 }) Kill(At(point));   // both at the front
 
 		Assert.Equal(5, LiveMonsters().Count);
 		Assert.Equal(boxes + 1, Data_SceneObjs.Instance.GiftTransform.childCount);   // the elite's one coin box
-		Frames(6f);
-		Assert.Equal(7, LiveMonsters().Count);
+		// the turntable carries point 0 to the back first: there it is refilled
+		Assert.True(RunUntil(() => LiveMonsters().Count == 6));
+		Assert.True(At(0).curHP > 0);
+		Assert.True(StaticFuns.MonsterPoints[0].transform.position.z > 1.6f);
 	}
 
 	[Fact]
@@ -153,10 +155,10 @@ public class MechanicsTests : GameTest
 		Assert.True(at[3].curHP > hurt);
 		Assert.Equal(scale * 1.3f, at[4].transform.localScale.x, 3);
 		Assert.Equal(max + Player.Atk, at[4].maxHP, 3);
-		Assert.NotNull(at[6].GetComponent<MonsterJumpLogic>());
 		Assert.Contains(at, m => m.monsterInfo.beDoSkillList.Contains(8));
 		Frames(9f);
 		Assert.DoesNotContain(at, m => m.monsterInfo.beDoSkillList.Contains(8));
+		Assert.NotNull(at[6].GetComponent<MonsterJumpLogic>()); // it jumps once at the front of the turntable
 
 		Kill(at[2]);
 		Frames(3.5f);
@@ -172,19 +174,21 @@ public class MechanicsTests : GameTest
 	[Fact]
 	public void SkillsOnTheHeroAndTheSkyActAndEnd()
 	{
-		// eclipse (0), rain (1), coin-small (2), hero speed-up (5), hero dizzy (6)
-		Enter(SkillsAt(1, 3, 7, 0, 0, 10, 11));
+		// rain (1), coin-small (2), eclipse (3), hero speed-up (5), hero dizzy (6)
+		Enter(SkillsAt(0, 3, 7, 1, 0, 10, 11));
 		Frames(7f);
 		Assert.True(Weather("FX_Rain").activeSelf);
 		Assert.Equal(0, At(1).monsterInfo.SkillId);
 		Vector3 force = UI_Gold.Instance.force;
 
 		Frames(5f);
-		Assert.Equal(force / 2, UI_Gold.Instance.force);
+		Assert.Equal(force, UI_Gold.Instance.force); // the dizzy one is still at the back of the turntable
 		Assert.True(StaticFuns.ShootGoldModel.GetComponent<ShootGoldAnimation>().isSuperSpeed);
 		Assert.Equal(ENUM_HeroState.CoinSmall, HeroEntity.Instance.mHeroState);
+		Assert.True(RunUntil(() => UI_Gold.Instance.force == force / 2)); // carried to the front, it casts
+		Assert.True(StaticFuns.MonsterPoints[6].transform.position.z <= 1.6f);
 
-		Frames(10f);
+		Frames(5f);
 		Assert.Equal(force, UI_Gold.Instance.force);
 		Assert.Equal(ENUM_HeroState.Normal, HeroEntity.Instance.mHeroState);
 		Assert.NotNull(GameObject.FindGameObjectWithTag("Moon").GetComponent<EclipseLogic>());
@@ -225,6 +229,14 @@ public class MechanicsTests : GameTest
 		Assert.Equal(3, Map.Level);
 		Assert.Equal(0.75f, Map.Percentage);
 		Assert.NotNull(UI_Fail.Instance);
+		Frames(4f);
+		OneMonsterAPoint();
+	}
+
+	// after a map change the old monsters are gone and the new map's stand one a point
+	static void OneMonsterAPoint()
+	{
+		Assert.All(StaticFuns.MonsterPoints, p => Assert.Single(p.GetComponentsInChildren<MonsterEntity>()));
 	}
 
 	[Fact]
@@ -238,6 +250,8 @@ public class MechanicsTests : GameTest
 		Assert.Equal(5, Map.Level);
 		Frames(3f);
 		Assert.True(Player.Gold >= gold + 200);
+		Frames(1f);
+		OneMonsterAPoint();
 
 		TestWorld.NextRunLoadsTheSave(dataPath);
 		Assert.Equal(5, Map.Level);

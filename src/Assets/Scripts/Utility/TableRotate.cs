@@ -24,10 +24,11 @@ public class TableRotate : MonoBehaviour {
     }
 
     /// <summary>
-    /// 加速转动，转完后让Level_Normal生成怪物
+    /// 加速转动，清除台上的怪物，转完后让Level_Normal生成怪物
     /// </summary>
     public void SpeedUp()
     {
+        StaticFuns.ClearAllMonster();
         isSpeedUp = true;
         mSpeed = fastSpeed;
         CancelInvoke("SpeedUpOver");

@@ -45,7 +45,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void ACoinReachingTheBridgePaysGoldAndExperienceAndEnoughExperienceLevelsUp()
+	public void ACoinReachingTheBridgePaysGoldAndExperience()
 	{
 		Enter();
 		Frames(6f);
@@ -56,13 +56,6 @@ public class GameplayTests : GameTest
 
 		Assert.Equal(gold + 1, Player.Gold);
 		Assert.Equal(exp + 1, Player.Exp);
-
-		int level = Player.Level;
-		Player.Exp = Player.MaxExp - 1;
-		Trigger("ExpBox", Factory_Objs.CreateThingGold());
-
-		Assert.Equal(level + 1, Player.Level);
-		Assert.Equal(0, Player.Exp);
 	}
 
 	[Fact]

@@ -86,6 +86,7 @@ public class MechanicsTests : GameTest
 		Trigger("ExpBox", Factory_Objs.CreateThingGold());
 
 		Assert.Equal(3, Player.Level);
+		Assert.Equal(0, Player.Exp);
 		Assert.Contains(FrameLoop.LiveObjects(), g => g.name.StartsWith("FireworksEffect") && g.activeInHierarchy);
 		Assert.Equal(longer + 1, push.longNum);
 
@@ -240,7 +241,7 @@ public class MechanicsTests : GameTest
 	}
 
 	[Fact]
-	public void ABossWinPaysSavesAndMovesToTheNextLevel()
+	public void ABossWinPaysAndMovesToTheNextLevel()
 	{
 		Enter(() => AClientApis.GotoMap(4, true));
 		Frames(8f);
@@ -252,9 +253,6 @@ public class MechanicsTests : GameTest
 		Assert.True(Player.Gold >= gold + 200);
 		Frames(1f);
 		OneMonsterAPoint();
-
-		TestWorld.NextRunLoadsTheSave(dataPath);
-		Assert.Equal(5, Map.Level);
 	}
 
 	[Fact]

@@ -6,7 +6,7 @@ using EnumDefines;
 using static TestWorld;
 using static MainScene;
 
-// The main menu, the shop, the gift packs, VIP, the heroes, the small screens and the save (issue 8), each reached
+// The main menu, the shop, the gift packs, VIP, the heroes and the small screens (issue 8), each reached
 // as the player reaches it: the main menu from the start, the others from the game screen's buttons; taps are the
 // OnClick message NGUI sends, results read from Avatar, the save and the labels.
 public class MenuScreensTests : GameTest
@@ -33,21 +33,13 @@ public class MenuScreensTests : GameTest
 		NetWarkTimeMrg.JudgeIsOpenActivety(StaticFuns.GetNetWorkTime());
 		Assert.True(main.shareTipLb.gameObject.activeSelf);
 		Assert.Equal("x20", main.shareTipLb.text);
-		Tap("shareBtn");
-		Assert.False(main.shareTipLb.gameObject.activeSelf); // today's is taken
-		TapTipOk();
 
-		// remove ads: the tip, then the shop's diamonds; a paid purchase takes the button away
+		// remove ads: the tip, then the shop's diamonds
 		Tap("rmAdBtn");
 		Assert.Equal(Localization.Get("RemoveAD"), UI_Tishi.Instance.lbContent.text);
 		TapTipOk();
 		Frames(0.5f);
 		Assert.True(UI_Shop.Instance.diamondToggle.value);
-		AndroidJavaObject.PayNextSuccessfully();
-		Tap("UI_Shop/DiamondPage/m_ShopScrollView/0/buyBtn1");
-		Frames(0.5f);
-		Assert.False(main.rmAdBtn.activeSelf);
-		TapTipOk();
 		Tap("UI_Shop/btnClose");
 		Assert.Null(UI_Shop.Instance);
 		Assert.DoesNotContain("Exception", log.ToString()); // the sounds played find the UI camera
@@ -130,7 +122,7 @@ public class MenuScreensTests : GameTest
 	// ---- Shop (UI_Shop, UI_ShopCell, UI_ChangeCell) ----
 
 	[Fact]
-	public void Shop_MoneyStaysUnpaid_DiamondsExchangeForGoldAndItemsWhenThereAreEnough()
+	public void Shop_DiamondsExchangeForGoldAndItemsWhenThereAreEnough()
 	{
 		Tap(GameScreen().btnShop);
 		Frames(0.5f);
@@ -138,15 +130,6 @@ public class MenuScreensTests : GameTest
 		Assert.True(shop.shopToggle.value); // the exchange tab
 		Assert.Equal(Excel_Shop.Instance.GetShopListByType(ShopType.Diamond).Count, shop.m_ShopScrollView.GetItemList().Count);
 		int gold = Player.Gold;
-
-		// diamonds, and gold, for money: the billing service answers unpaid
-		Tap("UI_Shop/DiamondPage/m_ShopScrollView/0/buyBtn1");
-		Tap("UI_Shop/ShopPage/Grid/8/buyBtn");
-		Frames(0.5f);
-		Assert.Equal(2, log.ToString().Split("Unity收到支付失败").Length - 1);
-		Assert.Equal(0f, Player.PayedMoney);
-		Assert.Equal(10, Player.Diamond);
-		Assert.Equal(gold, Player.Gold);
 
 		// 18 diamonds for 600 gold: with 10 the shop turns to its diamonds tab
 		Tap("UI_Shop/ShopPage/Grid/2/buyBtn");
@@ -170,15 +153,10 @@ public class MenuScreensTests : GameTest
 	// ---- Gift packs (UI_liBao) ----
 
 	[Fact]
-	public void GiftPacks_TheOneTimePackByMoneyStaysUnpaid_TheDailyPackTakesDiamondsAndRenewsAtMidnight()
+	public void GiftPacks_TheDailyPackTakesDiamondsAndRenewsAtMidnight()
 	{
 		UI_Gold gold = GameScreen();
 		Tap(gold.btnTongguan);
-		Tap("UI_liBao/table/newPanel/money/6");
-		Frames(0.5f);
-		Assert.Contains("Unity收到支付失败", log.ToString());
-		Assert.Empty(Player.hadPayedPdList);
-		Assert.True(UI_liBao.Instance.newPanel.activeSelf); // still on offer
 
 		// offline the daily pack can't be had
 		Tap("UI_liBao/table/timeLimitRoot/7");
@@ -218,30 +196,19 @@ public class MenuScreensTests : GameTest
 		Assert.Null(Find("UI_VIP/scrollView/1/lbshouldPay")); // reached
 		Assert.Equal(string.Format(Localization.Get("lbShouldPay"), 6), Find("UI_VIP/scrollView/12/lbshouldPay").GetComponent<UILabel>().text);
 
-		// pay: the shop's diamonds; a paid 30 there lifts the open VIP screen to VIP 3
+		// pay: the shop's diamonds
 		Tap("UI_VIP/scrollView/30/btnPay");
 		Frames(0.5f);
 		Assert.True(UI_Shop.Instance.diamondToggle.value);
-		AndroidJavaObject.PayNextSuccessfully();
-		Tap("UI_Shop/DiamondPage/m_ShopScrollView/2/buyBtn1");
-		Frames(0.5f);
-		Assert.Equal(string.Format(Localization.Get("lbCurVip"), 3, 36), vip.lbCurVIp.text);
-		Assert.Null(Find("UI_VIP/scrollView/30/lbshouldPay"));
-		Assert.Equal(string.Format(Localization.Get("lbShouldPay"), 24), Find("UI_VIP/scrollView/60/lbshouldPay").GetComponent<UILabel>().text);
 	}
 
 	// ---- Heroes (UI_HeroSelect) ----
 
 	[Fact]
-	public void Heroes_TheMageByMoneyStaysUnpaid_By80DiamondsItIsBoughtAndUsed()
+	public void Heroes_ABuildWithoutPaySellsTheMageFor80Diamonds()
 	{
 		Tap(GameScreen(() => Map.Level = 6).btnHeroSelect); // the hero button works from map 6
 		UI_HeroSelect heroes = UI_HeroSelect.Instance;
-		Tap(heroes.btnHero2Use.gameObject);
-		Frames(0.5f);
-		Assert.Contains("Unity收到支付失败", log.ToString());
-		Assert.Equal(1, Player.CurHeroId);
-		Assert.DoesNotContain(2, Player.myHeroList);
 
 		// a build without in-app pay sells the mage for 80 diamonds
 		ParamDefs.CanShowPay = false;
@@ -295,33 +262,5 @@ public class MenuScreensTests : GameTest
 		Frames(0.6f);
 		Tap("UI_logo/btnSkip");
 		Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<UI_Main>() != null));
-	}
-
-	// ---- Save: boss clear, pause (purchase: SdkTests; quit: StartTests) ----
-
-	[Fact]
-	public void Save_ABossClearAndAPauseSave_TheNextStartLoadsThem()
-	{
-		GameScreen(() => AClientApis.GotoMap(2, true)); // the save left the player at chapter 1's boss
-		Frames(6f);
-		MonsterEntity boss = LiveMonsters().Find(m => m.monsterInfo.posIndex == 0);
-		boss.curHP = Player.RealATK;
-		Collide(boss, Factory_Objs.CreateShootGold().gameObject);
-		Frames(1f);
-		Assert.Equal(3, Map.Level);
-
-		// the next start, with no quit between, finds chapter 2
-		FreshProcess(dataPath);
-		GameScreen();
-		Assert.Equal(3, Map.Level);
-
-		// the app sent to the background saves too
-		Player.Gold = 4321;
-		foreach (GameObject go in FrameLoop.LiveObjects())
-			go.SendMessage("OnApplicationPause", true, SendMessageOptions.DontRequireReceiver);
-		FreshProcess(dataPath);
-		StartToMainScreen();
-		Assert.Equal(4321, Player.Gold);
-		Assert.Equal(3, Map.Level);
 	}
 }

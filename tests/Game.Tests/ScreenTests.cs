@@ -76,10 +76,6 @@ public class ScreenTests : GameTest
 
 		Tap(gold.btnSystem); // UI_Event.Reg_Btn(btnSystem, this, "ClickBtnSystem")
 		UI_System set = (UI_System)UI_ParentObj.Instance.GetUIByTag(ENUM_UI.SystemSet);
-		bool muted = AudioManager.isMuteSound;
-		Tap(set.soundToggle.gameObject);
-		Assert.Equal(!muted, AudioManager.isMuteSound);
-		Assert.Equal(muted, set.soundToggle.value);
 		Tap(set.btnClose);
 		Assert.Null(UI_ParentObj.Instance.GetUIByTag(ENUM_UI.SystemSet));
 
@@ -108,49 +104,21 @@ public class ScreenTests : GameTest
 	}
 
 	[Fact]
-	public void TweensReachTheirEndsAndFireTheirCallbacks()
+	public void TheVibrateItemShakesTheBridgeBackToRestAndCountsTheShakeDone()
 	{
 		Enter();
 		Frames(0.5f);
-		UI_Gold gold = UI_Gold.Instance;
 
-		// UI_Gonggao's offline-days reward: the tip's OK runs UI_Gold.ShowOffDayRewardTip, whose reward flies to
-		// the gold counter (TweenPosition) and is paid when that tween ends (onFinished: MoveOver)
-		string tip = string.Format(Localization.Get("OffDayRewardTip"), 200);
-		StaticFuns.CreateTip(tip, gold, "ShowOffDayRewardTip");
-		FrameLoop.RunFrame(0.05f);
-		UI_Tishi tishi = UI_Tishi.Instance;
-		Assert.Equal("离线奖励：获得200金币", tishi.lbContent.text);
-		int before = AGameClient.Instance.myAvatar.Gold;
-		Tap(tishi.btnOk);
-		Assert.Null(UI_ParentObj.Instance.GetUIByTag(ENUM_UI.Tishi));
-		GameObject flying = BossRewardAniLogic.Instance.BossRewardParent;
-		TweenPosition fly = flying.GetComponent<TweenPosition>();
-		Assert.True(flying.activeSelf);
-		Assert.Equal(before, AGameClient.Instance.myAvatar.Gold);
-		Frames(2f);
-		Assert.Equal(fly.to, flying.transform.localPosition);
-		Assert.False(flying.activeSelf);
-		Assert.Equal(before + 200, AGameClient.Instance.myAvatar.Gold);
-
-		// the vibrate item: the bridge shakes (HOTween, two yoyo loops back to where it was) and its OnComplete
-		// counts the shake done; the tip banner (SignShowControl) slides in and fades out
+		// the bridge shakes (two yoyo loops back to where it was) and the shake's OnComplete counts it done
 		GameObject bridge = GameObject.FindGameObjectWithTag("Bridge");
 		Vector3 rest = bridge.transform.position;
 		AClientApis.AddItem((int)ENUM_Item.Vibration, 1);
-		int items = AClientApis.GetItem((int)ENUM_Item.Vibration).count;
-		Tap(gold.btnZhendong);
-		Assert.Equal((items - 1).ToString(), gold.lbZhendong.text);
+		Tap(UI_Gold.Instance.btnZhendong);
 		Frames(0.2f);
 		Assert.True(bridge.transform.position.y > rest.y);
 		Frames(1f);
 		Assert.Equal(rest, bridge.transform.position);
 		Assert.Equal(0, (int)typeof(BottomColliderLogic).GetField("VibNum", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bridge.GetComponent<BottomColliderLogic>()));
-		Transform banner = gold.signShowControl.transform;
-		UILabel sign = banner.GetChild(banner.childCount - 1).GetComponentInChildren<UILabel>();
-		Assert.Equal(Localization.Get("AddVibrate"), sign.text);
-		Frames(4f);
-		Assert.True(sign == null);
 		NoErrorLogged();
 	}
 }

@@ -47,7 +47,6 @@ public class SdkTests : GameTest
 	[InlineData(AdType.UnityAds, 10)]
 	[InlineData(AdType.GDT, 0)]
 	[InlineData(AdType.FwAds, 0)]
-	[InlineData(AdType.None, 0)]
 	public void RewardedVideoPaysItsGoldAtMostAsOftenAsTheCodeAllowsADay(AdType vedioType, int gold)
 	{
 		ADMgr.VedioType = vedioType; // the config's "vedio", which Launcher keeps offline

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -7,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 // The start (issue 7): Launcher, joined as the first scene joins it, through the frame loop to the main screen,
-// offline and against the server stand-in; a save made in one run is loaded by the next.
+// offline and against the server stand-in; a new player's first start; a save made in one run is loaded by the next.
 public class StartTests : GameTest
 {
 	[Fact]
@@ -17,29 +18,44 @@ public class StartTests : GameTest
 
 		Assert.Equal("Main", Application.loadedLevelName);
 		Assert.Equal(0, ParamDefs.hadConnectNet);
-		Assert.True(AGameClient.Instance.isFirstInstall);
 		Assert.NotNull(main);
+		// a new player
+		Avatar avatar = AGameClient.Instance.myAvatar;
+		Assert.True(AGameClient.Instance.isFirstInstall);
+		Assert.Equal(1, avatar.Level);
+		Assert.True(avatar.Gold > 0);
+		Assert.Equal(new List<int> { 1 }, avatar.myHeroList);
+		Assert.Equal(7, AGameClient.Instance.mapComponent.monsterList.Count);
 	}
 
 	[Fact]
 	public void ASaveMadeInOneRunIsLoadedByTheNext()
 	{
 		TestWorld.StartToMainScreen();
-		AGameClient.Instance.myAvatar.Gold = 321;
-		AGameClient.Instance.myAvatar.Diamond = 7;
+		Avatar avatar = AGameClient.Instance.myAvatar;
+		avatar.Gold = 321;
+		avatar.Diamond = 7;
+		avatar.Level = 8;
+		avatar.myHeroList.Add(2);
+		AGameClient.Instance.mapComponent.thingList.Add(new ThingInfo { Id = 100, position = new Vector3(1f, 2f, 3f) });
 		Application.Quit();
 
 		TestWorld.FreshProcess(dataPath);
 		TestWorld.StartToMainScreen();
 
-		Assert.Equal(321, AGameClient.Instance.myAvatar.Gold);
-		Assert.Equal(7, AGameClient.Instance.myAvatar.Diamond);
+		avatar = AGameClient.Instance.myAvatar;
+		Assert.Equal(321, avatar.Gold);
+		Assert.Equal(7, avatar.Diamond);
+		Assert.Equal(8, avatar.Level);
+		Assert.Equal(new List<int> { 1, 2 }, avatar.myHeroList);
+		List<ThingInfo> things = AGameClient.Instance.mapComponent.thingList;
+		Assert.Equal(2f, things[things.Count - 1].position.y);
 	}
 
 	[Fact]
 	public void AgainstTheServerStandInTheConfigAndTheNetworkTimeAreApplied()
 	{
-		int port = FreePort();
+		int port = TestWorld.FreePort();
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", "Server.dll") { WorkingDirectory = AppContext.BaseDirectory, RedirectStandardOutput = true };
 		info.Environment["SERVER_PORT"] = port.ToString();
 		using (Process server = Process.Start(info))
@@ -63,15 +79,6 @@ public class StartTests : GameTest
 				server.Kill();
 			}
 		}
-	}
-
-	static int FreePort()
-	{
-		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		return port;
 	}
 
 	static bool Listening(int port)

@@ -17,6 +17,8 @@ public static class TestWorld
 	[System.Runtime.CompilerServices.ModuleInitializer]
 	internal static void TakeStaticsAtLoad()
 	{
+		// the tests' thread waits between frames: a WWW's answer must not wait on the pool's slow growth meanwhile
+		System.Threading.ThreadPool.SetMinThreads(32, 32);
 		foreach (Type t in StaticTypes())
 		{
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
@@ -58,6 +60,16 @@ public static class TestWorld
 				if (b.IsGenericType && !b.ContainsGenericParameters) types.Add(b);
 		}
 		return types;
+	}
+
+	/// <summary>A local port that nothing listens on (at the time asked).</summary>
+	public static int FreePort()
+	{
+		System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return port;
 	}
 
 	/// <summary>The next run over the same save: a fresh process whose GameDataManager loads it.</summary>
@@ -168,17 +180,19 @@ public static class TestWorld
 	}
 }
 
-/// <summary>A test of the game: it starts in a fresh process, offline, with a save folder of its own, and keeps what
-/// the game logs in <see cref="log"/>; afterwards the world is emptied and the folder removed.</summary>
+/// <summary>A test of the game: it starts in a fresh process, offline (its proxy a local port nothing listens on, so
+/// no outside host is reached), with a save folder of its own, and keeps what the game logs in <see cref="log"/>;
+/// afterwards the world is emptied and the folder removed.</summary>
 public abstract class GameTest : IDisposable
 {
+	static readonly string noServer = "http://127.0.0.1:" + TestWorld.FreePort();
 	protected readonly string dataPath;
 	protected readonly StringWriter log = new StringWriter();
 	readonly TextWriter console = Console.Out;
 
 	protected GameTest()
 	{
-		Environment.SetEnvironmentVariable("HTTP_PROXY", null);
+		Environment.SetEnvironmentVariable("HTTP_PROXY", noServer);
 		dataPath = TestWorld.FreshProcess();
 		Console.SetOut(log);
 	}

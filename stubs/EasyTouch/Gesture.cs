@@ -1,7 +1,7 @@
 // Stand-in for EasyTouch as the game uses it: Gesture's static touch events (a finger going down, moving while
 // down, going up; each with its screen position), and GestureType, the kinds of gesture the game tells apart.
-// There is no touch screen here: the Player or a test raises the events through the stand-in-only
-// RaiseTouchDown / RaiseTouch / RaiseTouchUp.
+// There is no touch screen here: a test raises the events through the stand-in-only RaiseTouchDown / RaiseTouch /
+// RaiseTouchUp.
 using UnityEngine;
 
 public enum GestureType

@@ -13,13 +13,6 @@ namespace Holoville.HOTween
 {
 	public class TweenEvent
 	{
-		public Tweener tween { get; private set; }
-		public object[] parms { get; private set; }
-
-		internal TweenEvent(Tweener tween, object[] parms)
-		{
-			this.tween = tween;
-			this.parms = parms;
-		}
+		internal TweenEvent() { }
 	}
 }

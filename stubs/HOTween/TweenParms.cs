@@ -23,7 +23,6 @@ namespace Holoville.HOTween
 		internal TweenDelegate.TweenCallback onComplete;
 		internal TweenDelegate.TweenCallback onStepComplete;
 		internal TweenDelegate.TweenCallbackWParms onStepCompleteWParms;
-		internal object[] onStepCompleteParms;
 
 		public TweenParms Prop(string p_propName, object p_endVal)
 		{
@@ -70,7 +69,6 @@ namespace Holoville.HOTween
 		public TweenParms OnStepComplete(TweenDelegate.TweenCallbackWParms p_function, params object[] p_funcParms)
 		{
 			onStepCompleteWParms = p_function;
-			onStepCompleteParms = p_funcParms;
 			return this;
 		}
 	}

@@ -136,11 +136,11 @@ namespace Holoville.HOTween
 				mLoopTime = mDuration > 0f ? mLoopTime - mDuration : 0f;
 				bool allDone = mParms.loops >= 0 && mCompletedLoops >= Math.Max(1, mParms.loops);
 				if (allDone) isComplete = true;
-				Call(mParms.onStepComplete, mParms.onStepCompleteWParms, mParms.onStepCompleteParms);
+				Call(mParms.onStepComplete, mParms.onStepCompleteWParms);
 				if (destroyed) return false;
 				if (allDone)
 				{
-					Call(mParms.onComplete, null, null);
+					Call(mParms.onComplete, null);
 					return false;
 				}
 				if (mLoopTime <= 0f || mDuration <= 0f)
@@ -151,10 +151,10 @@ namespace Holoville.HOTween
 			}
 		}
 
-		void Call(TweenDelegate.TweenCallback callback, TweenDelegate.TweenCallbackWParms callbackWParms, object[] parms)
+		void Call(TweenDelegate.TweenCallback callback, TweenDelegate.TweenCallbackWParms callbackWParms)
 		{
 			if (callback != null) callback();
-			if (callbackWParms != null) callbackWParms(new TweenEvent(this, parms));
+			if (callbackWParms != null) callbackWParms(new TweenEvent());
 		}
 
 		void Apply(float t)

@@ -18,7 +18,6 @@ public class TweenColor : UITweener
 
 	public Color value
 	{
-		get { UIWidget w = Widget; return w != null ? w.color : Color.white; }
 		set { UIWidget w = Widget; if (w != null) w.color = value; }
 	}
 

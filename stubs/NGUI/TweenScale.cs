@@ -8,7 +8,6 @@ public class TweenScale : UITweener
 
 	public Vector3 value
 	{
-		get { return transform.localScale; }
 		set { transform.localScale = value; }
 	}
 

@@ -1,18 +1,16 @@
 // Stand-in for NGUI 3's UICamera: the component on the UI's Camera that delivers touches as messages
 // (OnClick, OnPress ...; here the Player or a test sends them). mainCamera is the Camera of the first live
-// UICamera; currentCamera the one that handled the last event, else mainCamera.
+// UICamera; currentCamera (in NGUI the one that handled the last event) is mainCamera.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
 	static List<UICamera> mList = new List<UICamera>();
-	static Camera mCurrentCamera;
 
 	public static Camera currentCamera
 	{
-		get { return mCurrentCamera != null ? mCurrentCamera : mainCamera; }
-		set { mCurrentCamera = value; }
+		get { return mainCamera; }
 	}
 
 	public static Camera mainCamera

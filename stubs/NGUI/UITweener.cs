@@ -10,9 +10,7 @@ public abstract class UITweener : MonoBehaviour
 	public enum Method
 	{
 		Linear,
-		EaseIn,
 		EaseOut,
-		EaseInOut,
 	}
 
 	public enum Style
@@ -89,18 +87,9 @@ public abstract class UITweener : MonoBehaviour
 	public void Sample(float factor, bool isFinished)
 	{
 		float val = Mathf.Clamp01(factor);
-		if (method == Method.EaseIn)
-		{
-			val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));
-		}
-		else if (method == Method.EaseOut)
+		if (method == Method.EaseOut)
 		{
 			val = Mathf.Sin(0.5f * Mathf.PI * val);
-		}
-		else if (method == Method.EaseInOut)
-		{
-			const float pi2 = Mathf.PI * 2f;
-			val = val - Mathf.Sin(val * pi2) / pi2;
 		}
 		OnUpdate(animationCurve != null ? animationCurve.Evaluate(val) : val, isFinished);
 	}

@@ -17,7 +17,6 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public string name { get; set; }
 		public bool enabled { get; set; }
 	}
 
@@ -30,7 +29,7 @@ namespace UnityEngine
 			get
 			{
 				AnimationState s;
-				if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name };
+				if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState();
 				return s;
 			}
 		}
@@ -82,9 +81,8 @@ namespace UnityEngine
 	{
 		bool playing;
 		public bool isPlaying { get { return playing; } }
-		public bool isPaused { get; private set; }
 		public void Play() { Play(true); }
-		public void Play(bool withChildren) { playing = true; isPaused = false; if (withChildren) foreach (ParticleSystem p in Children()) p.Play(false); }
+		public void Play(bool withChildren) { playing = true; if (withChildren) foreach (ParticleSystem p in Children()) p.Play(false); }
 		IEnumerable<ParticleSystem> Children()
 		{
 			foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true))

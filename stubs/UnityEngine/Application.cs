@@ -38,7 +38,6 @@ namespace UnityEngine
 			if (!levels.Contains(name)) levels.Add(name);
 			loadedLevelName = name;
 			loadedLevel = levels.IndexOf(name);
-			Time.LevelLoaded();
 			World.SendToAll("OnLevelWasLoaded", loadedLevel);
 		}
 

@@ -4,21 +4,13 @@ using System;
 
 namespace UnityEngine
 {
-	public class Texture : Object
-	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
-	}
+	public class Texture : Object { }
 
-	public class Texture2D : Texture
-	{
-		public Texture2D() { }
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
+	public class Texture2D : Texture { }
 
 	public class AudioClip : Object
 	{
-		public float length { get; set; }
+		public float length { get; }
 	}
 
 	public class AssetBundle : Object

@@ -15,7 +15,7 @@ namespace UnityEngine
 			get { return gameObjectField == null ? base.name : gameObjectField.name; }
 			set { if (gameObjectField == null) base.name = value; else gameObjectField.name = value; }
 		}
-		public string tag { get { return gameObjectField.tag; } set { gameObjectField.tag = value; } }
+		public string tag { get { return gameObjectField.tag; } }
 		public bool CompareTag(string tag) { return gameObjectField.tag == tag; }
 
 		public Component GetComponent(Type type) { return gameObjectField.GetComponent(type); }

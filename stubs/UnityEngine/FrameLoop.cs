@@ -26,9 +26,8 @@ namespace UnityEngine
 				World.ForEachRunning("FixedUpdate");
 				World.ForEachRunning("Update");
 				World.RunInvokes();
-				World.RunCoroutines(false);
+				World.RunCoroutines();
 				World.ForEachRunning("LateUpdate");
-				World.RunCoroutines(true);
 				World.RunDestroys();
 			}
 			finally { World.inFrame = false; }
@@ -167,7 +166,7 @@ namespace UnityEngine
 			MethodInfo m = FindMethod(mb.GetType(), method, 0);
 			if (m == null) return;
 			object result = Run(mb, m, new object[0]);
-			if (result is IEnumerator && !mb.destroyed) StartCoroutine(mb, (IEnumerator)result, method);
+			if (result is IEnumerator && !mb.destroyed) StartCoroutine(mb, (IEnumerator)result);
 		}
 
 		/// <summary>Calls a method by name with an optional argument (SendMessage's rules); returns its result.</summary>
@@ -177,7 +176,7 @@ namespace UnityEngine
 			if (m == null) return null;
 			object[] args = m.GetParameters().Length == 0 ? new object[0] : new object[] { arg };
 			object result = Run(mb, m, args);
-			if (!asCoroutine && result is IEnumerator && !mb.destroyed) StartCoroutine(mb, (IEnumerator)result, method);
+			if (!asCoroutine && result is IEnumerator && !mb.destroyed) StartCoroutine(mb, (IEnumerator)result);
 			return result;
 		}
 
@@ -256,7 +255,7 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (mb.gameObject.live && !mb.gameObject.activeInHierarchy)
@@ -264,7 +263,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			Coroutine co = new Coroutine { owner = mb, routine = routine, methodName = methodName };
+			Coroutine co = new Coroutine { owner = mb };
 			co.stack.Push(routine);
 			coroutines.Add(co);
 			Step(co);
@@ -298,11 +297,9 @@ namespace UnityEngine
 				return;
 			}
 		}
-		static bool Ready(Coroutine co, bool endOfFrame)
+		static bool Ready(Coroutine co)
 		{
 			object w = co.waitingFor;
-			if (w is WaitForEndOfFrame) return endOfFrame;
-			if (endOfFrame) return false;
 			if (w is Coroutine) return ((Coroutine)w).done;
 			if (co.yieldedFrame >= Time.frameCount) return false;
 			if (w is IPending) return ((IPending)w).IsDone;
@@ -310,13 +307,13 @@ namespace UnityEngine
 			if (w is WaitForSeconds) return Time.time >= co.waitUntil;
 			return true;
 		}
-		internal static void RunCoroutines(bool endOfFrame)
+		internal static void RunCoroutines()
 		{
 			foreach (Coroutine co in coroutines.ToArray())
 			{
 				if (co.done) continue;
 				if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { co.done = true; coroutines.Remove(co); continue; }
-				if (Ready(co, endOfFrame)) Step(co);
+				if (Ready(co)) Step(co);
 			}
 		}
 

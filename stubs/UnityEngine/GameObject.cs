@@ -18,7 +18,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, new Type[0]) { }
 		public GameObject(string name, params Type[] components)
 		{
@@ -48,7 +47,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{

@@ -1,6 +1,6 @@
 // Stand-in for Unity's MonoBehaviour: script callbacks found by reflection at any access level (called by the
 // frame loop in FrameLoop.cs), Invoke/InvokeRepeating/CancelInvoke/IsInvoking by name, coroutines, print.
-// Also the yield instructions (WaitForSeconds, WaitForEndOfFrame, Coroutine ...).
+// Also the yield instructions (WaitForSeconds, Coroutine ...).
 using System.Collections;
 
 namespace UnityEngine
@@ -20,14 +20,14 @@ namespace UnityEngine
 		public bool IsInvoking(string methodName) { return World.IsInvoking(this, methodName); }
 
 		// ---- coroutines ----
-		public Coroutine StartCoroutine(IEnumerator routine) { return World.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return World.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			object result = World.Invoke(this, methodName, value, true);
 			IEnumerator routine = result as IEnumerator;
 			if (routine == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return World.StartCoroutine(this, routine, methodName);
+			return World.StartCoroutine(this, routine);
 		}
 		public void StopAllCoroutines() { World.StopCoroutines(this, c => true); }
 	}
@@ -37,8 +37,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
-		internal string methodName;
 		internal readonly System.Collections.Generic.Stack<IEnumerator> stack = new System.Collections.Generic.Stack<IEnumerator>();
 		internal object waitingFor;
 		internal float waitUntil;
@@ -51,7 +49,6 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public class AsyncOperation : YieldInstruction
 	{

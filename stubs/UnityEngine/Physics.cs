@@ -38,16 +38,13 @@ namespace UnityEngine
 		public float staticFriction { get; set; } = 0.6f;
 	}
 
-	public struct ContactPoint { }
-
 	public class Collision
 	{
 		readonly GameObject other;
 		/// <summary>Stand-in only: the collision a test or the Player reports, with the other object.</summary>
-		public Collision(GameObject other) { this.other = other; contacts = new ContactPoint[0]; }
+		public Collision(GameObject other) { this.other = other; }
 		public GameObject gameObject { get { return other; } }
 		public Transform transform { get { return other.transform; } }
-		public ContactPoint[] contacts { get; set; }
 	}
 
 	public struct Ray

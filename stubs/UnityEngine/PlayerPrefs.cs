@@ -1,6 +1,5 @@
-// Stand-in for Unity's PlayerPrefs: ints, floats and strings kept in one plain file,
-// Application.persistentDataPath/PlayerPrefs.txt (one `type<TAB>key<TAB>value` line each), written on every change.
-using System;
+// Stand-in for Unity's PlayerPrefs: the ints the game sets, kept in one plain file,
+// Application.persistentDataPath/PlayerPrefs.txt (one `i<TAB>key<TAB>value` line each), written on every change.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -10,27 +9,24 @@ namespace UnityEngine
 {
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, object> values;
+		static Dictionary<string, int> values;
 
 		static PlayerPrefs() { World.ResetHooks += () => values = null; }
 
 		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
 
-		static Dictionary<string, object> Values
+		static Dictionary<string, int> Values
 		{
 			get
 			{
 				if (values != null) return values;
-				values = new Dictionary<string, object>();
+				values = new Dictionary<string, int>();
 				if (!File.Exists(FilePath)) return values;
 				foreach (string line in File.ReadAllLines(FilePath, Encoding.UTF8))
 				{
 					string[] p = line.Split('\t');
 					if (p.Length < 3) continue;
-					string key = Unescape(p[1]), v = Unescape(p[2]);
-					if (p[0] == "i") values[key] = int.Parse(v, CultureInfo.InvariantCulture);
-					else if (p[0] == "f") values[key] = float.Parse(v, CultureInfo.InvariantCulture);
-					else values[key] = v;
+					if (p[0] == "i") values[Unescape(p[1])] = int.Parse(p[2], CultureInfo.InvariantCulture);
 				}
 				return values;
 			}
@@ -52,38 +48,17 @@ namespace UnityEngine
 		public static void Save()
 		{
 			StringBuilder b = new StringBuilder();
-			foreach (KeyValuePair<string, object> kv in Values)
-			{
-				string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string v = kv.Value is float ? ((float)kv.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
-				b.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(v)).Append('\n');
-			}
+			foreach (KeyValuePair<string, int> kv in Values)
+				b.Append("i\t").Append(Escape(kv.Key)).Append('\t').Append(kv.Value.ToString(CultureInfo.InvariantCulture)).Append('\n');
 			File.WriteAllText(FilePath, b.ToString(), new UTF8Encoding(false));
 		}
 
 		public static void SetInt(string key, int value) { Values[key] = value; Save(); }
-		public static void SetFloat(string key, float value) { Values[key] = value; Save(); }
-		public static void SetString(string key, string value) { Values[key] = value ?? ""; Save(); }
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue)
 		{
-			object v;
-			return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
+			int v;
+			return Values.TryGetValue(key, out v) ? v : defaultValue;
 		}
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			object v;
-			return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
-		}
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue)
-		{
-			object v;
-			return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
-		}
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 }

@@ -61,7 +61,6 @@ namespace UnityEngine
 				float ez = Mathf.Atan2(2f * (w * z + x * y), 1f - 2f * (x * x + z * z)) * Mathf.Rad2Deg;
 				return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
 			}
-			set { this = Euler(value); }
 		}
 		static float Wrap(float a) { a %= 360f; return a < 0f ? a + 360f : a; }
 

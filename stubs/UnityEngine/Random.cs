@@ -4,12 +4,10 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random();
-		static int seedValue;
 
 		public static int seed
 		{
-			get { return seedValue; }
-			set { seedValue = value; rng = new System.Random(value); }
+			set { rng = new System.Random(value); }
 		}
 		public static void InitState(int s) { seed = s; }
 

@@ -6,8 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum FogMode { ExponentialSquared = 3 }
-
 	public class Camera : Behaviour
 	{
 		/// <summary>The first enabled camera tagged "MainCamera" on an active live object.</summary>
@@ -28,27 +26,13 @@ namespace UnityEngine
 
 	public static class RenderSettings
 	{
-		public static bool fog { get; set; }
 		public static Color fogColor { get; set; }
-		public static float fogDensity { get; set; }
-		public static FogMode fogMode { get; set; }
-		public static float fogStartDistance { get; set; }
-		public static float fogEndDistance { get; set; }
-		public static Color ambientLight { get; set; }
-		public static Material skybox { get; set; }
 
 		// a new world starts from the defaults, as a new process would
 		static RenderSettings() { Defaults(); World.ResetHooks += Defaults; }
 		static void Defaults()
 		{
-			fog = false;
 			fogColor = Color.gray;
-			fogDensity = 0.01f;
-			fogMode = FogMode.ExponentialSquared;
-			fogStartDistance = 0f;
-			fogEndDistance = 300f;
-			ambientLight = default(Color);
-			skybox = null;
 		}
 	}
 

@@ -225,7 +225,7 @@ namespace UnityEngine
 			}
 		}
 
-		// the inspector's wiring: public or [SerializeField] fields of a UnityEngine.Object type still null are bound
+		// the inspector's wiring: public fields of a UnityEngine.Object type still null are bound
 		// to the descendant named like the field (created blank where absent); arrays and lists to "name (0)", "name (1)" ...
 		static void BindFields(Component c, GameObject root, List<object[]> refs)
 		{
@@ -327,7 +327,7 @@ namespace UnityEngine
 		{
 			if (f.IsStatic || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
 			if (f.IsDefined(typeof(HideInInspector), true)) return false;
-			return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
+			return f.IsPublic;
 		}
 
 		internal static bool Set(object target, string member, string text)
@@ -399,7 +399,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		readonly byte[] data;
-		public TextAsset() : this(new byte[0]) { }
 		internal TextAsset(byte[] data) { this.data = data; }
 		public string text { get { return WWW.Decode(data); } }
 		public override string ToString() { return text; }

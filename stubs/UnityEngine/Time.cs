@@ -6,11 +6,8 @@ namespace UnityEngine
 		static float scale = 1f;
 
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float timeScale
 		{
@@ -21,18 +18,14 @@ namespace UnityEngine
 		internal static void Advance(float dt)
 		{
 			frameCount++;
-			unscaledDeltaTime = dt;
 			deltaTime = dt * scale;
 			time += deltaTime;
-			unscaledTime += dt;
 			realtimeSinceStartup += dt;
-			timeSinceLevelLoad += deltaTime;
 		}
-		internal static void LevelLoaded() { timeSinceLevelLoad = 0f; }
 		internal static void ResetClock()
 		{
 			scale = 1f;
-			deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
+			deltaTime = time = realtimeSinceStartup = 0f;
 			frameCount = 0;
 		}
 	}

@@ -22,7 +22,6 @@ namespace UnityEngine
 		{
 			public byte[] bytes = new byte[0];
 			public string error;
-			public Dictionary<string, string> headers = new Dictionary<string, string>();
 		}
 
 		public WWW(string url) : this(url, (byte[])null, null) { }
@@ -44,7 +43,7 @@ namespace UnityEngine
 		public string error { get { Result r = Finished(); return r == null ? null : r.error; } }
 		public byte[] bytes { get { Result r = Finished(); return r == null ? new byte[0] : r.bytes; } }
 		public string text { get { return Decode(bytes); } }
-		public Texture2D texture { get { return new Texture2D(2, 2) { name = url }; } }
+		public Texture2D texture { get { return new Texture2D { name = url }; } }
 		public AssetBundle assetBundle { get { return new AssetBundle { name = url }; } }
 		public void Dispose() { }
 
@@ -113,8 +112,6 @@ namespace UnityEngine
 				using (HttpResponseMessage response = await Client().SendAsync(request).ConfigureAwait(false))
 				{
 					r.bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-					foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers) r.headers[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-					foreach (KeyValuePair<string, IEnumerable<string>> h in response.Content.Headers) r.headers[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
 					if (!response.IsSuccessStatusCode) r.error = (int)response.StatusCode + " " + response.ReasonPhrase;
 				}
 			}

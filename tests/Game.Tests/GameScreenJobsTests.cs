@@ -349,14 +349,14 @@ public class GameScreenJobsTests : GameTest
 		Frames(2f); // the tap to go on comes after 2 s
 		Tap("Guide/Bg_Click");
 		Assert.False(text.activeSelf);
-		Assert.Equal(1, PlayerPrefs.GetInt("Guide_FistTap"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Guide_FistTap", 0));
 
 		// the next run, past the first level (which replays them): not again
 		FreshProcess(dataPath);
 		Enter(() => { Player.Level = 2; Online(); });
 		Frames(4.5f);
 		Assert.Null(Find("Guide/lb_txt"));
-		Assert.Equal(1, PlayerPrefs.GetInt("Guide_FistTap"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Guide_FistTap", 0));
 	}
 
 	// ---- Back key (Util_AndroidSDK) ----

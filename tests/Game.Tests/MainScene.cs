@@ -57,7 +57,7 @@ public static class MainScene
 			GameObject moon = Tagged("Moon");
 			DayAndNightLogic dn = moon.AddComponent<DayAndNightLogic>();
 			dn.day = Color.white;
-			dn.night = Color.blue;
+			dn.night = new Color(0f, 0f, 1f);
 			dn.fcc = moon.AddComponent<FogColorChange>();
 			dn.fcc.enabled = false;
 			new GameObject("NightWitch") { transform = { localEulerAngles = new Vector3(0, 180, 0) } }.AddComponent<NightWitch>();

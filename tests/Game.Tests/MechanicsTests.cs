@@ -72,7 +72,7 @@ public class MechanicsTests : GameTest
 		Assert.True(StaticFuns.isPause);
 		Assert.Equal(Localization.Get("NotEnoughGold"), UI_Tishi.Instance.lbContent.text);
 		Tap("btnRight");
-		Assert.NotNull(UnityEngine.Object.FindObjectOfType<UI_Shop>());
+		Assert.NotNull(Live<UI_Shop>());
 	}
 
 	[Fact]
@@ -125,7 +125,7 @@ public class MechanicsTests : GameTest
 		{
 			button.SendMessage("OnClick");
 			FrameLoop.RunFrame(0.05f);
-			UI_Shop shop = UnityEngine.Object.FindObjectOfType<UI_Shop>();
+			UI_Shop shop = Live<UI_Shop>();
 			Assert.NotNull(shop);
 			shop.OnCloseUI();
 			FrameLoop.RunFrame(0.05f);
@@ -198,7 +198,7 @@ public class MechanicsTests : GameTest
 		Frames(6f);
 		Kill(LiveMonsters().First());
 		Frames(3f);
-		Assert.NotNull(UnityEngine.Object.FindObjectOfType<UI_BossShow>());
+		Assert.NotNull(Live<UI_BossShow>());
 
 		Tap("btnClose");
 		int table = Table();
@@ -206,7 +206,7 @@ public class MechanicsTests : GameTest
 		BossRobLogic boss = BossRobLogic.Instance;
 		Assert.NotNull(boss);
 		// the fire wall sweeps the table: what it picked flies to the boss, which takes it
-		GameObject fire = UnityEngine.Object.FindObjectOfType<BossRobHuoLogic>().gameObject;
+		GameObject fire = Live<BossRobHuoLogic>().gameObject;
 		var things = Data_SceneObjs.Instance.GoldTransform.Cast<Transform>().Concat(Data_SceneObjs.Instance.GiftTransform.Cast<Transform>()).ToList();
 		things.ForEach(t => fire.SendMessage("OnTriggerEnter", t.GetComponent<Collider>()));
 		Frames(1f);
@@ -356,7 +356,7 @@ public class MechanicsTests : GameTest
 		Assert.Empty(Map.buffList);
 		Assert.Null(GameObject.FindGameObjectWithTag("Moon").GetComponent<EclipseLogic>());
 		Frames(12f);
-		Assert.Equal(Color.blue, RenderSettings.fogColor);
+		Assert.Equal(new Color(0f, 0f, 1f), RenderSettings.fogColor);
 	}
 
 	[Fact]

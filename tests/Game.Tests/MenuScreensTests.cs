@@ -293,7 +293,7 @@ public class MenuScreensTests : GameTest
 		Factory_UI.CreateUI(ENUM_UI.Logo);
 		Frames(0.6f);
 		Tap("UI_logo/btnSkip");
-		Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<UI_Main>() != null));
+		Assert.True(RunUntil(() => Live<UI_Main>() != null));
 	}
 
 	// ---- Save: boss clear, pause (purchase: SdkTests; quit: StartTests) ----

@@ -113,10 +113,10 @@ public static class TestWorld
 	{
 		GameObject root = Launch();
 		if (scene != null) scene(root);
-		if (!RunUntil(() => UnityEngine.Object.FindObjectOfType<UI_Main>() != null, 60f))
+		if (!RunUntil(() => Live<UI_Main>() != null, 60f))
 			throw new Exception("the main screen never opened");
 		Frames(0.5f);
-		return UnityEngine.Object.FindObjectOfType<UI_Main>();
+		return Live<UI_Main>();
 	}
 
 	/// <summary>Taps a live, active GameObject by name or by the end of its path, as the Player does.</summary>
@@ -141,6 +141,12 @@ public static class TestWorld
 		if (UI_Tishi.Instance == null) return false;
 		Tap("UI_Tishi/btnOk");
 		return true;
+	}
+
+	/// <summary>The first live, active object's component of that type.</summary>
+	public static T Live<T>() where T : Component
+	{
+		return FrameLoop.LiveObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 	}
 
 	public static GameObject Find(string path)

@@ -1,7 +1,8 @@
 // Stand-in for Unity's physics types. There is no physics engine: Physics.Raycast hits the nearest enabled
 // collider on an active object that the ray crosses, each collider a box of its object's scale around its
-// position; bodies don't move; Rigidbody, colliders and PhysicMaterial keep the values the game sets. Collision and trigger callbacks
-// reach scripts only when a test or the Player sends them (SendMessage("OnCollisionEnter", new Collision(other))).
+// position; bodies don't move; Rigidbody, colliders and PhysicMaterial keep the values the game sets. Collision
+// and trigger callbacks reach scripts only when a test or the Player sends them
+// (SendMessage("OnCollisionEnter", new Collision(other))).
 using System;
 
 namespace UnityEngine

@@ -168,7 +168,7 @@ public static class TestWorld
 	/// <summary>The first live, active object's component of that type.</summary>
 	public static T Live<T>() where T : Component
 	{
-		return FrameLoop.LiveObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+		return (T)UnityEngine.Object.FindObjectsOfType(typeof(T)).FirstOrDefault();
 	}
 
 	public static GameObject Find(string path)

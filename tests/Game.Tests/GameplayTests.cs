@@ -143,11 +143,10 @@ public class GameplayTests : GameTest
 		Assert.Equal(gold - 1, Player.Gold);
 	}
 
-	// a tap on the shoot button, the last one 0.35 s ago: NGUI's press and release
+	// a tap on the shoot button, the last one 0.35 s ago
 	static void Shoot()
 	{
 		Frames(0.35f);
-		UI_Gold.Instance.btnShoot.SendMessage("OnPress", true);
-		UI_Gold.Instance.btnShoot.SendMessage("OnPress", false);
+		Press(UI_Gold.Instance.btnShoot);
 	}
 }

@@ -121,6 +121,13 @@ public static class MainScene
 		return StaticFuns.GetAllLifeMonster();
 	}
 
+	/// <summary>What NGUI sends a button for a tap: its press and release.</summary>
+	public static void Press(GameObject button)
+	{
+		button.SendMessage("OnPress", true);
+		button.SendMessage("OnPress", false);
+	}
+
 	/// <summary>The engine's OnTriggerEnter: <paramref name="other"/>'s collider enters the scene object's trigger.</summary>
 	public static void Trigger(string sceneObject, GameObject other)
 	{

@@ -32,13 +32,7 @@ public class MechanicsTests : GameTest
 
 	static int Table() { return Data_SceneObjs.Instance.GoldTransform.childCount + Data_SceneObjs.Instance.GiftTransform.childCount; }
 
-	// what NGUI sends the shoot button for a tap, and for a swipe across it
-	static void Press(GameObject button)
-	{
-		button.SendMessage("OnPress", true);
-		button.SendMessage("OnPress", false);
-	}
-
+	// what NGUI sends the shoot button for a swipe across it (a tap: MainScene.Press)
 	static void Swipe(GameObject button, Vector2 delta)
 	{
 		button.SendMessage("OnPress", true);

@@ -189,6 +189,11 @@ public class MonsterEntity : Bodybase
     public IEnumerator AttackedByEffct(float delayTime = 0,string speakWords = null, Transform attcker = null)
     {
         yield return new WaitForSeconds(delayTime);
+        //等待中已被打死
+        if (curHP <= 0)
+        {
+            yield break;
+        }
         if (!string.IsNullOrEmpty(speakWords))
         {
             Speak(speakWords, 3);

@@ -211,6 +211,11 @@ public class GameScreenJobsTests : GameTest
 		NetworkTimeIs(Morning.AddMinutes(5));
 		Tap("YJBtn");
 		Assert.Equal(Localization.Get("mianfei"), Screen<UI_YJ>(ENUM_UI.YaoJiang).lbBtnQidong.text);
+
+		// at the month's end a free spin five minutes on, in the next month, is five minutes away
+		NetworkTimeIs(new DateTime(2024, 3, 31, 23, 58, 0));
+		Player.YjLastTime = ApiDateTime.SecondsFromBegin(StaticFuns.GetNetWorkTime().AddMinutes(5));
+		Assert.Equal(300, StaticFuns.GetRemainFreeYJSecond());
 	}
 
 	static int Held(int id)

@@ -91,12 +91,26 @@ public class GameplayTests : GameTest
 		Assert.Equal(hp - Player.RealATK, me.curHP, 3);
 		Assert.True(coin.hadAttacked);
 
+		// the coin falls off the table and the next shot takes it from the pool: it hits as a new coin
+		Trigger("ExpBox", coin.gameObject);
+		GoldEntity again = Factory_Objs.CreateShootGold();
+		Assert.Same(coin.gameObject, again.gameObject);
+		FrameLoop.RunFrame(0.05f);
+		me.SendMessage("OnCollisionEnter", new Collision(again.gameObject));
+		Assert.Equal(hp - 2 * Player.RealATK, me.curHP, 3);
+		Assert.Single(again.GetComponents<GoldEntity>());
+
+		// a kill while a fire hit is on its way: the monster stays dead, killed once
 		float bar = AGameClient.Instance.mapComponent.Percentage;
+		int kills = Player.KilledMonsterCount;
+		StaticFuns.DoSkillModuleHit(7);
 		me.curHP = Player.RealATK;
 		me.SendMessage("OnCollisionEnter", new Collision(Factory_Objs.CreateShootGold().gameObject));
-		Frames(1f);
+		Frames(1.5f);
 
 		Assert.True(AGameClient.Instance.mapComponent.Percentage > bar);
+		Assert.Equal(0f, me.curHP);
+		Assert.Equal(kills + 1, Player.KilledMonsterCount);
 	}
 
 	[Fact]

@@ -276,6 +276,8 @@ public class MechanicsTests : GameTest
 			else Assert.Equal(boxes + 1, Data_SceneObjs.Instance.GiftTransform.childCount);
 			Assert.False(wheel.isCreatingReward);
 		}
+		// a gold box is drawn from the ten coin boxes
+		Assert.Equal(Enumerable.Range(0, 10), StaticFuns.GoldEnumBoxList.Select(b => b.EnumType));
 	}
 
 	[Fact]
@@ -337,6 +339,15 @@ public class MechanicsTests : GameTest
 	{
 		Enter();
 		Frames(6f);
+		// weather turned on with no buff turns itself off, the coins' friction as it was
+		PhysicMaterial coins = Weather("snow").GetComponent<SnowWeather>().pm;
+		foreach (string name in new[] { "FX_Rain", "snow" })
+		{
+			Weather(name).SetActive(true);
+			Assert.False(Weather(name).activeSelf);
+		}
+		Assert.Equal(0.6f, coins.dynamicFriction);
+		Assert.DoesNotContain("Exception", log.ToString());
 		Trigger("ExpBox", StaticFuns.CreateRewardBox(ENUM_BoxType.Rain, Vector3.zero));
 		StaticFuns.SkillEclipse();
 		StaticFuns.Skill_RedSky();

@@ -2136,6 +2136,7 @@ public class StaticFuns {
                 goldEnumBoxList.Add(reo);
                 reo = new RandomEnumObj(3, 15);
                 goldEnumBoxList.Add(reo);
+                reo = new RandomEnumObj(4, 15);
                 goldEnumBoxList.Add(reo);
                 reo = new RandomEnumObj(5, 10);
                 goldEnumBoxList.Add(reo);
@@ -2429,7 +2430,7 @@ public class StaticFuns {
 		DateTime nowTime= ApiDateTime.TimeFromSeconds(typeParser.Int64Parse(AGameClient.Instance.myAvatar.TimeStamp.ToString(),-1)).AddHours(8);
 		DateTime freeTime=ApiDateTime.TimeFromSeconds(typeParser.Int64Parse(AGameClient.Instance.myAvatar.YjLastTime.ToString(),-1));
 		int remainTime=0;
-		remainTime+=(freeTime.Day-nowTime.Day)*24*60*60;
+		remainTime+=(freeTime.Date-nowTime.Date).Days*24*60*60;
 		remainTime+=(freeTime.Hour-nowTime.Hour)*60*60;
 		remainTime+=(freeTime.Minute-nowTime.Minute)*60;
 		remainTime+=freeTime.Second-nowTime.Second;

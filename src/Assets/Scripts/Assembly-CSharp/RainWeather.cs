@@ -72,9 +72,12 @@ public class RainWeather:MonoBehaviour
 	
 	void OnDisable()
 	{
-		pm.dynamicFriction = originalDynamicFriction;
-		pm.staticFriction = originalStaticFriction;
-		AClientApis.ClearMapBuff(mapBuffInfo.buffID);
+		if(mapBuffInfo != null)
+		{
+			pm.dynamicFriction = originalDynamicFriction;
+			pm.staticFriction = originalStaticFriction;
+			AClientApis.ClearMapBuff(mapBuffInfo.buffID);
+		}
 		StaticFuns.ClearItemTip(tipObj);
 		StaticFuns.ClearItemTip(tipObj1);
 		CancelInvoke();

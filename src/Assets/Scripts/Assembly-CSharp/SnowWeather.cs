@@ -71,9 +71,12 @@ public class SnowWeather:MonoBehaviour
 	
 	void OnDisable()
 	{
-		pm.dynamicFriction = originalDynamicFriction;
-		pm.staticFriction = originalStaticFriction;
-		AClientApis.ClearMapBuff(mapBuffInfo.buffID);
+		if(mapBuffInfo != null)
+		{
+			pm.dynamicFriction = originalDynamicFriction;
+			pm.staticFriction = originalStaticFriction;
+			AClientApis.ClearMapBuff(mapBuffInfo.buffID);
+		}
 
 		StaticFuns.ClearItemTip(tipObj);
 		StaticFuns.ClearItemTip(tipObj1);

@@ -70,16 +70,16 @@ public class DrawLineHelper : MonoBehaviour
 	{
 		
 		
-		Vector3 LP = this.transform.TransformPoint(-LeftOffset,this.transform.position.y,ForwardOffset);
+		Vector3 LP = this.transform.TransformPoint(-LeftOffset,0,ForwardOffset);
 		AllPoints.Add(LP);
 		
-		Vector3 LF = this.transform.TransformPoint(-LeftOffset,this.transform.position.y,Radiuscur + ForwardOffset);
+		Vector3 LF = this.transform.TransformPoint(-LeftOffset,0,Radiuscur + ForwardOffset);
 		AllPoints.Add(LF);
 		
-		Vector3 RF = this.transform.TransformPoint(LeftOffset,this.transform.position.y,ForwardOffset + Radiuscur);
+		Vector3 RF = this.transform.TransformPoint(RightOffset,0,ForwardOffset + Radiuscur);
 		AllPoints.Add(RF);
 		
-		Vector3 RP = this.transform.TransformPoint(LeftOffset,this.transform.position.y,ForwardOffset);
+		Vector3 RP = this.transform.TransformPoint(RightOffset,0,ForwardOffset);
 		AllPoints.Add(RP);
 	}
 

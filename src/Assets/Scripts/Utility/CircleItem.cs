@@ -28,7 +28,7 @@ public class CircleItem : MonoBehaviour {
             TW.PlayForward();
             canForward = false;
         }
-        else if (this.transform.rotation.eulerAngles.y <= -170f && canReverse)
+        else if (this.transform.rotation.eulerAngles.y > 180f && this.transform.rotation.eulerAngles.y - 360f <= -170f && canReverse)
         {
             TW.PlayReverse();
             canReverse = false;

@@ -438,7 +438,7 @@ public class MonsterEntity : Bodybase
         if (null != bloodSlider)
         {
             bloodSlider.value = Mathf.Lerp(bloodSlider.value, curHP / maxHP, Time.deltaTime * 10);
-            if (bloodSlider.value > 0.5)
+            if (bloodSlider.value > 0.7)
             {
                 bloodSlider.foregroundWidget.color = Color.green;
             }
@@ -648,7 +648,7 @@ public class MonsterEntity : Bodybase
             else
             {
                 talkObj.transform.parent.localPosition = new Vector3(talkObj.transform.parent.localPosition.x,
-                    talkObj.transform.parent.localPosition.y + (ts.from.x - 1) * 400,
+                    talkObj.transform.parent.localPosition.y - (ts.to.x - 1) * 400,
                     talkObj.transform.parent.localPosition.z);
             }
         }

@@ -21,7 +21,7 @@ public class ExpBoxCollider : MonoBehaviour
                 AGameClient.Instance.myAvatar.curChapterEarnedGold++;
 
                 canAddExp = AClientApis.AddExp(1);
-                if (!canAddExp)
+                if (!canAddExp && UI_Gold.Instance != null)
                 {
                     UI_Gold.Instance.CreateCoinLabTxt(collider.gameObject.transform.position, Localization.Get("CanNotAddExp"), true);
                 }

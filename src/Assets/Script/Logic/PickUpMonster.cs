@@ -47,7 +47,7 @@ public class PickUpMonster : Bodybase {
         {
             case 0:
                 //方向
-                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(new Vector3(mPickGo.transform.position.x, transform.forward.y, mPickGo.transform.position.z)), 6 * Time.deltaTime);
+                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(new Vector3(mPickGo.transform.position.x - transform.position.x, transform.forward.y, mPickGo.transform.position.z - transform.position.z)), 6 * Time.deltaTime);
                 break;
             case 1:
                 transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(new Vector3(0, 3, -9) - transform.position), 3 * Time.deltaTime);
@@ -79,7 +79,7 @@ public class PickUpMonster : Bodybase {
         }
     }
 
-    void OnDestory()
+    void OnDestroy()
     {
         _Instance = null;
     }
@@ -88,6 +88,7 @@ public class PickUpMonster : Bodybase {
     {
         Instance.Speak(Localization.Get(strTalk), 3f);
         Holoville.HOTween.HOTween.Kill(transform);
+        CancelInvoke("PickMonsterGoOut");
         mStep = 3;
         int i = UnityEngine.Random.Range(0, 2);
         if (i == 0)

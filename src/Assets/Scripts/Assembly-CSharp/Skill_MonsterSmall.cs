@@ -25,7 +25,7 @@ public class Skill_MonsterSmall:Skill_Base {
 			mes = StaticFuns.GetAllLifeMonster();
 			for (int i =0;i<mes.Count;i++)
 			{
-				if(transform.localScale.x>0.8f)
+				if(mes[i].transform.localScale.x>0.8f)
 				{
 					StaticFuns.beDoSkill(mes[i],(int)ENUM_MonsteSkill.SkillSmallMonster);
 				}

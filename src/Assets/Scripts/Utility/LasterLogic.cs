@@ -46,6 +46,7 @@ public class LasterLogic : MonoBehaviour {
     {
         if(null == mTarget)
         {
+            mAttType = ENUM_LaserAttType.Back;
             return;
         }
         this.transform.rotation =  Quaternion.Slerp(this.transform.rotation,Quaternion.LookRotation(mTarget.transform.position + hight  - this.transform.position),25 *  Time.deltaTime);

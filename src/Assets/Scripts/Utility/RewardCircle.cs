@@ -234,6 +234,7 @@ public class RewardCircle : MonoBehaviour {
     /// </summary>
     private void ResetCover()
     {
+        rewardList.RemoveAt(0);
         Recover(true);
         //记录
         mRecordNum++;

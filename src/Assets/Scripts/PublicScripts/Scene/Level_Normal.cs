@@ -498,6 +498,7 @@ public class Level_Normal : Level_Base
 
     public void CloseLast8GotoActivity()
     {
+        CancelInvoke("CloseLast8GotoActivity");
         if (null != nightAcitivtyTip)
         {
             UI_Gold.Instance.signShowControl.DeleteSign(nightAcitivtyTip);

@@ -89,7 +89,7 @@ public class NetWarkTimeMrg:MonoBehaviour
 				StaticFuns.CreateTip(Localization.Get("NetTimeTipTxt"),null,null);
 				isFirst = false;
 			}
-			www.assetBundle.Unload(false);
+			www.Dispose();
 			yield break;
 		}
 		time = time.Substring(0,10);

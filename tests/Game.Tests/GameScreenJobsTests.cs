@@ -211,6 +211,13 @@ public class GameScreenJobsTests : GameTest
 		NetworkTimeIs(Morning.AddMinutes(5));
 		Tap("YJBtn");
 		Assert.Equal(Localization.Get("mianfei"), Screen<UI_YJ>(ENUM_UI.YaoJiang).lbBtnQidong.text);
+
+		// offline (the time page went unanswered), the countdown runs out but the spin stays paid
+		Tap("UI_YJ/btnClose");
+		StaticFuns.isNetLine = false;
+		Tap("YJBtn");
+		Frames(2f);
+		Assert.Equal(Localization.Get("qidong"), Screen<UI_YJ>(ENUM_UI.YaoJiang).lbBtnQidong.text);
 	}
 
 	static int Held(int id)

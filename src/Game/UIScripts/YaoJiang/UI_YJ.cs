@@ -219,7 +219,7 @@ public class UI_YJ:UI_Base {
 	void RefFreeTime(){
 		secondFree --;
 		if(secondFree <=0){
-			if(AGameClient.Instance.myAvatar.Yaojiangnum >0)
+			if(AGameClient.Instance.myAvatar.Yaojiangnum >0 && StaticFuns.isNetLine)
 			{
 				isFree = true;
 				spNeedDia.gameObject.SetActive(false);

@@ -81,6 +81,15 @@ public class MenuScreensTests : GameTest
 		Assert.Equal(Localization.Get("badmantip"), UI_Tishi.Instance.lbContent.text);
 		TapTipOk();
 		Assert.True(FrameLoop.QuitRequested);
+
+		// 1.0.10 is newer than 1.0.9: the must-update asks
+		FreshProcess(dataPath);
+		Environment.SetEnvironmentVariable("APP_VERSION_NAME", "1.0.9");
+		ParamDefs.highestversion = "1.0.10";
+		ParamDefs.mustUpdate = true;
+		StartToMainScreen();
+		Assert.NotNull(UI_Tishi.Instance);
+		Assert.False(UI_Tishi.Instance.btnLeft.activeSelf);
 	}
 
 	[Fact]

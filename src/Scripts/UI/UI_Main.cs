@@ -121,8 +121,8 @@ public class UI_Main : UI_Base
         
 	private void CheckIfShouldUpdate()
 	{
-		Debug.Log ("===========================CheckIfShouldUpdate:" + ParamDefs.highestversion.CompareTo (ParamDefs.curversion) + "|" + ParamDefs.mustUpdate);
-		if (ParamDefs.highestversion.CompareTo (ParamDefs.curversion) > 0) {
+		Debug.Log ("===========================CheckIfShouldUpdate:" + CompareVersion (ParamDefs.highestversion, ParamDefs.curversion) + "|" + ParamDefs.mustUpdate);
+		if (CompareVersion (ParamDefs.highestversion, ParamDefs.curversion) > 0) {
 			if(ParamDefs.mustUpdate)
 			{
 				StaticFuns.CreateTip (ParamDefs.updateDes, this, "GoTOUpdate");
@@ -132,6 +132,21 @@ public class UI_Main : UI_Base
 				StaticFuns.CreateTwoTip (ParamDefs.updateDes, this, "GoTOUpdate", Localization.Get("Cancel"), Localization.Get("Update"), true, null);
 			}
 		}
+	}
+
+	//按数字逐段比较版本号,1.0.10比1.0.9新
+	int CompareVersion(string a, string b)
+	{
+		string[] va = a.Split (new char[]{'.'});
+		string[] vb = b.Split (new char[]{'.'});
+		for (int i = 0; i < va.Length || i < vb.Length; i++)
+		{
+			int na = i < va.Length ? typeParser.intParse (va[i], 0) : 0;
+			int nb = i < vb.Length ? typeParser.intParse (vb[i], 0) : 0;
+			if (na != nb)
+				return na.CompareTo (nb);
+		}
+		return 0;
 	}
 
 	void GoTOUpdate()

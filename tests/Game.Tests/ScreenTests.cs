@@ -59,6 +59,7 @@ public class ScreenTests : GameTest
 
 		Assert.IsType(component, ui);
 		Assert.Same(ui, UI_ParentObj.Instance.GetUIByTag(tag));
+		if (ui is UI_Task) Assert.Same(ui, UI_Task.Instance);
 		NoErrorLogged();
 		ui.OnCloseUI();
 		FrameLoop.RunFrame(0.05f);

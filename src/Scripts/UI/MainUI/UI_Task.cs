@@ -28,6 +28,11 @@ public class UI_Task : UI_Base
     public UILabel vedioRewardLb;
     public UILabel shareRewardLb;
 
+    void Awake()
+    {
+        mInstance = this;
+    }
+
     void OnDestroy()
     {
         mInstance = null;

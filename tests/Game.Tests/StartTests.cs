@@ -50,6 +50,12 @@ public class StartTests : GameTest
 		Assert.Equal(new List<int> { 1, 2 }, avatar.myHeroList);
 		List<ThingInfo> things = AGameClient.Instance.mapComponent.thingList;
 		Assert.Equal(2f, things[things.Count - 1].position.y);
+
+		// a save cut short (the game killed while writing it): the next run starts with a new player
+		File.WriteAllText(Path.Combine(dataPath, "gamedata.json"), "{\"myAvatar\":{\"Lev");
+		TestWorld.FreshProcess(dataPath);
+		TestWorld.StartToMainScreen();
+		Assert.Equal(1, AGameClient.Instance.myAvatar.Level);
 	}
 
 	[Fact]

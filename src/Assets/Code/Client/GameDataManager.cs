@@ -46,7 +46,14 @@ public class GameDataManager : MonoBehaviour
 		AGameClient client = null;
 		if (File.Exists(SavePath))
 		{
-			client = JsonSerializer.Deserialize<AGameClient>(File.ReadAllText(SavePath), options);
+			try
+			{
+				client = JsonSerializer.Deserialize<AGameClient>(File.ReadAllText(SavePath), options);
+			}
+			catch (JsonException)
+			{
+				//存档不完整或已损坏,同没有存档
+			}
 		}
 		if (client == null)
 		{

@@ -80,7 +80,9 @@ public class GameDataManager : MonoBehaviour
 			return;
 		}
 		Directory.CreateDirectory(Application.persistentDataPath);
-		File.WriteAllText(SavePath, JsonSerializer.Serialize(AGameClient.Instance, options));
+		//先写临时文件再替换,写到一半被杀时旧存档还在
+		File.WriteAllText(SavePath + ".tmp", JsonSerializer.Serialize(AGameClient.Instance, options));
+		File.Move(SavePath + ".tmp", SavePath, true);
 	}
 
 	/// <summary>

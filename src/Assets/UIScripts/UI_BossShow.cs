@@ -41,7 +41,7 @@ public class UI_BossShow : UI_Base
         }
 
         monsterModel = Excel_Base<Excel_Monster>.Instance.GetMonsterById(mInfo.Id);
-        if (monsterModel != null)
+        if (monsterModel != null && mBoss != null)
         {
             if (monsterModel.Id == 113)
             {

@@ -178,7 +178,7 @@ public class Util_SDK : MonoBehaviour
 			}
 			Factory_UI.CreateUI (ENUM_UI.Cover, null);
 			// 显示前4个 和 后 6个
-			baseIndex = (baseIndex-3 >= 0) ? baseIndex - 4 : 0;
+			baseIndex = (baseIndex-4 >= 0) ? baseIndex - 4 : 0;
 			string ranKID = "5";
 			if (UI_Rank.rankType == RankType.WorldLvRan ||
 			    UI_Rank.rankType == RankType.MyLvRank) {

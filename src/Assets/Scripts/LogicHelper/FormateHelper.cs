@@ -47,7 +47,7 @@ public class FormateHelper
 		if( seconds < 60)
 		{
 			if( !containsSecond)return Localization.Get("justnow");
-			return "0"+sSplite + seconds;
+			return "0"+sSplite + (seconds >= 10 ? seconds.ToString() : ("0"+seconds));
 		}else{
 			if( seconds < 3600)
 			{

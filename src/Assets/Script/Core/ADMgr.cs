@@ -102,7 +102,7 @@ public class ADMgr
 
     public static void SetBannerState(bool state)
 	{
-		if (BannerType == AdType.GDT)
+		if (BannerType == AdType.GDT || BannerType == AdType.FwAds)
 		{
 			GDT.SetBannerState(state);
 		}

@@ -11,6 +11,8 @@ public class PlantFormHelper {
 		string ver = jo.Call<AndroidJavaObject>("getPackageManager")
 			.Call<AndroidJavaObject>("getPackageInfo", packageName, 0)
 				.Get<string>("versionName");
+		jo.Dispose();
+		jc.Dispose();
 
 		Debug.Log ("- -!!! 当前版本号:" + ver );
 		return ver;

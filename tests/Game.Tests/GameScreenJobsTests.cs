@@ -212,6 +212,13 @@ public class GameScreenJobsTests : GameTest
 		Tap("YJBtn");
 		Assert.Equal(Localization.Get("mianfei"), Screen<UI_YJ>(ENUM_UI.YaoJiang).lbBtnQidong.text);
 
+		// offline (the time page went unanswered), the countdown runs out but the spin stays paid
+		Tap("UI_YJ/btnClose");
+		StaticFuns.isNetLine = false;
+		Tap("YJBtn");
+		Frames(2f);
+		Assert.Equal(Localization.Get("qidong"), Screen<UI_YJ>(ENUM_UI.YaoJiang).lbBtnQidong.text);
+
 		// at the month's end a free spin five minutes on, in the next month, is five minutes away
 		NetworkTimeIs(new DateTime(2024, 3, 31, 23, 58, 0));
 		Player.YjLastTime = ApiDateTime.SecondsFromBegin(StaticFuns.GetNetWorkTime().AddMinutes(5));

@@ -46,7 +46,14 @@ public class GameDataManager : MonoBehaviour
 		AGameClient client = null;
 		if (File.Exists(SavePath))
 		{
-			client = JsonSerializer.Deserialize<AGameClient>(File.ReadAllText(SavePath), options);
+			try
+			{
+				client = JsonSerializer.Deserialize<AGameClient>(File.ReadAllText(SavePath), options);
+			}
+			catch (JsonException)
+			{
+				//存档不完整或已损坏,同没有存档
+			}
 		}
 		if (client == null)
 		{
@@ -73,7 +80,9 @@ public class GameDataManager : MonoBehaviour
 			return;
 		}
 		Directory.CreateDirectory(Application.persistentDataPath);
-		File.WriteAllText(SavePath, JsonSerializer.Serialize(AGameClient.Instance, options));
+		//先写临时文件再替换,写到一半被杀时旧存档还在
+		File.WriteAllText(SavePath + ".tmp", JsonSerializer.Serialize(AGameClient.Instance, options));
+		File.Move(SavePath + ".tmp", SavePath, true);
 	}
 
 	/// <summary>

@@ -164,7 +164,7 @@ public class ObjPools : MonoBehaviour
                     GoldEntity ge = obj.GetComponent<GoldEntity>();
                     if (ge != null)
                     {
-                        Destroy(ge, 1f);
+                        Destroy(ge);
                     }
                     obj.GetComponent<Rigidbody>().isKinematic = true;
                 }

@@ -15,17 +15,6 @@ public class Factory_Objs
         Data_SceneObjs.Instance.AddObjToParty(newGold, Party.Gold); //加入管理
         newGold.SetActive(true);
         newGold.transform.localScale = StaticFuns.CoinScole;
-        //复用的金币 回收时延迟删除的旧属性先删掉
-        GoldEntity oldEntity = newGold.GetComponent<GoldEntity>();
-        if (oldEntity != null)
-        {
-            GameObject.Destroy(oldEntity);
-        }
-        GoldSound oldSound = newGold.GetComponent<GoldSound>();
-        if (oldSound != null)
-        {
-            GameObject.Destroy(oldSound);
-        }
         GoldEntity goldEntity=newGold.AddComponent<GoldEntity>();
 
         newGold.AddComponent<GoldSound>();

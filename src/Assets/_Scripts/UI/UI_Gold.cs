@@ -1050,16 +1050,16 @@ public class UI_Gold : UI_Base
                 Transform parent = null;
                 switch (item.id)
                 {
-                    case 4:
+                    case (int)ENUM_Item.WallUp:
                         parent = btnRoseWall.transform;
                         break;
-                    case 5:
+                    case (int)ENUM_Item.PickMonster:
                         parent = btnPickUpMonster.transform;
                         break;
-                    case 3:
+                    case (int)ENUM_Item.PushLong:
                         parent = btnPushLong.transform;
                         break;
-                    case 2:
+                    case (int)ENUM_Item.Vibration:
                         parent = btnZhendong.transform;
                         break;
                 }

@@ -937,8 +937,7 @@ public class UI_Gold : UI_Base
         string[] txts = StaticFuns.GetStringArrFromStr(bossFailStr);
         string curStr = string.Empty;
        
-        int mCount = txts.Length;
-        if (mCount > 0)
+        if (txts.Length > 0)
         {
             int index = UnityEngine.Random.Range(0, txts.Length);
             curStr = txts[index];

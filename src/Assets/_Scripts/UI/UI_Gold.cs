@@ -937,8 +937,7 @@ public class UI_Gold : UI_Base
         string[] txts = StaticFuns.GetStringArrFromStr(bossFailStr);
         string curStr = string.Empty;
        
-        int mCount = txts.Length;
-        if (mCount > 0)
+        if (txts.Length > 0)
         {
             int index = UnityEngine.Random.Range(0, txts.Length);
             curStr = txts[index];
@@ -1050,16 +1049,16 @@ public class UI_Gold : UI_Base
                 Transform parent = null;
                 switch (item.id)
                 {
-                    case 4:
+                    case (int)ENUM_Item.WallUp:
                         parent = btnRoseWall.transform;
                         break;
-                    case 5:
+                    case (int)ENUM_Item.PickMonster:
                         parent = btnPickUpMonster.transform;
                         break;
-                    case 3:
+                    case (int)ENUM_Item.PushLong:
                         parent = btnPushLong.transform;
                         break;
-                    case 2:
+                    case (int)ENUM_Item.Vibration:
                         parent = btnZhendong.transform;
                         break;
                 }

@@ -142,7 +142,7 @@ public class UI_Qitian : UI_Base {
             AGameClient.Instance.myAvatar.Yaojiangnum = 5 + StaticFuns.GetVipYjAddNum();
             if (AGameClient.Instance.myAvatar.TimeStamp != -1L)
             {
-                AGameClient.Instance.myAvatar.YjLastTime = (long)ApiDateTime.SecondsFromBegin(StaticFuns.GetNetWorkTime());
+                AGameClient.Instance.myAvatar.YjLastTime = ApiDateTime.SecondsFromBegin(StaticFuns.GetNetWorkTime());
             }
             if (AGameClient.Instance.myAvatar.Yaojiangnum == 5 && UI_Gold.Instance.YJBtn.gameObject.activeSelf)
             {

@@ -242,8 +242,7 @@ public class UI_liBao : UI_Base
 
 	void Exchange(GameObject obj)
 	{
-		string kk = obj.name;
-		int keyID = typeParser.intParse (kk, -1);
+		int keyID = typeParser.intParse (obj.name, -1);
 		switch (keyID) 
 		{
             //新限购礼包

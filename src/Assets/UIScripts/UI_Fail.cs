@@ -38,7 +38,7 @@ public class UI_Fail : UI_Base
     public UILabel failTipLb;
 
     Vector3 p = new Vector3(100,100,0);
-    int tt = 240;
+    int vedioLeftSeconds = 240;
     void Start()
     {
 
@@ -129,7 +129,7 @@ public class UI_Fail : UI_Base
         getRevardTipLb.text = string.Format(Localization.Get("EarnedGold"), 10);
         getRevardTipLb.gameObject.SetActive(true);
         vedioGoPanel.SetActive(false);
-        tt = 240;
+        vedioLeftSeconds = 240;
         
         if (IsInvoking("CountVedioTime"))
         {
@@ -141,7 +141,7 @@ public class UI_Fail : UI_Base
 
     void CountVedioTime()
     {
-        tt--;
+        vedioLeftSeconds--;
 
         if (StaticFuns.IsHadVedioReard())
         {
@@ -153,9 +153,9 @@ public class UI_Fail : UI_Base
             vedioTimeLb.gameObject.SetActive(false);
             CancelInvoke("CountVedioTime");
         }
-        else if (tt > 0)
+        else if (vedioLeftSeconds > 0)
         {
-            vedioTimeLb.text = string.Format("{0}:{1}", (tt / 60).ToString("D2"), (tt%60).ToString("D2"));
+            vedioTimeLb.text = string.Format("{0}:{1}", (vedioLeftSeconds / 60).ToString("D2"), (vedioLeftSeconds%60).ToString("D2"));
         }
     }
 

@@ -34,7 +34,7 @@ public class DayAndNightLogic : MonoBehaviour
         {
             fcc.ChangeColorBegin(Color.red, isDay ? day : night);
             CancelInvoke("DayRed");
-            AClientApis.ClearMapBuff(2);
+            AClientApis.ClearMapBuff(MapBuffType.RedSky);
             StaticFuns.ClearItemTip(tipObj);
             if (UI_Gold.Instance != null)
             {
@@ -44,7 +44,7 @@ public class DayAndNightLogic : MonoBehaviour
         else
         {
             fcc.ChangeColorBegin(RenderSettings.fogColor, Color.red);
-            AClientApis.DoMapBuff(new MapBuffInfo() { buffID = 2 });
+            AClientApis.DoMapBuff(new MapBuffInfo() { buffID = MapBuffType.RedSky });
             StaticFuns.ClearItemTip(tipObj);
             tipObj = StaticFuns.CreateItemTip(Localization.Get("BloodDay"), false);
             if (UI_Gold.Instance != null)

@@ -26,7 +26,7 @@ public class Skill_Rain:Skill_Base {
 			AGameClient.Instance.myAvatar.curChapterRainCount++;
 		}
 
-		if(ME != null && ME.monsterInfo != null && (ME.monsterInfo).SkillId == 3)
+		if(ME != null && ME.monsterInfo != null && (ME.monsterInfo).SkillId == (int)ENUM_MonsteSkill.Rain)
 		{
 			ME.monsterInfo.SkillId = 0;
 		}

@@ -199,7 +199,7 @@ public class ExpBoxCollider : MonoBehaviour
                 
                 if (PickUpMonster.Instance != null)
                 {
-                    AClientApis.AddItem(5, 1);
+                    AClientApis.AddItem((int)ENUM_Item.PickMonster, 1);
                 }
                 else
                 {

@@ -62,7 +62,7 @@ public class DestroyLb : MonoBehaviour
     public void PlayAniLbByBoxGold()
     {
         lb.transform.localScale = Vector3.one;
-        lb.color = new Color32((byte)255, (byte)255, (byte)0, (byte)255);
+        lb.color = new Color32(255, 255, 0, 255);
         lb.effectColor = Color.red;
         tp.from = new Vector3(startLocalPos.x, startLocalPos.y + 50, 0);
         tp.to = new Vector3(startLocalPos.x, startLocalPos.y + 250f, 0);

@@ -12,6 +12,6 @@ public class GameGuideBtnEffectRound : MonoBehaviour
     void FixedUpdate()
     {
         recordNum += Time.deltaTime * speed;
-        transform.localPosition = new Vector3((float)(System.Math.Sin((double)(recordNum)) * size) + initPos.x, (float)(System.Math.Cos((double)(recordNum)) * size) + initPos.y, transform.localPosition.z);
+        transform.localPosition = new Vector3((float)(System.Math.Sin(recordNum) * size) + initPos.x, (float)(System.Math.Cos(recordNum) * size) + initPos.y, transform.localPosition.z);
     }
 }

@@ -11,7 +11,7 @@ public class EclipseLogic : MonoBehaviour {
     // Use this for initialization
     void Start () {
         PlaySkill();
-        AClientApis.DoMapBuff(new MapBuffInfo() { buffID = 1});
+        AClientApis.DoMapBuff(new MapBuffInfo() { buffID = MapBuffType.Eclpse});
     }
 
     void OnDestroy()
@@ -77,7 +77,7 @@ public class EclipseLogic : MonoBehaviour {
         this.transform.position = new Vector3(25, 0, 49.5f);
         mHeimu.gameObject.SetActive(false);
         StaticFuns.ClearItemTip(tipObj);
-        AClientApis.ClearMapBuff(1);
+        AClientApis.ClearMapBuff(MapBuffType.Eclpse);
     }
 
 	// Update is called once per frame

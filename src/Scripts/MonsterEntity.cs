@@ -75,7 +75,7 @@ public class MonsterEntity : Bodybase
         {
             scale *= 2;
 
-            if (monsterInfo.SkillId == 6)//佑护怪
+            if (monsterInfo.SkillId == (int)ENUM_MonsteSkill.Protege)//佑护怪
             {
                 maxHP = maxHP * 4;                  
             }
@@ -337,13 +337,13 @@ public class MonsterEntity : Bodybase
 
         if (skInstance != null)
         {
-            if (skInstance.ME.monsterInfo.SkillId == 6)//佑护怪
+            if (skInstance.ME.monsterInfo.SkillId == (int)ENUM_MonsteSkill.Protege)//佑护怪
             {
                 Skill_Protege sk = (Skill_Protege)skInstance;
                 sk.DestroyAllEff();
             }
 
-            if (skInstance.ME.monsterInfo.SkillId == 13)//跳跳
+            if (skInstance.ME.monsterInfo.SkillId == (int)ENUM_MonsteSkill.MonsterJump)//跳跳
             {
                 TweenPosition tween = skInstance.ME.gameObject.GetComponent<TweenPosition>();
 
@@ -529,7 +529,7 @@ public class MonsterEntity : Bodybase
                 aliveMonsterList = StaticFuns.GetAllLifeMonster();
                 for (int i = 0; i < aliveMonsterList.Count; i++)
                 {
-                    StaticFuns.RemoveBeDoSkill(aliveMonsterList[i], 9);
+                    StaticFuns.RemoveBeDoSkill(aliveMonsterList[i], (int)ENUM_MonsteSkill.SkillSmallMonster);
                 }
                 break;
             case ENUM_MonsteSkill.MonsterBig://变大的怪死后 场上其他怪恢复
@@ -538,7 +538,7 @@ public class MonsterEntity : Bodybase
                 aliveMonsterList1 = StaticFuns.GetAllLifeMonster();
                 for (int i = 0; i < aliveMonsterList1.Count; i++)
                 {
-                    StaticFuns.RemoveBeDoSkill(aliveMonsterList1[i], 12);
+                    StaticFuns.RemoveBeDoSkill(aliveMonsterList1[i], (int)ENUM_MonsteSkill.SkillBigMonster);
                 }
                 break;
             case ENUM_MonsteSkill.MonsterJump:
@@ -558,7 +558,7 @@ public class MonsterEntity : Bodybase
             { 
                 //减少其他佑护怪物的数量
                 case ENUM_MonsteSkill.Protege:
-                    List<MonsterEntity> protects = StaticFuns.GetMonsterBySkillId(6);
+                    List<MonsterEntity> protects = StaticFuns.GetMonsterBySkillId((int)ENUM_MonsteSkill.Protege);
                     for (int j = 0; j < protects.Count; j++)
                     {
                         Skill_Protege skill = protects[j].GetComponent<Skill_Protege>();
@@ -599,7 +599,7 @@ public class MonsterEntity : Bodybase
             ts.PlayForward();
 
             //佑护怪
-            if (monsterInfo.SkillId == 6)
+            if (monsterInfo.SkillId == (int)ENUM_MonsteSkill.Protege)
             {
                 ProtegeLasterLogic[] p = monsterPoint.GetComponentsInChildren<ProtegeLasterLogic>();
                 for (int i = 0; i < p.Length; i++)
@@ -624,7 +624,7 @@ public class MonsterEntity : Bodybase
             {
                 ts.PlayReverse();
             }
-            if (monsterInfo.SkillId == 6)
+            if (monsterInfo.SkillId == (int)ENUM_MonsteSkill.Protege)
             {
                 ProtegeLasterLogic[] p = monsterPoint.GetComponentsInChildren<ProtegeLasterLogic>();
                 for (int i = 0; i < p.Length; i++)

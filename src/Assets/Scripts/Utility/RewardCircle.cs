@@ -217,7 +217,7 @@ public class RewardCircle : MonoBehaviour {
                 break;
             case ENUM_RewardType.ItemBox:
                 RandomEnumObj pickedItem = ApiRandom.RandomOne(StaticFuns.ItemEnumBoxList);
-                if (pickedItem.EnumType == 18)
+                if ((ENUM_BoxType)pickedItem.EnumType == ENUM_BoxType.VibrateCoin)
                     StaticFuns.Skill_CoinVibrate();
                 else
                     StaticFuns.CreateRewardBox((ENUM_BoxType)pickedItem.EnumType, ParamDefs.RewardCircleCreatePoint, SourceType.RewardZhuanpan);

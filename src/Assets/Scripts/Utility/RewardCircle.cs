@@ -109,14 +109,14 @@ public class RewardCircle : MonoBehaviour {
         HOTween.Kill(transform);
         TweenParms ShortParms = new TweenParms();
         float shouldRotate = 0;
-        float rrr = this.transform.localRotation.eulerAngles.y;
+        float curRotateY = this.transform.localRotation.eulerAngles.y;
         if (left)
         {
-            shouldRotate = 360 + ((int)curType * 22.5f - rrr);
+            shouldRotate = 360 + ((int)curType * 22.5f - curRotateY);
         }
         else
         {
-            shouldRotate = -(360 - ((int)curType * 22.5f - rrr)) - 360;
+            shouldRotate = -(360 - ((int)curType * 22.5f - curRotateY)) - 360;
         }
         ShortParms.Prop("rotation", new Vector3(0f, shouldRotate, 0f), true);
         ShortParms.Ease(EaseType.EaseInOutQuad);

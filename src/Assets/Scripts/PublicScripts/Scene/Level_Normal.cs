@@ -398,8 +398,8 @@ public class Level_Normal : Level_Base
 	/// <param name="count">Count.</param>
 	public void AddGods(Vector3 p,int count)
 	{
-		List<ThingInfo> gg = StaticFuns.CreateThingInfoFromPoint(p,count);
-		StartCoroutine(InitThings(gg, true, false));
+		List<ThingInfo> things = StaticFuns.CreateThingInfoFromPoint(p,count);
+		StartCoroutine(InitThings(things, true, false));
 
 		AudioManager.Instance.PlayAudio("Music/dropGoldTip", AudioType.SOUND, null, false);
 	}

@@ -32,15 +32,14 @@ public class TransHelper
 
 	public static Vector3 TranslateScreenPosToWorldPos(Vector2 inputVector2)
 	{
-		Vector3 temp = UICamera.currentCamera.ScreenToWorldPoint((Vector3)inputVector2);
-		return temp ;
+		return UICamera.currentCamera.ScreenToWorldPoint(inputVector2);
 	}
 
 	public static Vector2 TranslateWorldPosToScreenPos(Vector3 worldVector3)
 	{
-		Vector2 screenVector2 = (Vector2)Camera.main.WorldToScreenPoint(worldVector3);
+		Vector2 screenVector2 = Camera.main.WorldToScreenPoint(worldVector3);
 
-		Vector2 uiVector2 = (Vector2)UICamera.currentCamera.ScreenToWorldPoint((Vector3)screenVector2);
+		Vector2 uiVector2 = UICamera.currentCamera.ScreenToWorldPoint(screenVector2);
 
 		return uiVector2;
 	}

@@ -40,71 +40,61 @@ public class Factory_UI
 	{
 		if (null != UI_ParentObj.Instance)
 		{
-			UI_ParentObj instance = UI_ParentObj.Instance;
-			UI_Base uIByTag = instance.GetUIByTag(ui_tag);
+			UI_Base uIByTag = UI_ParentObj.Instance.GetUIByTag(ui_tag);
 			if (null != uIByTag)
 			{
 				uIByTag.OnCloseUI();
 			}
-			EnumDefines.ENUM_UI enum_UI = ui_tag;
-			switch (enum_UI)
+			switch (ui_tag)
 			{
 			case EnumDefines.ENUM_UI.Logo:
 			{
 				GameObject uIResources = ResourcesFactory.Instance.GetUIResources("UI_logo");
 				uIResources = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources);
-				UI_Base component = uIResources.GetComponent<UI_logo>().ResetTag((int)ui_tag);
-				return component;
+				return uIResources.GetComponent<UI_logo>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Loading:
 			{
 				GameObject uIResources2 = ResourcesFactory.Instance.GetUIResources("LoadingUI");
 				uIResources2 = UnityEngine.Object.Instantiate(uIResources2) as GameObject;
 				UnityEngine.Object.DontDestroyOnLoad(uIResources2);
-				UI_Base component2 = uIResources2.GetComponent<UILoading>().ResetTag((int)ui_tag);
-				return component2;
+				return uIResources2.GetComponent<UILoading>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Main:
 			{
 				GameObject uIResources3 = ResourcesFactory.Instance.GetUIResources("MainUI");
 				uIResources3 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources3);
-				UI_Base component3 = uIResources3.GetComponent<UI_Main>().ResetTag((int)ui_tag);
-				return component3;
+				return uIResources3.GetComponent<UI_Main>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Gold:
 			{
 				GameObject uIResources4 = ResourcesFactory.Instance.GetUIResources("GoldUI 1");
 				uIResources4 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources4);
-				UI_Base component4 = uIResources4.GetComponent<UI_Gold>().ResetTag((int)ui_tag);
-				return component4;
+				return uIResources4.GetComponent<UI_Gold>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.TongGuanReward:
 			{
 				GameObject uIResources5 = ResourcesFactory.Instance.GetUIResources("UI_Tongguan");
 				uIResources5 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources5);
-				UI_Base component5 = uIResources5.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component5;
+				return uIResources5.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.LevelUpReward:
 			{
 				GameObject uIResources6 = ResourcesFactory.Instance.GetUIResources("UI_LevelUp");
 				uIResources6 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources6);
-				UI_Base component6 = uIResources6.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component6;
+				return uIResources6.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.SystemSet:
 			{
 				GameObject uIResources7 = ResourcesFactory.Instance.GetUIResources("UI_Set");
 				uIResources7 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources7);
-				UI_Base component7 = uIResources7.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component7;
+				return uIResources7.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Gonggao:
 			{
 				GameObject uIResources8 = ResourcesFactory.Instance.GetUIResources("UI_Gonggao");
 				uIResources8 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources8);
-				UI_Base component8 = uIResources8.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component8;
+				return uIResources8.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Shop:
 			{
@@ -114,92 +104,79 @@ public class Factory_UI
 				}
 				GameObject uIResources9 = ResourcesFactory.Instance.GetUIResources("UI_Shop");
 				uIResources9 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources9);
-				UI_Base component9 = uIResources9.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component9;
+				return uIResources9.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Qiantian:
 			{
 				GameObject uIResources10 = ResourcesFactory.Instance.GetUIResources("UI_Qitian");
 				uIResources10 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources10);
-				UI_Base component10 = uIResources10.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component10;
+				return uIResources10.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Tishi:
 			{
 				GameObject uIResources11 = ResourcesFactory.Instance.GetUIResources("UI_Tishi");
 				uIResources11 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources11);
-				UI_Base component11 = uIResources11.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component11;
+				return uIResources11.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.DEBUG:
 			{
 				GameObject uIResources12 = ResourcesFactory.Instance.GetUIResources("UI_DeBug");
 				uIResources12 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources12);
-				UI_Base component12 = uIResources12.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component12;
+				return uIResources12.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Cover:
 			{
 				GameObject uIResources13 = ResourcesFactory.Instance.GetUIResources("UI_Cover");
 				uIResources13 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources13);
-				UI_Base component13 = uIResources13.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component13;
+				return uIResources13.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Rank:
 			{
 				GameObject uIResources14 = ResourcesFactory.Instance.GetUIResources("UI_Rank");
 				uIResources14 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources14);
-				UI_Base component14 = uIResources14.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component14;
+				return uIResources14.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.SelectRank:
 			{
 				GameObject uIResources15 = ResourcesFactory.Instance.GetUIResources("UI_SelectRank");
 				uIResources15 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources15);
-				UI_Base component15 = uIResources15.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component15;
+				return uIResources15.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Libao:
 			{
 				GameObject uIResources16 = ResourcesFactory.Instance.GetUIResources("UI_liBao");
 				uIResources16 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources16);
-				UI_Base component16 = uIResources16.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component16;
+				return uIResources16.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.HeroSelect:
 			{
 				GameObject uIResources17 = ResourcesFactory.Instance.GetUIResources("UI_HeroSelect");
 				uIResources17 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources17);
-				UI_Base component17 = uIResources17.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component17;
+				return uIResources17.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Task:
 			{
 				GameObject uIResources18 = ResourcesFactory.Instance.GetUIResources("UI_Task");
 				uIResources18 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources18);
-				UI_Base component18 = uIResources18.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component18;
+				return uIResources18.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Fail:
 			{
 				GameObject uIResources19 = ResourcesFactory.Instance.GetUIResources("UI_Fail");
 				uIResources19 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources19);
-				UI_Base component19 = uIResources19.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component19;
+				return uIResources19.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.ResetGame:
 			{
 				GameObject uIResources20 = ResourcesFactory.Instance.GetUIResources("UI_OldTips");
 				uIResources20 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources20);
-				UI_Base component20 = uIResources20.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component20;
+				return uIResources20.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.BossShow:
 			{
 				GameObject uIResources21 = ResourcesFactory.Instance.GetUIResources("UI_BossShow");
 				uIResources21 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources21);
-				UI_Base component21 = uIResources21.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component21;
+				return uIResources21.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.YaoJiang:
 			{
@@ -209,8 +186,7 @@ public class Factory_UI
 				}
 				GameObject uIResources22 = ResourcesFactory.Instance.GetUIResources("UI_YJ");
 				uIResources22 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources22);
-				UI_Base component22 = uIResources22.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component22;
+				return uIResources22.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.VIP:
 			{
@@ -220,8 +196,7 @@ public class Factory_UI
 				}
 				GameObject uIResources23 = ResourcesFactory.Instance.GetUIResources("UI_VIP");
 				uIResources23 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources23);
-				UI_Base component23 = uIResources23.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component23;
+				return uIResources23.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			}
 		}

@@ -49,52 +49,52 @@ public class Factory_UI
 			{
 			case EnumDefines.ENUM_UI.Logo:
 			{
-				GameObject uIResources = ResourcesFactory.Instance.GetUIResources("UI_logo");
-				uIResources = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources);
-				return uIResources.GetComponent<UI_logo>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_logo");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_logo>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Loading:
 			{
-				GameObject uIResources2 = ResourcesFactory.Instance.GetUIResources("LoadingUI");
-				uIResources2 = UnityEngine.Object.Instantiate(uIResources2) as GameObject;
-				UnityEngine.Object.DontDestroyOnLoad(uIResources2);
-				return uIResources2.GetComponent<UILoading>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("LoadingUI");
+				uiObj = UnityEngine.Object.Instantiate(uiObj) as GameObject;
+				UnityEngine.Object.DontDestroyOnLoad(uiObj);
+				return uiObj.GetComponent<UILoading>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Main:
 			{
-				GameObject uIResources3 = ResourcesFactory.Instance.GetUIResources("MainUI");
-				uIResources3 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources3);
-				return uIResources3.GetComponent<UI_Main>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("MainUI");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Main>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Gold:
 			{
-				GameObject uIResources4 = ResourcesFactory.Instance.GetUIResources("GoldUI 1");
-				uIResources4 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources4);
-				return uIResources4.GetComponent<UI_Gold>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("GoldUI 1");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Gold>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.TongGuanReward:
 			{
-				GameObject uIResources5 = ResourcesFactory.Instance.GetUIResources("UI_Tongguan");
-				uIResources5 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources5);
-				return uIResources5.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Tongguan");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.LevelUpReward:
 			{
-				GameObject uIResources6 = ResourcesFactory.Instance.GetUIResources("UI_LevelUp");
-				uIResources6 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources6);
-				return uIResources6.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_LevelUp");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.SystemSet:
 			{
-				GameObject uIResources7 = ResourcesFactory.Instance.GetUIResources("UI_Set");
-				uIResources7 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources7);
-				return uIResources7.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Set");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Gonggao:
 			{
-				GameObject uIResources8 = ResourcesFactory.Instance.GetUIResources("UI_Gonggao");
-				uIResources8 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources8);
-				return uIResources8.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Gonggao");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Shop:
 			{
@@ -102,81 +102,81 @@ public class Factory_UI
 				{
 					return null;
 				}
-				GameObject uIResources9 = ResourcesFactory.Instance.GetUIResources("UI_Shop");
-				uIResources9 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources9);
-				return uIResources9.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Shop");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Qiantian:
 			{
-				GameObject uIResources10 = ResourcesFactory.Instance.GetUIResources("UI_Qitian");
-				uIResources10 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources10);
-				return uIResources10.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Qitian");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Tishi:
 			{
-				GameObject uIResources11 = ResourcesFactory.Instance.GetUIResources("UI_Tishi");
-				uIResources11 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources11);
-				return uIResources11.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Tishi");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.DEBUG:
 			{
-				GameObject uIResources12 = ResourcesFactory.Instance.GetUIResources("UI_DeBug");
-				uIResources12 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources12);
-				return uIResources12.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_DeBug");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Cover:
 			{
-				GameObject uIResources13 = ResourcesFactory.Instance.GetUIResources("UI_Cover");
-				uIResources13 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources13);
-				return uIResources13.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Cover");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Rank:
 			{
-				GameObject uIResources14 = ResourcesFactory.Instance.GetUIResources("UI_Rank");
-				uIResources14 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources14);
-				return uIResources14.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Rank");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.SelectRank:
 			{
-				GameObject uIResources15 = ResourcesFactory.Instance.GetUIResources("UI_SelectRank");
-				uIResources15 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources15);
-				return uIResources15.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_SelectRank");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Libao:
 			{
-				GameObject uIResources16 = ResourcesFactory.Instance.GetUIResources("UI_liBao");
-				uIResources16 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources16);
-				return uIResources16.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_liBao");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.HeroSelect:
 			{
-				GameObject uIResources17 = ResourcesFactory.Instance.GetUIResources("UI_HeroSelect");
-				uIResources17 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources17);
-				return uIResources17.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_HeroSelect");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Task:
 			{
-				GameObject uIResources18 = ResourcesFactory.Instance.GetUIResources("UI_Task");
-				uIResources18 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources18);
-				return uIResources18.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Task");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Fail:
 			{
-				GameObject uIResources19 = ResourcesFactory.Instance.GetUIResources("UI_Fail");
-				uIResources19 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources19);
-				return uIResources19.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Fail");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.ResetGame:
 			{
-				GameObject uIResources20 = ResourcesFactory.Instance.GetUIResources("UI_OldTips");
-				uIResources20 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources20);
-				return uIResources20.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_OldTips");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.BossShow:
 			{
-				GameObject uIResources21 = ResourcesFactory.Instance.GetUIResources("UI_BossShow");
-				uIResources21 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources21);
-				return uIResources21.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_BossShow");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.YaoJiang:
 			{
@@ -184,9 +184,9 @@ public class Factory_UI
 				{
 					return null;
 				}
-				GameObject uIResources22 = ResourcesFactory.Instance.GetUIResources("UI_YJ");
-				uIResources22 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources22);
-				return uIResources22.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_YJ");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.VIP:
 			{
@@ -194,9 +194,9 @@ public class Factory_UI
 				{
 					return null;
 				}
-				GameObject uIResources23 = ResourcesFactory.Instance.GetUIResources("UI_VIP");
-				uIResources23 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources23);
-				return uIResources23.GetComponent<UI_Base>().ResetTag((int)ui_tag);
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_VIP");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			}
 		}

@@ -138,7 +138,7 @@ public class NetWarkTimeMrg:MonoBehaviour
 	{
 		DateTime dt = ApiDateTime.TimeFromSeconds(typeParser.Int64Parse(AGameClient.Instance.myAvatar.TimeStamp.ToString(),-1));
 		dt = dt.AddMinutes(5);
-		AGameClient.Instance.myAvatar.LastTimeStamp = (long)ApiDateTime.SecondsFromBegin(dt);
+		AGameClient.Instance.myAvatar.LastTimeStamp = ApiDateTime.SecondsFromBegin(dt);
 	}
 	
 	string GetRegexStr(string html,string regex)

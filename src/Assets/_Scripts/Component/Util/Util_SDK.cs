@@ -486,10 +486,10 @@ public class Util_SDK : MonoBehaviour
                 }
                 break;
             case KTPlayLeaderboard.KTLeaderboardCallbackParams.KTLeaderboardEvent.KTPLAY_EVENT_GLOBAL_LEADERBOARD_FINISH: // Callback for leaderboard updated 
-                KTPlayLeaderboard.KTLeaderboardPaginator globalLeaderboardPaginator1 = kTLeaderboardCallbackParams.globalLeaderboardPaginator;
-				if(globalLeaderboardPaginator1.leaderboardId == "8")
+                KTPlayLeaderboard.KTLeaderboardPaginator globalLeaderboardPaginator = kTLeaderboardCallbackParams.globalLeaderboardPaginator;
+				if(globalLeaderboardPaginator.leaderboardId == "8")
 				{
-					ArrayList users = globalLeaderboardPaginator1.items;
+					ArrayList users = globalLeaderboardPaginator.items;
 					int userCount = users.Count;
 					for (int i = 0; i < userCount; i++)
 					{
@@ -510,10 +510,10 @@ public class Util_SDK : MonoBehaviour
 	                    case RankType.WorldStageRank:
 	                    case RankType.WorldLvRan:
 	                    case RankType.WorldGoldRank:
-	                        UI_Rank.myRankIndex = (int)globalLeaderboardPaginator1.myRank;
+	                        UI_Rank.myRankIndex = (int)globalLeaderboardPaginator.myRank;
 	                        if (UI_Rank.Instance != null)
 	                        {
-	                            UI_Rank.Instance.WorldContentList = globalLeaderboardPaginator1.items;
+	                            UI_Rank.Instance.WorldContentList = globalLeaderboardPaginator.items;
 	                        }
 	                        break;
 	                    case RankType.MyStageRank:
@@ -521,7 +521,7 @@ public class Util_SDK : MonoBehaviour
 	                    case RankType.MyGoldRank:
 	                        if (UI_Rank.Instance != null)
 	                        {
-	                            UI_Rank.Instance.MyselfContentList = globalLeaderboardPaginator1.items;
+	                            UI_Rank.Instance.MyselfContentList = globalLeaderboardPaginator.items;
 	                        }
 	                        break;
 	                }

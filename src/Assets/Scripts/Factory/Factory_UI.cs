@@ -40,71 +40,61 @@ public class Factory_UI
 	{
 		if (null != UI_ParentObj.Instance)
 		{
-			UI_ParentObj instance = UI_ParentObj.Instance;
-			UI_Base uIByTag = instance.GetUIByTag(ui_tag);
+			UI_Base uIByTag = UI_ParentObj.Instance.GetUIByTag(ui_tag);
 			if (null != uIByTag)
 			{
 				uIByTag.OnCloseUI();
 			}
-			EnumDefines.ENUM_UI enum_UI = ui_tag;
-			switch (enum_UI)
+			switch (ui_tag)
 			{
 			case EnumDefines.ENUM_UI.Logo:
 			{
-				GameObject uIResources = ResourcesFactory.Instance.GetUIResources("UI_logo");
-				uIResources = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources);
-				UI_Base component = uIResources.GetComponent<UI_logo>().ResetTag((int)ui_tag);
-				return component;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_logo");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_logo>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Loading:
 			{
-				GameObject uIResources2 = ResourcesFactory.Instance.GetUIResources("LoadingUI");
-				uIResources2 = UnityEngine.Object.Instantiate(uIResources2) as GameObject;
-				UnityEngine.Object.DontDestroyOnLoad(uIResources2);
-				UI_Base component2 = uIResources2.GetComponent<UILoading>().ResetTag((int)ui_tag);
-				return component2;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("LoadingUI");
+				uiObj = UnityEngine.Object.Instantiate(uiObj) as GameObject;
+				UnityEngine.Object.DontDestroyOnLoad(uiObj);
+				return uiObj.GetComponent<UILoading>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Main:
 			{
-				GameObject uIResources3 = ResourcesFactory.Instance.GetUIResources("MainUI");
-				uIResources3 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources3);
-				UI_Base component3 = uIResources3.GetComponent<UI_Main>().ResetTag((int)ui_tag);
-				return component3;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("MainUI");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Main>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Gold:
 			{
-				GameObject uIResources4 = ResourcesFactory.Instance.GetUIResources("GoldUI 1");
-				uIResources4 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources4);
-				UI_Base component4 = uIResources4.GetComponent<UI_Gold>().ResetTag((int)ui_tag);
-				return component4;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("GoldUI 1");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Gold>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.TongGuanReward:
 			{
-				GameObject uIResources5 = ResourcesFactory.Instance.GetUIResources("UI_Tongguan");
-				uIResources5 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources5);
-				UI_Base component5 = uIResources5.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component5;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Tongguan");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.LevelUpReward:
 			{
-				GameObject uIResources6 = ResourcesFactory.Instance.GetUIResources("UI_LevelUp");
-				uIResources6 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources6);
-				UI_Base component6 = uIResources6.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component6;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_LevelUp");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.SystemSet:
 			{
-				GameObject uIResources7 = ResourcesFactory.Instance.GetUIResources("UI_Set");
-				uIResources7 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources7);
-				UI_Base component7 = uIResources7.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component7;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Set");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Gonggao:
 			{
-				GameObject uIResources8 = ResourcesFactory.Instance.GetUIResources("UI_Gonggao");
-				uIResources8 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources8);
-				UI_Base component8 = uIResources8.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component8;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Gonggao");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Shop:
 			{
@@ -112,94 +102,81 @@ public class Factory_UI
 				{
 					return null;
 				}
-				GameObject uIResources9 = ResourcesFactory.Instance.GetUIResources("UI_Shop");
-				uIResources9 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources9);
-				UI_Base component9 = uIResources9.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component9;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Shop");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Qiantian:
 			{
-				GameObject uIResources10 = ResourcesFactory.Instance.GetUIResources("UI_Qitian");
-				uIResources10 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources10);
-				UI_Base component10 = uIResources10.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component10;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Qitian");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Tishi:
 			{
-				GameObject uIResources11 = ResourcesFactory.Instance.GetUIResources("UI_Tishi");
-				uIResources11 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources11);
-				UI_Base component11 = uIResources11.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component11;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Tishi");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.DEBUG:
 			{
-				GameObject uIResources12 = ResourcesFactory.Instance.GetUIResources("UI_DeBug");
-				uIResources12 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources12);
-				UI_Base component12 = uIResources12.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component12;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_DeBug");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Cover:
 			{
-				GameObject uIResources13 = ResourcesFactory.Instance.GetUIResources("UI_Cover");
-				uIResources13 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources13);
-				UI_Base component13 = uIResources13.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component13;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Cover");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Rank:
 			{
-				GameObject uIResources14 = ResourcesFactory.Instance.GetUIResources("UI_Rank");
-				uIResources14 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources14);
-				UI_Base component14 = uIResources14.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component14;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Rank");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.SelectRank:
 			{
-				GameObject uIResources15 = ResourcesFactory.Instance.GetUIResources("UI_SelectRank");
-				uIResources15 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources15);
-				UI_Base component15 = uIResources15.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component15;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_SelectRank");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Libao:
 			{
-				GameObject uIResources16 = ResourcesFactory.Instance.GetUIResources("UI_liBao");
-				uIResources16 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources16);
-				UI_Base component16 = uIResources16.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component16;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_liBao");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.HeroSelect:
 			{
-				GameObject uIResources17 = ResourcesFactory.Instance.GetUIResources("UI_HeroSelect");
-				uIResources17 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources17);
-				UI_Base component17 = uIResources17.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component17;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_HeroSelect");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Task:
 			{
-				GameObject uIResources18 = ResourcesFactory.Instance.GetUIResources("UI_Task");
-				uIResources18 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources18);
-				UI_Base component18 = uIResources18.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component18;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Task");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.Fail:
 			{
-				GameObject uIResources19 = ResourcesFactory.Instance.GetUIResources("UI_Fail");
-				uIResources19 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources19);
-				UI_Base component19 = uIResources19.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component19;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_Fail");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.ResetGame:
 			{
-				GameObject uIResources20 = ResourcesFactory.Instance.GetUIResources("UI_OldTips");
-				uIResources20 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources20);
-				UI_Base component20 = uIResources20.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component20;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_OldTips");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.BossShow:
 			{
-				GameObject uIResources21 = ResourcesFactory.Instance.GetUIResources("UI_BossShow");
-				uIResources21 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources21);
-				UI_Base component21 = uIResources21.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component21;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_BossShow");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.YaoJiang:
 			{
@@ -207,10 +184,9 @@ public class Factory_UI
 				{
 					return null;
 				}
-				GameObject uIResources22 = ResourcesFactory.Instance.GetUIResources("UI_YJ");
-				uIResources22 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources22);
-				UI_Base component22 = uIResources22.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component22;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_YJ");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			case EnumDefines.ENUM_UI.VIP:
 			{
@@ -218,10 +194,9 @@ public class Factory_UI
 				{
 					return null;
 				}
-				GameObject uIResources23 = ResourcesFactory.Instance.GetUIResources("UI_VIP");
-				uIResources23 = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uIResources23);
-				UI_Base component23 = uIResources23.GetComponent<UI_Base>().ResetTag((int)ui_tag);
-				return component23;
+				GameObject uiObj = ResourcesFactory.Instance.GetUIResources("UI_VIP");
+				uiObj = NGUITools.AddChild(UI_ParentObj.Instance.gameObject, uiObj);
+				return uiObj.GetComponent<UI_Base>().ResetTag((int)ui_tag);
 			}
 			}
 		}

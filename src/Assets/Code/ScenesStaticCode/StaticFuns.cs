@@ -683,7 +683,7 @@ public class StaticFuns {
 		BottomCollider.VibNumAdd(num);
 		CreateItemTip(Localization.Get("AddVibrate"));
         AudioManager.Instance.PlayAudio("Music/ZhenDong", AudioType.SOUND, null, false, 1f, false);
-        Skeca(0.3f, 0.1f, 0.3f, 0.6f);
+        ShakeCamera(0.3f, 0.1f, 0.3f, 0.6f);
 	}
     //金币箱子的震动
     public static void Skill_CoinVibrate()
@@ -730,12 +730,12 @@ public class StaticFuns {
     }
 
     //震动摄像机
-    public static void Skeca(float a, float b, float c, float d)
+    public static void ShakeCamera(float x, float y, float z, float time)
     { 
         if(null!=Camera.main)
         {
             GameObject go=Camera.main.gameObject;
-            iTween.ShakePosition(go, new Vector3(a,b,c),d);
+            iTween.ShakePosition(go, new Vector3(x,y,z),time);
         }
     }
 

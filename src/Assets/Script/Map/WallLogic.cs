@@ -43,7 +43,7 @@ public class WallLogic : MonoBehaviour
 
         if (transform.localPosition.y < 0)
         {
-            StaticFuns.Skeca(0f, 0.05f, 0f, 2.2f);
+            StaticFuns.ShakeCamera(0f, 0.05f, 0f, 2.2f);
         }
     }
 
@@ -55,7 +55,7 @@ public class WallLogic : MonoBehaviour
         
         HOTween.To(transform, 2, DownParms);
 
-        StaticFuns.Skeca(0f, 0.05f, 0f, 1.2f);
+        StaticFuns.ShakeCamera(0f, 0.05f, 0f, 1.2f);
     }
 
     void UpComplete()

@@ -1126,7 +1126,7 @@ public class StaticFuns {
             if (tempList[i].monsterInfo.posIndex == leftnum || tempList[i].monsterInfo.posIndex == rightnum)
             { 
                 //不可为教练
-                if (tempList[i].monsterInfo.SkillId != 6)
+                if (tempList[i].monsterInfo.SkillId != (int)ENUM_MonsteSkill.Protege)
                 {
                     tempToList.Add(tempList[i]);
                 }

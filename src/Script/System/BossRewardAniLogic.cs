@@ -87,7 +87,7 @@ public class BossRewardAniLogic : MonoBehaviour
         BossRewardParent.SetActive(false);
         BossRewardParent.transform.localScale = Vector3.zero;
         var dic = ListItem[0].First();
-        StaticFuns.AddItemNameById(dic, true);
+        StaticFuns.AddItemById(dic, true);
 
         ListItem.RemoveAt(0);
         if (ListItem.Count > 0)

@@ -1977,7 +1977,7 @@ public class StaticFuns {
 
 
     //随机添加物品
-    public static void AddItemNameById(KeyValuePair<int, int> data ,bool isNeedWeight=true)
+    public static void AddItemById(KeyValuePair<int, int> data ,bool isNeedWeight=true)
     {
         switch (data.Key)
         {

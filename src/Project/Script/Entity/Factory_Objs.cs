@@ -96,10 +96,10 @@ public class Factory_Objs
     /// </summary>
     public static GameObject CreateBlood()
     {
-        GameObject gameObject = ObjPools.GetUIInstanceByName("MonsterBlood");
-        gameObject.SetActive(true);
+        GameObject bloodObj = ObjPools.GetUIInstanceByName("MonsterBlood");
+        bloodObj.SetActive(true);
 
-        return gameObject;
+        return bloodObj;
     }
 
     /// <summary>
@@ -107,10 +107,10 @@ public class Factory_Objs
     /// </summary>
     public static GameObject CreateGuideSkillCoin()
     {
-        GameObject gameObject = ObjPools.GetUIInstanceByName("GuideSkillCoin");
-        gameObject.SetActive(true);
+        GameObject guideObj = ObjPools.GetUIInstanceByName("GuideSkillCoin");
+        guideObj.SetActive(true);
 
-        return gameObject;
+        return guideObj;
     }
 
     /// <summary>
@@ -134,15 +134,15 @@ public class Factory_Objs
 	/// </summary>
 	public static GameObject CreateRewardBox(ENUM_BoxType type,SourceType stype = SourceType.Default)
 	{
-        GameObject gameObject = ObjPools.GetOtherInstanceByName(StaticFuns.GetBoxRewardNameByType(type));
-        gameObject.SetActive(true);
-        gameObject.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 0f);
-	    Data_SceneObjs.Instance.AddObjToParty(gameObject, Party.Gift);
-	    RewardBox rewardBox = gameObject.GetComponent<RewardBox>();
+        GameObject rewardObj = ObjPools.GetOtherInstanceByName(StaticFuns.GetBoxRewardNameByType(type));
+        rewardObj.SetActive(true);
+        rewardObj.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 0f);
+	    Data_SceneObjs.Instance.AddObjToParty(rewardObj, Party.Gift);
+	    RewardBox rewardBox = rewardObj.GetComponent<RewardBox>();
 		if(rewardBox != null)
 		{
 			rewardBox.stype = stype;
 		}
-	    return gameObject;
+	    return rewardObj;
 	}
 }

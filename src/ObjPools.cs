@@ -328,9 +328,7 @@ public class ObjPools : MonoBehaviour
             obj.name = obj.name.Replace(StaticFuns.GetInstanceEndName(), string.Empty);
             AddInstance(objName, obj, ENUM_RECYCLETYPE.Monster);
         }
-        GameObject go = GetInstance(objName, SelfInstance.MonsterInstancePool);
-
-        return go;
+        return GetInstance(objName, SelfInstance.MonsterInstancePool);
 
     }
 

@@ -646,8 +646,7 @@ public class StaticFuns {
     }
     public static string[] GetStringArrFromStr(string str)
     {
-        string[] strArr = str.Split(new char[] { '|' });
-        return strArr;
+        return str.Split(new char[] { '|' });
     }
     public static int[] GetIntArrFromStr(string str)
     {
@@ -2187,14 +2186,12 @@ public class StaticFuns {
         {
             return new DateTime(1970, 1, 1);
         }
-        DateTime time = ApiDateTime.TimeFromSeconds(typeParser.Int64Parse(AGameClient.Instance.myAvatar.TimeStamp.ToString(), -1)).AddHours(8);
-        return time;
+        return ApiDateTime.TimeFromSeconds(typeParser.Int64Parse(AGameClient.Instance.myAvatar.TimeStamp.ToString(), -1)).AddHours(8);
     }
 
     public static DateTime GetDateTimeByLong(long l)
     {
-        DateTime time = ApiDateTime.TimeFromSeconds(typeParser.Int64Parse(l.ToString(), -1)).AddHours(8);
-        return time;
+        return ApiDateTime.TimeFromSeconds(typeParser.Int64Parse(l.ToString(), -1)).AddHours(8);
     }
     //获取离线时间增加的金币数
     public static int GetOffLineCoinAddNum()
@@ -2225,8 +2222,7 @@ public class StaticFuns {
         }
         DateTime nowTime = ApiDateTime.TimeFromSeconds(typeParser.Int64Parse(AGameClient.Instance.myAvatar.TimeStamp.ToString(), -1)).AddHours(8);
         DateTime lastTime = ApiDateTime.TimeFromSeconds(typeParser.Int64Parse(AGameClient.Instance.myAvatar.LastTimeStamp.ToString(), -1)).AddHours(8);
-        double temp = (nowTime - lastTime).TotalDays;
-        return temp;
+        return (nowTime - lastTime).TotalDays;
     }
 
     //判断引导终于出现了，开启任务

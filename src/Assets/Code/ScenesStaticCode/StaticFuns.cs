@@ -646,8 +646,7 @@ public class StaticFuns {
     }
     public static string[] GetStringArrFromStr(string str)
     {
-        string[] strArr = str.Split(new char[] { '|' });
-        return strArr;
+        return str.Split(new char[] { '|' });
     }
     public static int[] GetIntArrFromStr(string str)
     {
@@ -683,7 +682,7 @@ public class StaticFuns {
 		BottomCollider.VibNumAdd(num);
 		CreateItemTip(Localization.Get("AddVibrate"));
         AudioManager.Instance.PlayAudio("Music/ZhenDong", AudioType.SOUND, null, false, 1f, false);
-        Skeca(0.3f, 0.1f, 0.3f, 0.6f);
+        ShakeCamera(0.3f, 0.1f, 0.3f, 0.6f);
 	}
     //金币箱子的震动
     public static void Skill_CoinVibrate()
@@ -730,12 +729,12 @@ public class StaticFuns {
     }
 
     //震动摄像机
-    public static void Skeca(float a, float b, float c, float d)
+    public static void ShakeCamera(float x, float y, float z, float time)
     { 
         if(null!=Camera.main)
         {
             GameObject go=Camera.main.gameObject;
-            iTween.ShakePosition(go, new Vector3(a,b,c),d);
+            iTween.ShakePosition(go, new Vector3(x,y,z),time);
         }
     }
 
@@ -1126,7 +1125,7 @@ public class StaticFuns {
             if (tempList[i].monsterInfo.posIndex == leftnum || tempList[i].monsterInfo.posIndex == rightnum)
             { 
                 //不可为教练
-                if (tempList[i].monsterInfo.SkillId != 6)
+                if (tempList[i].monsterInfo.SkillId != (int)ENUM_MonsteSkill.Protege)
                 {
                     tempToList.Add(tempList[i]);
                 }
@@ -1977,7 +1976,7 @@ public class StaticFuns {
 
 
     //随机添加物品
-    public static void AddItemNameById(KeyValuePair<int, int> data ,bool isNeedWeight=true)
+    public static void AddItemById(KeyValuePair<int, int> data ,bool isNeedWeight=true)
     {
         switch (data.Key)
         {
@@ -2187,14 +2186,12 @@ public class StaticFuns {
         {
             return new DateTime(1970, 1, 1);
         }
-        DateTime time = ApiDateTime.TimeFromSeconds(typeParser.Int64Parse(AGameClient.Instance.myAvatar.TimeStamp.ToString(), -1)).AddHours(8);
-        return time;
+        return ApiDateTime.TimeFromSeconds(typeParser.Int64Parse(AGameClient.Instance.myAvatar.TimeStamp.ToString(), -1)).AddHours(8);
     }
 
     public static DateTime GetDateTimeByLong(long l)
     {
-        DateTime time = ApiDateTime.TimeFromSeconds(typeParser.Int64Parse(l.ToString(), -1)).AddHours(8);
-        return time;
+        return ApiDateTime.TimeFromSeconds(typeParser.Int64Parse(l.ToString(), -1)).AddHours(8);
     }
     //获取离线时间增加的金币数
     public static int GetOffLineCoinAddNum()
@@ -2225,8 +2222,7 @@ public class StaticFuns {
         }
         DateTime nowTime = ApiDateTime.TimeFromSeconds(typeParser.Int64Parse(AGameClient.Instance.myAvatar.TimeStamp.ToString(), -1)).AddHours(8);
         DateTime lastTime = ApiDateTime.TimeFromSeconds(typeParser.Int64Parse(AGameClient.Instance.myAvatar.LastTimeStamp.ToString(), -1)).AddHours(8);
-        double temp = (nowTime - lastTime).TotalDays;
-        return temp;
+        return (nowTime - lastTime).TotalDays;
     }
 
     //判断引导终于出现了，开启任务
